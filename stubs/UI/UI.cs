@@ -1,0 +1,123 @@
+// Stand-in for Unity's UI components (UnityEngine.UI) and UnityEvents: value holders whose events
+// call their listeners, as the UI does when a player types, clicks or ticks.
+using System.Collections.Generic;
+using UnityEngine.Events;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public class UnityEvent
+    {
+        readonly List<UnityAction> m_akListeners = new List<UnityAction>();
+
+        public void AddListener(UnityAction call) { m_akListeners.Add(call); }
+        public void RemoveListener(UnityAction call) { m_akListeners.Remove(call); }
+        public void RemoveAllListeners() { m_akListeners.Clear(); }
+
+        public void Invoke()
+        {
+            foreach (UnityAction kCall in m_akListeners.ToArray())
+                kCall();
+        }
+    }
+
+    public class UnityEvent<T0>
+    {
+        readonly List<UnityAction<T0>> m_akListeners = new List<UnityAction<T0>>();
+
+        public void AddListener(UnityAction<T0> call) { m_akListeners.Add(call); }
+        public void RemoveListener(UnityAction<T0> call) { m_akListeners.Remove(call); }
+        public void RemoveAllListeners() { m_akListeners.Clear(); }
+
+        public void Invoke(T0 arg0)
+        {
+            foreach (UnityAction<T0> kCall in m_akListeners.ToArray())
+                kCall(arg0);
+        }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public abstract class Graphic : MonoBehaviour
+    {
+        public Color color = Color.white;
+
+        public RectTransform rectTransform
+        {
+            get { return (RectTransform)transform; }
+        }
+    }
+
+    public class Image : Graphic
+    {
+        public enum Type
+        {
+            Simple, Sliced, Tiled, Filled
+        }
+
+        public Sprite sprite;
+        public Type type;
+        public float fillAmount = 1f;
+    }
+
+    public class Text : Graphic
+    {
+        public string text = "";
+    }
+
+    public class Selectable : MonoBehaviour
+    {
+        public bool interactable = true;
+    }
+
+    public class Button : Selectable
+    {
+        public class ButtonClickedEvent : UnityEvent { }
+
+        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+    }
+
+    public class Toggle : Selectable
+    {
+        public class ToggleEvent : UnityEvent<bool> { }
+
+        public ToggleEvent onValueChanged = new ToggleEvent();
+        bool m_bIsOn;
+
+        /// <summary>A change calls the listeners, as a tick does.</summary>
+        public bool isOn
+        {
+            get { return m_bIsOn; }
+            set
+            {
+                if (m_bIsOn == value)
+                    return;
+                m_bIsOn = value;
+                onValueChanged.Invoke(value);
+            }
+        }
+    }
+
+    public class InputField : Selectable
+    {
+        public class OnChangeEvent : UnityEvent<string> { }
+
+        public OnChangeEvent onValueChanged = new OnChangeEvent();
+        string m_sText = "";
+
+        public string text
+        {
+            get { return m_sText; }
+            set
+            {
+                if (m_sText == value)
+                    return;
+                m_sText = value ?? "";
+                onValueChanged.Invoke(m_sText);
+            }
+        }
+    }
+}

@@ -1,0 +1,118 @@
+// Stand-in for Unity's Time, Debug, Random, Input, PlayerPrefs, Application, Screen, UnityException
+// and SceneManager: fixed time steps, errors to stderr, keys the host pressed this frame, scene
+// loads through Player.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public static float time { get; internal set; }
+
+        public static float deltaTime
+        {
+            get { return 1f / 60f; }
+        }
+    }
+
+    public static class Debug
+    {
+        public static void Log(object message)
+        {
+            Console.Error.WriteLine(message);
+        }
+
+        public static void LogError(object message)
+        {
+            Player.Errors.Add(message?.ToString());
+            Console.Error.WriteLine("Error: " + message);
+        }
+    }
+
+    public static class Random
+    {
+        static System.Random s_kRandom = new System.Random();
+
+        /// <summary>For tests that need the same draws each run.</summary>
+        public static void InitState(int seed)
+        {
+            s_kRandom = new System.Random(seed);
+        }
+
+        /// <summary>An int from min up to max, max excluded (min where max is not above it).</summary>
+        public static int Range(int min, int max)
+        {
+            return max <= min ? min : s_kRandom.Next(min, max);
+        }
+
+        /// <summary>A float from min to max, both included.</summary>
+        public static float Range(float min, float max)
+        {
+            return min + (float)s_kRandom.NextDouble() * (max - min);
+        }
+    }
+
+    public enum KeyCode
+    {
+        None, Escape, Return, Space
+    }
+
+    public static class Input
+    {
+        public static bool anyKeyDown
+        {
+            get { return Player.m_akKeysThisFrame.Count > 0; }
+        }
+
+        public static bool GetKeyDown(KeyCode key)
+        {
+            return Player.m_akKeysThisFrame.Contains(key);
+        }
+    }
+
+    /// <summary>Kept in memory for the run.</summary>
+    public static class PlayerPrefs
+    {
+        internal static readonly Dictionary<string, object> m_akValues = new Dictionary<string, object>();
+
+        public static float GetFloat(string key, float defaultValue = 0f)
+        {
+            return m_akValues.TryGetValue(key, out object kValue) && kValue is float f ? f : defaultValue;
+        }
+
+        public static void SetFloat(string key, float value)
+        {
+            m_akValues[key] = value;
+        }
+    }
+
+    public static class Application
+    {
+        public static void LoadLevel(string name)
+        {
+            Player.requestLoad(name);
+        }
+
+        public static string loadedLevelName
+        {
+            get { return Player.LoadedScene; }
+        }
+    }
+
+    public class UnityException : Exception
+    {
+        public UnityException(string message) : base(message) { }
+    }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    public static class SceneManager
+    {
+        public static void LoadScene(string sceneName)
+        {
+            Player.requestLoad(sceneName);
+        }
+    }
+}
