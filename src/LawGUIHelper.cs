@@ -447,7 +447,7 @@ public class LawGUIHelper : MonoBehaviour
         {
             foreach (Box box in GameData.Instance.Boxes)
             {
-                if ((int)box.eState >= (int)BoxState.Distribution &&
+                if ((int)box.eState >= (int)ProductionState.Distribution &&
                     null != box.kDistributor)
                 {
                     alContracts.Add(box.kDistributor);

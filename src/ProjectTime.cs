@@ -197,9 +197,8 @@ public class ProjectTime
             // staff the divisor is 1.
             tempValue = fWork_Files[0]*minimumEmployees[0]*minimumEmployees[0];
             tempValue /= _programmer.Count == 0 ? 1 : _programmer.Count;
-            // Only the programming result and the overall result add BetaTest, and it is added
-            // after the multiplier.
-            return ((fWork_Files[0] == 0) ? 0 : platformTime + fTechProdTime*tempValue) * work_multiplier + _game.BetaTest;
+            // Only the overall result adds BetaTest, after the multiplier.
+            return ((fWork_Files[0] == 0) ? 0 : platformTime + fTechProdTime*tempValue) * work_multiplier;
         }
         //calculate graphics times
         if (_selectResult == 2)

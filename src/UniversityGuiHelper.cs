@@ -396,7 +396,7 @@ public class UniversityGuiHelper : MonoBehaviour
         }
         for (int i = 0; i < GameData.Instance.Boxes.Count; i++)
         {
-            if (GameData.Instance.Boxes[i].eState >= FinishedState.Marketing &&
+            if (GameData.Instance.Boxes[i].eState >= ProductionState.Marketing &&
                 GameData.Instance.Boxes[i].bRelease)
             {
                 m_akReleasedBoxes.Add(GameData.Instance.Boxes[i]);

@@ -1,0 +1,6 @@
+public enum EngineLicense
+{
+    None,
+    Complete,
+    Projectbased
+}

@@ -1,0 +1,9 @@
+public enum ProductPlatform
+{
+    PC,
+    Console,
+    Handheld,
+    Smartphone,
+    Browser,
+    Arcade
+}

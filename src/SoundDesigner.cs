@@ -1,0 +1,10 @@
+using System;
+
+[Serializable]
+public class SoundDesigner : Employee
+{
+    public SoundDesigner(string sName, int nAge, EmployeePosition ePosition, EmployeeContract eContract, int nWage, int nQuality, int nSpeed)
+        : base(sName, nAge, ePosition, eContract, nWage, nQuality, nSpeed)
+    {
+    }
+}
