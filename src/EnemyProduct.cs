@@ -15,6 +15,7 @@ public class EnemyProduct
     public int Resolution { get; private set; }
     public int Languages { get; private set; }
     public float Bugs { get; private set; }
+    public int Year { get; private set; }
 
     private float m_fQuality;
     private float m_fTechnology;
@@ -23,7 +24,7 @@ public class EnemyProduct
     private string m_sLicense;
 
     public EnemyProduct(string sName, string sCompanyName, Genre eGenre, ProductPlatform ePlatform, int nSystem, int nResolution, int nLanguages,
-        float fBugs, float fQuality, float fTechnology, bool bCopyProtection, bool bMultiplayer, string sLicense)
+        float fBugs, float fQuality, float fTechnology, bool bCopyProtection, bool bMultiplayer, string sLicense, int nYear)
     {
         Name = sName;
         CompanyName = sCompanyName;
@@ -38,6 +39,7 @@ public class EnemyProduct
         m_bCopyProtection = bCopyProtection;
         m_bMultiplayer = bMultiplayer;
         m_sLicense = sLicense;
+        Year = nYear;
     }
 
     public float calculateGameQuality()

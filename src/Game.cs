@@ -32,6 +32,23 @@ public class Game : Product
         Engine = new Engine(string.Empty);
     }
 
+    /// <summary>The beta test takes the last BetaTest days of the production.</summary>
+    public override void update()
+    {
+        if (State == State.Production && !InBetaPhase && Timeline.Instance.Time >= StartProductionDate.AddDays(productionDays() - BetaTest))
+        {
+            State = State.BetaPhase;
+            InBetaPhase = true;
+            Tools.findGameObject<GameManager>("GameManager").startBetaPhase(this);
+        }
+        base.update();
+    }
+
+    public override float productionDays()
+    {
+        return ProjectTime.calculate_ProductionDays(this, Programmers, GraphicArtist, SoundDesigner);
+    }
+
     /// <summary>
     /// The concept's share of the possible stars in percent, scaled by the budget (Low 0.8,
     /// Middle 0.9, High 1.0) and lowered by the bugs.

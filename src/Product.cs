@@ -58,6 +58,34 @@ public class Product
         return workingProgrammers().Concat(workingGraphicArtists()).Concat(workingSoundDesigner()).ToList();
     }
 
+    /// <summary>
+    /// A frame of production: the time a pause took is added to the schedule once the project runs
+    /// again; when the days that ProjectTime gives have passed, the project is released.
+    /// </summary>
+    public virtual void update()
+    {
+        if (State != State.Production && State != State.BetaPhase)
+            return;
+
+        if (PauseProductionDate > StartProductionDate)
+        {
+            StartProductionDate += Timeline.Instance.Time - PauseProductionDate;
+            PauseProductionDate = default(DateTime);
+        }
+
+        if (Timeline.Instance.Time >= StartProductionDate.AddDays(productionDays()))
+        {
+            Tools.findGameObject<GameManager>("GameManager").releaseProduct(this);
+            release();
+        }
+    }
+
+    /// <summary>The days the project takes with its team, as ProjectTime gives them.</summary>
+    public virtual float productionDays()
+    {
+        return ProjectTime.calculate_ProductionDays(this, Programmers, GraphicArtist, SoundDesigner);
+    }
+
     /// <summary>The project is done: its staff are free again and it counts as released.</summary>
     public void release()
     {

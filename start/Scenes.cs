@@ -1,22 +1,50 @@
 // The host's scene table: in place of Unity's scene files, each scene name gives the objects it
-// holds (by name or path "A/B") and the scripts that run on them. Tests build scenes through it too.
+// holds (by name or path "A/B") and the scripts that run on them, in the order they are added.
+// Tests build scenes through it too.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Scenes
 {
+    /// <summary>What every game scene holds: the HUD, the in-game menu and its status line.</summary>
+    static readonly (string, Type[])[] s_akGameScene =
+    {
+        ("Hud", new Type[] { typeof(Hud) }),
+        ("Hud Canvas", new Type[0]),
+        ("Menu Canvas/Main Menu Panel/BtnResume", new Type[0]),
+        ("Status", new Type[] { typeof(Text) }),
+    };
+
     public static readonly Dictionary<string, (string sPath, Type[] akScripts)[]> Table = new Dictionary<string, (string, Type[])[]>
     {
         ["StartScene"] = new (string, Type[])[]
         {
-            ("GameManager", new Type[] { typeof(DontDestroyOnLoad) }),
+            ("Sound", new Type[] { typeof(DontDestroyOnLoad), typeof(Sound) }),
+            ("GameManager/Map", new Type[] { typeof(Map) }),
+            ("GameManager", new Type[] { typeof(DontDestroyOnLoad), typeof(GameManager) }),
+            ("MainMenuScripts", new Type[] { typeof(DontDestroyOnLoad), typeof(MainMenuButtonFunctions) }),
+            ("Menu Canvas/Main Menu Panel/BtnResume", new Type[0]),
+            ("Status", new Type[] { typeof(Text) }),
         },
+        ["Office"] = s_akGameScene,
+    };
+
+    /// <summary>Objects that a scene holds inactive at its start.</summary>
+    public static readonly Dictionary<string, string[]> Inactive = new Dictionary<string, string[]>
+    {
+        ["Office"] = new[] { "Menu Canvas/Main Menu Panel" },
     };
 
     /// <summary>Inspector arrays whose length must match the game's data ("Type.field").</summary>
     public static readonly Dictionary<string, int> ArrayLengths = new Dictionary<string, int>
     {
+        ["Hud.m_akNotes"] = 5,
+        ["DeveloperOfficeGuiHelper.m_akQualityStars"] = 5,
+        ["DeveloperOfficeGuiHelper.m_akSpeedStars"] = 5,
+        ["DeveloperOfficeGuiHelper.m_akProgressBars"] = 3,
+        ["DeveloperOfficeGuiHelper.m_akProgressTexts"] = 3,
     };
 
     public static void Register()
@@ -24,11 +52,11 @@ public static class Scenes
         foreach (KeyValuePair<string, int> kLength in ArrayLengths)
             Player.ArrayLengths[kLength.Key] = kLength.Value;
         foreach (KeyValuePair<string, (string, Type[])[]> kScene in Table)
-            Player.RegisterScene(kScene.Key, () => build(kScene.Value));
+            Player.RegisterScene(kScene.Key, () => build(kScene.Key, kScene.Value));
     }
 
     /// <summary>The scene's objects, all placeholders, then their scripts in the table's order.</summary>
-    static void build((string sPath, Type[] akScripts)[] akObjects)
+    static void build(string sScene, (string sPath, Type[] akScripts)[] akObjects)
     {
         foreach ((string sPath, Type[] akScripts) in akObjects)
         {
@@ -36,5 +64,9 @@ public static class Scenes
             foreach (Type kScript in akScripts)
                 kObject.AddComponent(kScript);
         }
+        string[] asInactive;
+        if (Inactive.TryGetValue(sScene, out asInactive))
+            foreach (string sPath in asInactive)
+                Player.MakePlaceholder(sPath).SetActive(false);
     }
 }

@@ -2,6 +2,7 @@
 // call their listeners, as the UI does when a player types, clicks or ticks.
 using System.Collections.Generic;
 using UnityEngine.Events;
+using UnityEngine.EventSystems;
 
 namespace UnityEngine.Events
 {
@@ -39,6 +40,19 @@ namespace UnityEngine.Events
     }
 }
 
+namespace UnityEngine
+{
+    public enum TextAnchor
+    {
+        UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight
+    }
+
+    public enum FontStyle
+    {
+        Normal, Bold, Italic, BoldAndItalic
+    }
+}
+
 namespace UnityEngine.UI
 {
     public abstract class Graphic : MonoBehaviour
@@ -59,6 +73,7 @@ namespace UnityEngine.UI
         }
 
         public Sprite sprite;
+        public Sprite overrideSprite;
         public Type type;
         public float fillAmount = 1f;
     }
@@ -66,11 +81,40 @@ namespace UnityEngine.UI
     public class Text : Graphic
     {
         public string text = "";
+        public Font font;
+        public int fontSize = 14;
+        public FontStyle fontStyle;
+        public TextAnchor alignment;
+        public bool resizeTextForBestFit;
+    }
+
+    public struct SpriteState
+    {
+        public Sprite highlightedSprite { get; set; }
     }
 
     public class Selectable : MonoBehaviour
     {
         public bool interactable = true;
+        public SpriteState spriteState;
+
+        public Image image
+        {
+            get { return GetComponent<Image>(); }
+        }
+
+        /// <summary>Whether the pointer is over it (it shows its highlighted state).</summary>
+        public bool highlighted { get; private set; }
+
+        public void OnPointerEnter(PointerEventData eventData)
+        {
+            highlighted = true;
+        }
+
+        public void OnPointerExit(PointerEventData eventData)
+        {
+            highlighted = false;
+        }
     }
 
     public class Button : Selectable

@@ -107,6 +107,11 @@ namespace UnityEngine
             return (int)Math.Floor(f);
         }
 
+        public static float Clamp01(float value)
+        {
+            return Math.Max(0f, Math.Min(1f, value));
+        }
+
         public static bool Approximately(float a, float b)
         {
             return Math.Abs(b - a) < Math.Max(1E-06f * Math.Max(Math.Abs(a), Math.Abs(b)), 1.1920929E-07f * 8);

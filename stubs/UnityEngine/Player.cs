@@ -374,6 +374,10 @@ namespace UnityEngine
             if (kType == typeof(Sprite))
                 return Sprite.blank(sName);
             Transform kChild = kOwner.transform.Find(sName);
+            // A script's field takes a child that already carries that script, as a scene's
+            // reference to it would.
+            if (kChild == null && kType.Assembly != typeof(Player).Assembly && typeof(Component).IsAssignableFrom(kType))
+                kChild = kOwner.transform.m_akChildren.Find(c => c.gameObject.findComponent(kType) != null);
             GameObject kObject;
             if (kChild != null)
                 kObject = kChild.gameObject;

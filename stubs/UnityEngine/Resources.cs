@@ -38,6 +38,10 @@ namespace UnityEngine
                 kAsset = Sprite.blank(path);
             else if (systemTypeInstance == typeof(Texture2D))
                 kAsset = new Texture2D(path);
+            else if (systemTypeInstance == typeof(Font))
+                kAsset = new Font { name = path };
+            else if (systemTypeInstance == typeof(AudioClip))
+                kAsset = new AudioClip { name = path };
             else
             {
                 GameObject kPrefab = new GameObject(sName, true);
@@ -48,11 +52,21 @@ namespace UnityEngine
             return kAsset;
         }
 
+        /// <summary>A font the engine brings along.</summary>
+        public static Object GetBuiltinResource(Type type, string path)
+        {
+            return Load(path, type);
+        }
+
         /// <summary>Scene objects' components, inactive ones included.</summary>
         public static T[] FindObjectsOfTypeAll<T>() where T : Object
         {
             return Player.allObjects(true).SelectMany(o => o.m_akComponents).OfType<T>().ToArray();
         }
+    }
+
+    public class Font : Object
+    {
     }
 
     public class TextAsset : Object

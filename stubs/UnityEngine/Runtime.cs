@@ -55,7 +55,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None, Escape, Return, Space
+        None, Escape, Return, Space, Alpha1, Alpha2, Alpha3
     }
 
     public static class Input
@@ -89,6 +89,13 @@ namespace UnityEngine
 
     public static class Application
     {
+        public static int targetFrameRate { get; set; }
+
+        public static string persistentDataPath
+        {
+            get { return System.IO.Directory.GetCurrentDirectory(); }
+        }
+
         public static void LoadLevel(string name)
         {
             Player.requestLoad(name);
@@ -98,6 +105,46 @@ namespace UnityEngine
         {
             get { return Player.LoadedScene; }
         }
+    }
+
+    public struct Resolution
+    {
+        public int width { get; set; }
+        public int height { get; set; }
+    }
+
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+    }
+
+    /// <summary>A 1920x1080 screen with a few resolutions to choose.</summary>
+    public static class Screen
+    {
+        public static int width
+        {
+            get { return 1920; }
+        }
+
+        public static int height
+        {
+            get { return 1080; }
+        }
+
+        public static int sleepTimeout { get; set; }
+
+        public static Resolution[] resolutions
+        {
+            get
+            {
+                return new[] { new Resolution { width = 1280, height = 720 }, new Resolution { width = 1600, height = 900 }, new Resolution { width = 1920, height = 1080 } };
+            }
+        }
+    }
+
+    public static class QualitySettings
+    {
+        public static int antiAliasing { get; set; }
     }
 
     public class UnityException : Exception

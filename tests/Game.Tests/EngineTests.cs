@@ -20,12 +20,14 @@ public class EngineTests
     {
         GameObject kKept = GameObject.Find("GameManager");
         GameObject kOther = new GameObject("Other");
+        int nKept = Object.FindObjectsOfType<DontDestroyOnLoad>().Length;
 
         Program.Run("load StartScene");
 
         Assert.True(kOther == null);
         Assert.False(kKept == null);
-        Assert.Equal(2, Object.FindObjectsOfType<DontDestroyOnLoad>().Length);
+        // The scene's own copies come again beside the kept ones.
+        Assert.Equal(2 * nKept, Object.FindObjectsOfType<DontDestroyOnLoad>().Length);
     }
 
     static RaycastMask maskOver(Texture2D kTexture, Image.Type eType, Vector4 kBorder)

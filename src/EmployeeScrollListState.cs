@@ -1,0 +1,9 @@
+/// <summary>
+/// The role whose staff the developer office lists.
+/// </summary>
+public enum EmployeeScrollListState
+{
+    Programmer,
+    GraphicArtists,
+    SoundDesigner
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The missions: their texts and their start.
+/// </summary>
+public class MissionData
+{
+}
