@@ -23,14 +23,10 @@ public class HelpSystem : MonoBehaviour
         kBackground.transform.SetParent(Tools.findGameObject<RectTransform>("Hud Canvas"), false);
 
         m_kBackground = kBackground.AddComponent<Image>();
-        // Moves the parent of the new image under the box, so the HUD canvas ends up as a child of
-        // the box.
-        m_kBackground.rectTransform.parent.SetParent(kBackground.transform);
 
         GameObject kText = new GameObject("HelpSystemText");                  
         kText.transform.SetParent(kBackground.GetComponent<Image>().rectTransform, false);
         m_kText = kText.AddComponent<Text>();
-        m_kText.rectTransform.parent.SetParent(kText.transform);
 
         Sprite kBoxSprite = Resources.Load("Textures/_HelperGraphics/info_icon_box4", typeof(Sprite)) as Sprite;
         m_kBackground.sprite = kBoxSprite;
@@ -59,12 +55,10 @@ public class HelpSystem : MonoBehaviour
         kBackground.transform.SetParent(Tools.findGameObject<RectTransform>("Hud Canvas"), false);
 
         m_kBackground = kBackground.AddComponent<Image>();
-        m_kBackground.rectTransform.parent.SetParent(kBackground.transform);
 
         GameObject kText = new GameObject("HelpSystemText");
         kText.transform.SetParent(kBackground.GetComponent<Image>().rectTransform, false);
         m_kText = kText.AddComponent<Text>();
-        m_kText.rectTransform.parent.SetParent(kText.transform);
        
         Sprite kBoxSprite = Resources.Load("Textures/_HelperGraphics/info_icon_box4", typeof(Sprite)) as Sprite;
         m_kBackground.sprite = kBoxSprite;
@@ -141,12 +135,13 @@ public class HelpSystem : MonoBehaviour
 
 
     /// <summary>
-    /// Clears the flag before moving the box off-screen. HelpSystemID is kept, so showing that same
-    /// id next time hits the early return in onShowHelpSystem.
+    /// Clears the flag and HelpSystemID before moving the box off-screen, so the help just hidden
+    /// can be shown again.
     /// </summary>
     public void onHideHelpSystem()
     {
         Tools.findGameObject<GameManager>("GameManager").HelpSystemActive = false;
+        Tools.findGameObject<GameManager>("GameManager").HelpSystemID = 0;
         setDefault();
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -28,7 +29,7 @@ public class Hud : MonoBehaviour
     public bool bBlockSpeed = false;
     public bool bMobileMapButton = true;
 
-    private readonly List<string> m_asNotes = new List<string>();
+    private readonly List<(string sText, DateTime kDate)> m_akNoteList = new List<(string, DateTime)>();
     private Parser m_kPlaceNames;
 
     void Awake()
@@ -60,24 +61,25 @@ public class Hud : MonoBehaviour
     /// <summary>A note on top of the month's notes; the message log keeps it.</summary>
     public void showNote(string sText)
     {
-        m_asNotes.Insert(0, sText);
-        if (m_asNotes.Count > m_akNotes.Length)
-            m_asNotes.RemoveAt(m_asNotes.Count - 1);
+        m_akNoteList.Insert(0, (sText, Timeline.Instance != null ? Timeline.Instance.Time : DateTime.MinValue));
+        if (m_akNoteList.Count > m_akNotes.Length)
+            m_akNoteList.RemoveAt(m_akNoteList.Count - 1);
         GameData.Instance.MessageLog.Add((Timeline.Instance != null ? Timeline.Instance.Time.ToString("dd.MM.yyyy") + ": " : string.Empty) + sText);
         showNotes();
     }
 
-    /// <summary>A new month: the panel starts empty.</summary>
+    /// <summary>A new month: the notes of the months before the last one go.</summary>
     public void updateNotePanel()
     {
-        m_asNotes.Clear();
+        DateTime kLastMonth = Timeline.Instance.Time.AddMonths(-1);
+        m_akNoteList.RemoveAll(n => n.kDate < new DateTime(kLastMonth.Year, kLastMonth.Month, 1));
         showNotes();
     }
 
     private void showNotes()
     {
         for (int i = 0; i < m_akNotes.Length; i++)
-            m_akNotes[i].text = i < m_asNotes.Count ? m_asNotes[i] : string.Empty;
+            m_akNotes[i].text = i < m_akNoteList.Count ? m_akNoteList[i].sText : string.Empty;
     }
 
     /// <summary>

@@ -592,11 +592,11 @@ public class NewTechnologyData {
     {
         if (sID.Contains("-"))
         {
-            // A composite "tech+feature" key is cut to the text before the '+' before the category
+            // A composite "tech+feature" key is cut to the feature after the '+' before the category
             // prefix is read.
             if (sID.Contains("+"))
             {
-                sID = sID.Split(new char[] { '+' })[0];
+                sID = sID.Split(new char[] { '+' })[1];
             }
 			string text1 = sID.Split (new char[]{ '-' })[0];
                 switch (text1)

@@ -25,9 +25,9 @@ public class PlatformData
 
     public void clearLists()
     {
-        if ((this.m_asAnnouncedPlatforms != null) || (this.m_asAnnouncedPlatforms.Count != 0))
+        if ((this.m_asAnnouncedPlatforms != null) && (this.m_asAnnouncedPlatforms.Count != 0))
             this.m_asAnnouncedPlatforms.Clear();
-        if ((this.m_asReleasedPlatforms != null) || (this.m_asReleasedPlatforms.Count != 0))
+        if ((this.m_asReleasedPlatforms != null) && (this.m_asReleasedPlatforms.Count != 0))
             this.m_asReleasedPlatforms.Clear();
     }
 

@@ -15,6 +15,7 @@ public static class Scenes
         ("Hud Canvas", new Type[0]),
         ("Menu Canvas/Main Menu Panel/BtnResume", new Type[0]),
         ("Status", new Type[] { typeof(Text) }),
+        ("Help", new Type[] { typeof(HelpSystem) }),
     };
 
     public static readonly Dictionary<string, (string sPath, Type[] akScripts)[]> Table = new Dictionary<string, (string, Type[])[]>

@@ -1,0 +1,45 @@
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>Starts the game as the host does, on a fresh GameData, with no files of earlier runs.</summary>
+static class Play
+{
+    public static void Start()
+    {
+        Player.Reset();
+        typeof(GameData).GetField("s_kInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        Timeline.Instance = null;
+        foreach (string sFile in Directory.GetFiles(".", "*.gt2s"))
+            File.Delete(sFile);
+        UnityEngine.Random.InitState(7);
+        Scenes.Register();
+        Player.LoadScene("StartScene");
+        Player.Frame();
+    }
+
+    public static string Run(string sCommand)
+    {
+        return Program.Run(sCommand);
+    }
+
+    /// <summary>A new endless game through the menu: 0 easy, 1 hard.</summary>
+    public static void NewGame(int nDifficulty = 0)
+    {
+        Run("set m_kInputCompanyName InputField.text Acme Games");
+        Run("call MainMenuScripts MainMenuButtonFunctions.onDifficulty " + nDifficulty);
+        Run("call MainMenuScripts MainMenuButtonFunctions.onStartNewGame");
+        Run("frames 1");
+    }
+
+    public static GameManager GameManager
+    {
+        get { return Tools.findGameObject<GameManager>("GameManager"); }
+    }
+
+    /// <summary>The game's clock, as many frames as nDays take at normal speed.</summary>
+    public static void Days(int nDays)
+    {
+        Player.Frames(nDays * 60 + 1);
+    }
+}
