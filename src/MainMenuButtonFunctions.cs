@@ -46,6 +46,17 @@ public class MainMenuButtonFunctions : MonoBehaviour
     {
         m_eActiveGameState = (GameState)nGameState;
         m_kGamePanel.SetActive(true);
+        GetComponent<MainMenuHelper>().updateButtonTexts();
+    }
+
+    /// <summary>The mission choice, 0 the tutorial, 1 the campaign, with the progress made so far.</summary>
+    public void onShowMissionPanel(int nPanel)
+    {
+        MissionSettingFunctions kMissions = GetComponent<MissionSettingFunctions>();
+        kMissions.m_kMainMenuPanel.SetActive(false);
+        kMissions.kImgBackground.gameObject.SetActive(true);
+        (nPanel == 0 ? kMissions.m_kTutorialSettingsPanel : kMissions.m_kMissionsSettingsPanel).SetActive(true);
+        kMissions.checkMissionProgress();
     }
 
     public void onLogo(int nStep)

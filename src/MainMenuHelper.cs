@@ -419,9 +419,9 @@ public class MainMenuHelper : MonoBehaviour
 	//-- information system
 	private void initToggleButtons()
 	{
-		// None means all messages are shown, so both toggles are on. ImportantOnly leaves only the
-		// second toggle on, and any other value turns both off.
-		if(GameData.Instance.InformationMessageStop == InformationMessageStop.None)
+		// AfterEveryMessage stops at every message, so both toggles are on. ImportantOnly leaves only
+		// the second toggle on, and None turns both off.
+		if(GameData.Instance.InformationMessageStop == InformationMessageStop.AfterEveryMessage)
 		{
 			m_kMessageSystemAll.isOn = true;
 			m_kMessageSystemImportantOnly.isOn = true;

@@ -3,6 +3,7 @@
 // Tests build scenes through it too.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -16,7 +17,19 @@ public static class Scenes
         ("Menu Canvas/Main Menu Panel/BtnResume", new Type[0]),
         ("Status", new Type[] { typeof(Text) }),
         ("Help", new Type[] { typeof(HelpSystem) }),
+        ("Mission Canvas/Advice", new Type[] { typeof(Text) }),
+        ("Mission Canvas/Btn_Next", new Type[] { typeof(Button) }),
+        ("Mission Canvas/Btn_Next/Text", new Type[] { typeof(Text) }),
+        ("Mission Canvas/Btn_Back", new Type[] { typeof(Button) }),
+        ("Mission Canvas/Btn_Back/Text", new Type[] { typeof(Text) }),
+        ("Mission Canvas/Adviser/Berater_Ingame", new Type[] { typeof(Animation) }),
+        ("Mission", new Type[] { typeof(MissionMap) }),
     };
+
+    static (string, Type[])[] gameScene(params (string, Type[])[] akObjects)
+    {
+        return s_akGameScene.Concat(akObjects).ToArray();
+    }
 
     public static readonly Dictionary<string, (string sPath, Type[] akScripts)[]> Table = new Dictionary<string, (string, Type[])[]>
     {
@@ -25,23 +38,40 @@ public static class Scenes
             ("Sound", new Type[] { typeof(DontDestroyOnLoad), typeof(Sound) }),
             ("GameManager/Map", new Type[] { typeof(Map) }),
             ("GameManager", new Type[] { typeof(DontDestroyOnLoad), typeof(GameManager) }),
-            ("MainMenuScripts", new Type[] { typeof(DontDestroyOnLoad), typeof(MainMenuButtonFunctions) }),
+            ("MainMenuScripts", new Type[] { typeof(DontDestroyOnLoad), typeof(MainMenuButtonFunctions), typeof(MainMenuHelper), typeof(MissionSettingFunctions) }),
             ("Menu Canvas/Main Menu Panel/BtnResume", new Type[0]),
             ("Status", new Type[] { typeof(Text) }),
         },
         ["Office"] = s_akGameScene,
+        ["AdvertisingAgency"] = gameScene(
+            ("Scripts", new Type[] { typeof(AdvertGUIHelper), typeof(Advert) }),
+            ("MissionAdvert", new Type[] { typeof(MissionAdvert) })),
     };
 
     /// <summary>Objects that a scene holds inactive at its start.</summary>
     public static readonly Dictionary<string, string[]> Inactive = new Dictionary<string, string[]>
     {
         ["Office"] = new[] { "Menu Canvas/Main Menu Panel" },
+        ["AdvertisingAgency"] = new[] { "Menu Canvas/Main Menu Panel" },
     };
 
     /// <summary>Inspector arrays whose length must match the game's data ("Type.field").</summary>
     public static readonly Dictionary<string, int> ArrayLengths = new Dictionary<string, int>
     {
         ["Hud.m_akNotes"] = 5,
+        ["MainMenuHelper.akBtnTexts"] = 6,
+        ["MainMenuHelper.akBtnLbStart"] = 3,
+        ["MainMenuHelper.akBtnLbBack"] = 5,
+        ["MainMenuHelper.akBtnLbGameMenu"] = 4,
+        ["MissionSettingFunctions.akMissionHeader"] = 2,
+        ["MissionSettingFunctions.akMissionTitle"] = 2,
+        ["MissionSettingFunctions.akMissionDesc"] = 2,
+        ["MissionMap.m_kArrowsStage1"] = 2,
+        ["MissionMap.m_kArrowsStage2"] = 1,
+        ["MissionMap.m_kArrowsStage3"] = 2,
+        ["MissionMap.m_kArrowsStage4"] = 1,
+        ["MissionMap.m_kArrowsStage5"] = 2,
+        ["MissionAdvert.m_kArrowsStage1"] = 5,
         ["DeveloperOfficeGuiHelper.m_akQualityStars"] = 5,
         ["DeveloperOfficeGuiHelper.m_akSpeedStars"] = 5,
         ["DeveloperOfficeGuiHelper.m_akProgressBars"] = 3,

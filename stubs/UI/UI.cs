@@ -145,6 +145,26 @@ namespace UnityEngine.UI
         }
     }
 
+    public class Slider : Selectable
+    {
+        public class SliderEvent : UnityEvent<float> { }
+
+        public SliderEvent onValueChanged = new SliderEvent();
+        float m_fValue;
+
+        public float value
+        {
+            get { return m_fValue; }
+            set
+            {
+                if (m_fValue == value)
+                    return;
+                m_fValue = value;
+                onValueChanged.Invoke(value);
+            }
+        }
+    }
+
     public class InputField : Selectable
     {
         public class OnChangeEvent : UnityEvent<string> { }

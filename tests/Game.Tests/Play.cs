@@ -5,7 +5,8 @@ using UnityEngine;
 /// <summary>Starts the game as the host does, on a fresh GameData, with no files of earlier runs.</summary>
 static class Play
 {
-    public static void Start()
+    /// <summary>The game from its start; kBefore may set GameData up first, as saved settings would.</summary>
+    public static void Start(System.Action<GameData> kBefore = null)
     {
         Player.Reset();
         typeof(GameData).GetField("s_kInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
@@ -13,6 +14,7 @@ static class Play
         foreach (string sFile in Directory.GetFiles(".", "*.gt2s"))
             File.Delete(sFile);
         UnityEngine.Random.InitState(7);
+        kBefore?.Invoke(GameData.Instance);
         Scenes.Register();
         Player.LoadScene("StartScene");
         Player.Frame();
@@ -35,6 +37,15 @@ static class Play
     public static GameManager GameManager
     {
         get { return Tools.findGameObject<GameManager>("GameManager"); }
+    }
+
+    /// <summary>Writes a file of the game as the game writes them.</summary>
+    public static void Write(string sFile, string sContent)
+    {
+#pragma warning disable SYSLIB0011
+        using (FileStream kStream = File.Open(sFile, FileMode.Create))
+            new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(kStream, sContent);
+#pragma warning restore SYSLIB0011
     }
 
     /// <summary>The game's clock, as many frames as nDays take at normal speed.</summary>
