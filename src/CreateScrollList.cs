@@ -30,6 +30,12 @@ public class CreateScrollList
         m_akListObjects.Clear();
     }
 
+    /// <summary>Only the row named sKey shows highlighted.</summary>
+    protected void highlight(string sKey)
+    {
+        highlightRow(m_akListObjects.FindIndex(o => o.name == sKey));
+    }
+
     /// <summary>Only row nId shows highlighted.</summary>
     public virtual void highlightRow(int nId)
     {

@@ -222,7 +222,8 @@ public class GameData
 
     /// <summary>
     /// Fresh offers: a publishing contract, a distribution contract, a commissioned work, and from
-    /// 2000 an online contract, each from one of the partner companies.
+    /// 2000 an online contract, each from one of the partner companies. A commissioned work asks
+    /// for a genre on a PC system on the market; the others take any genre and system.
     /// </summary>
     public void initContracts()
     {
@@ -239,15 +240,24 @@ public class GameData
             Company kCompany = akPartners[UnityEngine.Random.Range(0, akPartners.Count)];
             DateTime kDeadline = Timeline.Instance.Time.AddMonths(UnityEngine.Random.Range(6, 19));
             Contract kContract = new Contract();
-            kContract.sContractName = kCompany.LongName + " " + Timeline.Instance.Year + "-" + Timeline.Instance.Month + " " + eType;
+            kContract.sContractName = kCompany.LongName + " " + Timeline.Instance.Month + "/" + Timeline.Instance.Year + "-" + (int)eType;
             kContract.kCompany = kCompany;
             kContract.eType = eType;
             kContract.nDeadlineDay = kDeadline.Day;
             kContract.nDeadlineMonth = kDeadline.Month;
             kContract.nDeadlineYear = kDeadline.Year;
-            kContract.eGenre = (Genre)UnityEngine.Random.Range(0, Enum.GetValues(typeof(Genre)).Length);
             kContract.ePlatform = ProductPlatform.PC;
-            kContract.nSystem = -1;
+            if (eType == ContractType.PublisherJob)
+            {
+                List<string[]> akSystems = Tools.findGameObject<GameManager>("GameManager").Pc.availableData();
+                kContract.eGenre = (Genre)UnityEngine.Random.Range(1, Enum.GetValues(typeof(Genre)).Length);
+                kContract.nSystem = akSystems.Count > 0 ? int.Parse(akSystems[UnityEngine.Random.Range(0, akSystems.Count)][0]) : -1;
+            }
+            else
+            {
+                kContract.eGenre = Genre.None;
+                kContract.nSystem = -1;
+            }
             kContract.fQuality = (float)Math.Round(UnityEngine.Random.Range(0.3f, 0.8f), 2);
             kContract.fShare = (float)Math.Round(UnityEngine.Random.Range(0.1f, 0.4f), 2);
             kContract.fPurchase = (float)Math.Round(UnityEngine.Random.Range(2000f, 20000f) / 250f) * 250f;

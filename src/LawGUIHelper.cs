@@ -1407,20 +1407,19 @@ public class LawGUIHelper : MonoBehaviour
                 // The game price stores the multiplier truncated to an int.
                 kGame.Price = (int)fPurchase;
 
-                // In mission mode, reputation changes only for mission numbers above 6.
+                // In mission mode, reputation changes only from mission 6 on, outside the tutorial.
                 if (GameData.Instance.MISSION)
                 {
-                    if (GameData.Instance.MISSION_NUMBER > 6)
+                    if (GameData.Instance.MISSION_NUMBER >= 6)
                     {
-                        // The reputation change is the distance of the rating from 0.5, times 100.
-                        // Example: rating 0.8 gives +30, and rating 0.2 also gives +30 because the
-                        // absolute distance is used.
-                        m_kGameManager.Hud.changeReputationRelative((kGame.calculateGameRating() > 0.5f) ? ((kGame.calculateGameRating() - 0.5f) * 100.0f) : ((0.5f - kGame.calculateGameRating()) * 100.0f));
+                        // The reputation change is the rating's distance from 0.5, times 100, with
+                        // its sign. Example: rating 0.8 gives +30, and rating 0.2 gives -30.
+                        m_kGameManager.Hud.changeReputationRelative((kGame.calculateGameRating() > 0.5f) ? ((kGame.calculateGameRating() - 0.5f) * 100.0f) : ((kGame.calculateGameRating() - 0.5f) * 100.0f));
                     }
                 }
                 else
                 {
-                    m_kGameManager.Hud.changeReputationRelative((kGame.calculateGameRating() > 0.5f) ? ((kGame.calculateGameRating() - 0.5f) * 100.0f) : ((0.5f - kGame.calculateGameRating()) * 100.0f));
+                    m_kGameManager.Hud.changeReputationRelative((kGame.calculateGameRating() > 0.5f) ? ((kGame.calculateGameRating() - 0.5f) * 100.0f) : ((kGame.calculateGameRating() - 0.5f) * 100.0f));
                 }
                 
                 // The preview cover texture is chosen by budget value plus 2.
@@ -1479,7 +1478,7 @@ public class LawGUIHelper : MonoBehaviour
         // Error switch
         if (m_kCbxPublishingJobGames.SelectedIndex == 0)
         {
-            m_kGameManager.Hud.showNote(Texts.Law("lease select a game from the drop-down menu!"));
+            m_kGameManager.Hud.showNote(Texts.Law("Please select a game from the drop-down menu!"));
             return;
         }
 

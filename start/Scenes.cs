@@ -46,13 +46,17 @@ public static class Scenes
         ["AdvertisingAgency"] = gameScene(
             ("Scripts", new Type[] { typeof(AdvertGUIHelper), typeof(Advert) }),
             ("MissionAdvert", new Type[] { typeof(MissionAdvert) })),
+        ["Law"] = gameScene(("Scripts", new Type[] { typeof(Law), typeof(LawGUIHelper) })),
     };
 
-    /// <summary>Objects that a scene holds inactive at its start.</summary>
+    /// <summary>Objects that a scene holds inactive from its start, before its scripts wake.</summary>
     public static readonly Dictionary<string, string[]> Inactive = new Dictionary<string, string[]>
     {
         ["Office"] = new[] { "Menu Canvas/Main Menu Panel" },
         ["AdvertisingAgency"] = new[] { "Menu Canvas/Main Menu Panel" },
+        ["Law"] = new[] { "Menu Canvas/Main Menu Panel", "Scripts/m_kMissionCanvas", "Scripts/m_kNotaryPanel", "Scripts/m_kLawyerPanel",
+            "Scripts/m_kNotarySubpanel1", "Scripts/m_kNotarySubpanel2", "Scripts/m_kNotarySubSubpanel1", "Scripts/m_kNotarySubSubpanel2",
+            "Scripts/m_kLawyerSubpanel1", "Scripts/m_kLawyerSubpanel2", "Scripts/m_kLawyerSubpanel3" },
     };
 
     /// <summary>Inspector arrays whose length must match the game's data ("Type.field").</summary>
@@ -72,6 +76,8 @@ public static class Scenes
         ["MissionMap.m_kArrowsStage4"] = 1,
         ["MissionMap.m_kArrowsStage5"] = 2,
         ["MissionAdvert.m_kArrowsStage1"] = 5,
+        ["Law.m_kTglNotary"] = 3,
+        ["Law.m_kTglLawyer"] = 3,
         ["DeveloperOfficeGuiHelper.m_akQualityStars"] = 5,
         ["DeveloperOfficeGuiHelper.m_akSpeedStars"] = 5,
         ["DeveloperOfficeGuiHelper.m_akProgressBars"] = 3,
@@ -89,15 +95,17 @@ public static class Scenes
     /// <summary>The scene's objects, all placeholders, then their scripts in the table's order.</summary>
     static void build(string sScene, (string sPath, Type[] akScripts)[] akObjects)
     {
+        string[] asInactive;
+        Player.InactivePaths.Clear();
+        if (Inactive.TryGetValue(sScene, out asInactive))
+            Player.InactivePaths.UnionWith(asInactive);
         foreach ((string sPath, Type[] akScripts) in akObjects)
         {
             GameObject kObject = Player.MakePlaceholder(sPath);
+            // A script that an earlier one already asked the object for is there already.
             foreach (Type kScript in akScripts)
-                kObject.AddComponent(kScript);
+                if (!kObject.GetComponents<Component>().Any(c => c.GetType() == kScript))
+                    kObject.AddComponent(kScript);
         }
-        string[] asInactive;
-        if (Inactive.TryGetValue(sScene, out asInactive))
-            foreach (string sPath in asInactive)
-                Player.MakePlaceholder(sPath).SetActive(false);
     }
 }

@@ -171,6 +171,22 @@ namespace UnityEngine.UI
 
         public OnChangeEvent onValueChanged = new OnChangeEvent();
         string m_sText = "";
+        Graphic m_kPlaceholder;
+
+        /// <summary>The text shown while the field is empty, a child "Placeholder" as in Unity's own input field.</summary>
+        public Graphic placeholder
+        {
+            get
+            {
+                if (m_kPlaceholder == null)
+                {
+                    GameObject kObject = new GameObject("Placeholder");
+                    kObject.transform.SetParent(transform);
+                    m_kPlaceholder = kObject.AddComponent<Text>();
+                }
+                return m_kPlaceholder;
+            }
+        }
 
         public string text
         {

@@ -125,9 +125,11 @@ namespace UnityEngine
             return m_akComponents.Where(c => !c.m_bDestroyed).OfType<T>().ToArray();
         }
 
+        /// <summary>A placeholder with no T below it answers with its own, as with GetComponent.</summary>
         public T GetComponentInChildren<T>()
         {
-            return GetComponentsInChildren<T>().FirstOrDefault();
+            T kFound = GetComponentsInChildren<T>().FirstOrDefault();
+            return kFound == null && m_bPlaceholder ? GetComponent<T>() : kFound;
         }
 
         public T[] GetComponentsInChildren<T>(bool bIncludeInactive = false)
@@ -146,6 +148,7 @@ namespace UnityEngine
                 collect(kChild.gameObject, bIncludeInactive, akFound);
         }
 
+        /// <summary>A placeholder with no T above it answers with its own, as with GetComponent.</summary>
         public T GetComponentInParent<T>()
         {
             for (Transform t = transform; t != null; t = t.m_kParent)
@@ -154,7 +157,7 @@ namespace UnityEngine
                 if (kFound != null)
                     return kFound;
             }
-            return default(T);
+            return m_bPlaceholder ? GetComponent<T>() : default(T);
         }
 
         /// <summary>Copies the hierarchy first, then adds fresh components top-down and wakes them.</summary>

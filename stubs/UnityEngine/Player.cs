@@ -26,6 +26,8 @@ namespace UnityEngine
 
         /// <summary>Length of an inspector array field ("Type.field"), where the scene table sets one; else 30.</summary>
         public static readonly Dictionary<string, int> ArrayLengths = new Dictionary<string, int>();
+        /// <summary>Paths ("A/B") of the objects that the scene being built holds inactive from the start.</summary>
+        public static readonly HashSet<string> InactivePaths = new HashSet<string>();
         /// <summary>What the game logged as an error, exceptions in messages and coroutines included.</summary>
         public static readonly List<string> Errors = new List<string>();
         public static int FrameCount { get; private set; }
@@ -386,6 +388,7 @@ namespace UnityEngine
                 kObject = new GameObject(sName, kOwner.gameObject.m_bPrefab);
                 kObject.m_bPlaceholder = true;
                 kObject.transform.SetParent(kOwner.transform);
+                kObject.m_bActive = !InactivePaths.Contains(pathOf(kObject.transform));
             }
             if (kType == typeof(GameObject))
                 return kObject;
@@ -412,6 +415,7 @@ namespace UnityEngine
                     GameObject kObject = new GameObject(sName);
                     kObject.m_bPlaceholder = true;
                     kObject.transform.SetParent(kParent);
+                    kObject.m_bActive = !InactivePaths.Contains(pathOf(kObject.transform));
                     kFound = kObject.transform;
                 }
                 kParent = kFound;
