@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
@@ -87,7 +88,8 @@ public class MainMenuButtonFunctions : MonoBehaviour
 
     /// <summary>
     /// A new endless game: the settings go into GameData and a new Timeline, the start money by
-    /// difficulty into the account; then the game is set up and the office opens.
+    /// difficulty into the account; then the game is set up and the office opens with the first
+    /// releases.
     /// </summary>
     public void onStartNewGame()
     {
@@ -111,9 +113,16 @@ public class MainMenuButtonFunctions : MonoBehaviour
         GameData.Instance.CorporateAccount = (decimal)(m_eDifficulty == Difficulty.Easy ? Defines.GameSettings.EasyStartMoney : Defines.GameSettings.HardStartMoney);
 
         kGameManager.initGame();
-        kGameManager.checkForFirstReleases();
         m_kGamePanel.SetActive(false);
         kGameManager.hideMenu();
+        kGameManager.StartCoroutine(openOffice());
+    }
+
+    /// <summary>The office opens; the first releases of the start date are told there, on its HUD.</summary>
+    public IEnumerator openOffice()
+    {
         Application.LoadLevel("Office");
+        yield return null;
+        Tools.findGameObject<GameManager>("GameManager").checkForFirstReleases();
     }
 }

@@ -55,9 +55,8 @@ public class MissionData
 
         GameManager kGameManager = Tools.findGameObject<GameManager>("GameManager");
         kGameManager.initGame();
-        kGameManager.checkForFirstReleases();
         kGameManager.hideMenu();
         kGameManager.Map.visible(true, true);
-        Application.LoadLevel("Office");
+        kGameManager.StartCoroutine(Tools.findGameObject<MainMenuButtonFunctions>("MainMenuScripts").openOffice());
     }
 }

@@ -270,12 +270,12 @@ public partial class OfficeGUIHelper : MonoBehaviour
 
 	public void onStartResearching()
 	{
-		// FindIndex gives -1 when there is no such entry. A match at index 0 passes this check, so
-		// only an unowned entry at index 1 or later blocks a new start.
+		// FindIndex gives -1 when there is no such entry, so any unowned entry, at index 0 too,
+		// blocks a new start.
 		if(GameData.Instance.Researched.FindIndex(
 			   delegate(NewTechnology o) {
 			return !o.Own;
-		}) > 0)
+		}) >= 0)
 		{
 			return;
 		}

@@ -60,6 +60,7 @@ public class Timeline
             m_fDays -= 1f;
             m_kTime = m_kTime.AddDays(1);
             endSeminars();
+            endResearch();
             if (m_kTime.Month != m_nMonth)
             {
                 m_nMonth = m_kTime.Month;
@@ -111,6 +112,16 @@ public class Timeline
             kSeminar.Value.Quality = Math.Min(Defines.Employees.MaxQuality, kSeminar.Value.Quality + 1);
             kSeminar.Value.InProject = false;
             kSeminar.Value.AssignedProject = string.Empty;
+        }
+    }
+
+    /// <summary>Research whose days have passed: the technology is the studio's own.</summary>
+    private void endResearch()
+    {
+        foreach (NewTechnology kResearch in GameData.Instance.Researched.Where(t => t.InResearch && t.ResearchStartDate.AddDays(t.ProductionDays) <= m_kTime))
+        {
+            kResearch.InResearch = false;
+            kResearch.Own = true;
         }
     }
 

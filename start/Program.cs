@@ -1,7 +1,7 @@
 // The host: plays the Unity player's part. It registers the scenes, loads "StartScene", then reads
 // commands, one a line, from standard input and prints each command's result:
 //   load SCENE                              Application.LoadLevel(SCENE)
-//   call OBJECT Component.method [args]     a click whose listener calls that method
+//   call OBJECT Component[.member].method [args]  a click whose listener calls that method
 //   set OBJECT Component.member[.member] V  typing into a field, ticking a toggle
 //   key KEYCODE                             a key press in the next frame
 //   frames N                                run N frames
@@ -51,7 +51,7 @@ public static class Program
         {
             case "load":
                 Application.LoadLevel(asWords[1]);
-                Player.Frame();
+                endFrame();
                 return "loaded " + Application.loadedLevelName;
             case "call":
                 return call(asWords[1], asWords[2], asWords.Skip(3).ToArray());
@@ -72,18 +72,23 @@ public static class Program
 
     static string call(string sObject, string sMember, string[] asArgs)
     {
-        (Component kComponent, string sMethod) = component(sObject, sMember);
-        MethodInfo kMethod = kComponent.GetType().GetMethods().FirstOrDefault(m => m.Name == sMethod && m.GetParameters().Length == asArgs.Length)
+        (Component kComponent, string sPath) = component(sObject, sMember);
+        string[] asMembers = sPath.Split('.');
+        object kTarget = kComponent;
+        for (int i = 0; i < asMembers.Length - 1; i++)
+            kTarget = get(kTarget, asMembers[i]);
+        string sMethod = asMembers.Last();
+        MethodInfo kMethod = kTarget.GetType().GetMethods().FirstOrDefault(m => m.Name == sMethod && m.GetParameters().Length == asArgs.Length)
             ?? throw new ArgumentException("no method " + sMember + " with " + asArgs.Length + " arguments");
         ParameterInfo[] akParameters = kMethod.GetParameters();
         object[] akValues = asArgs.Select((s, i) => convert(s, akParameters[i].ParameterType)).ToArray();
-        object kResult = kMethod.Invoke(kComponent, akValues);
+        object kResult = kMethod.Invoke(kTarget, akValues);
         if (kResult is IEnumerator kRoutine && kComponent is MonoBehaviour kBehaviour)
         {
             kBehaviour.StartCoroutine(kRoutine);
             kResult = "started " + sMethod;
         }
-        Player.Frame();
+        endFrame();
         return kMethod.ReturnType == typeof(void) ? "ok" : Convert.ToString(kResult, CultureInfo.InvariantCulture);
     }
 
@@ -99,8 +104,15 @@ public static class Program
             kField.SetValue(kTarget, convert(sValue, kField.FieldType));
         else
             ((PropertyInfo)kMember).SetValue(kTarget, convert(sValue, ((PropertyInfo)kMember).PropertyType));
-        Player.Frame();
+        endFrame();
         return sMember + " = " + Convert.ToString(get(kTarget, asMembers.Last()), CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>The frame of a click ends (a scene asked for loads), then the next one runs.</summary>
+    static void endFrame()
+    {
+        Player.EndFrame();
+        Player.Frame();
     }
 
     static string show()

@@ -42,7 +42,10 @@ public static class Scenes
             ("Menu Canvas/Main Menu Panel/BtnResume", new Type[0]),
             ("Status", new Type[] { typeof(Text) }),
         },
-        ["Office"] = s_akGameScene,
+        ["Office"] = gameScene(("Scripts", new Type[] { typeof(Office), typeof(OfficeGUIHelper) })),
+        ["DeveloperOffice"] = gameScene(
+            ("DeveloperOfficeGuiHelper", new Type[] { typeof(DeveloperOfficeGuiHelper) }),
+            ("Scripts", new Type[] { typeof(DeveloperOffice) })),
         ["AdvertisingAgency"] = gameScene(
             ("Scripts", new Type[] { typeof(AdvertGUIHelper), typeof(Advert) }),
             ("MissionAdvert", new Type[] { typeof(MissionAdvert) })),
@@ -52,7 +55,9 @@ public static class Scenes
     /// <summary>Objects that a scene holds inactive from its start, before its scripts wake.</summary>
     public static readonly Dictionary<string, string[]> Inactive = new Dictionary<string, string[]>
     {
-        ["Office"] = new[] { "Menu Canvas/Main Menu Panel" },
+        ["Office"] = new[] { "Menu Canvas/Main Menu Panel", "Scripts/m_kResearchPanel", "Scripts/m_kStaffPanel" },
+        ["DeveloperOffice"] = new[] { "Menu Canvas/Main Menu Panel", "Scripts/m_kStartProjectPanel", "Scripts/m_kPanelServer", "Scripts/m_kMissionCanvas",
+            "Scripts/m_kSubPanelServer[0]", "Scripts/m_kSubPanelServer[1]", "Scripts/m_kSubPanelServer[2]" },
         ["AdvertisingAgency"] = new[] { "Menu Canvas/Main Menu Panel" },
         ["Law"] = new[] { "Menu Canvas/Main Menu Panel", "Scripts/m_kMissionCanvas", "Scripts/m_kNotaryPanel", "Scripts/m_kLawyerPanel",
             "Scripts/m_kNotarySubpanel1", "Scripts/m_kNotarySubpanel2", "Scripts/m_kNotarySubSubpanel1", "Scripts/m_kNotarySubSubpanel2",
@@ -77,6 +82,11 @@ public static class Scenes
         ["MissionMap.m_kArrowsStage5"] = 2,
         ["MissionAdvert.m_kArrowsStage1"] = 5,
         ["Law.m_kTglNotary"] = 3,
+        ["OfficeGUIHelper.m_akEmployeeTags"] = 9,
+        ["OfficeGUIHelper.m_akEmployeeTexts"] = 6,
+        ["OfficeGUIHelper.m_akQualityImages"] = 5,
+        ["OfficeGUIHelper.m_akSpeedImages"] = 5,
+        ["DeveloperOffice.m_kSubPanelServer"] = 3,
         ["Law.m_kTglLawyer"] = 3,
         ["DeveloperOfficeGuiHelper.m_akQualityStars"] = 5,
         ["DeveloperOfficeGuiHelper.m_akSpeedStars"] = 5,

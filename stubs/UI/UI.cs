@@ -145,6 +145,12 @@ namespace UnityEngine.UI
         }
     }
 
+    public class ScrollRect : MonoBehaviour
+    {
+        /// <summary>1 shows the top of the content, 0 its bottom.</summary>
+        public float verticalNormalizedPosition = 1f;
+    }
+
     public class Slider : Selectable
     {
         public class SliderEvent : UnityEvent<float> { }

@@ -140,6 +140,15 @@ namespace UnityEngine
                 kMono.StartCoroutine(kRoutine);
         }
 
+        /// <summary>
+        /// The end of the frame that a click or a key happened in: what was destroyed goes, a
+        /// scene that was asked for loads.
+        /// </summary>
+        public static void EndFrame()
+        {
+            endOfFrame();
+        }
+
         static void endOfFrame()
         {
             while (m_akToDestroy.Count > 0)

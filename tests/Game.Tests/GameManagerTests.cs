@@ -6,8 +6,14 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The GameManager's jobs: start-up, a new game, the months, production, the menu, saves and archives.</summary>
-public class GameManagerTests
+public class GameManagerTests : System.IDisposable
 {
+    /// <summary>Nothing the game did logged an error (an exception or a missing text).</summary>
+    public void Dispose()
+    {
+        Assert.Empty(Player.Errors);
+    }
+
     public GameManagerTests()
     {
         Play.Start();
@@ -308,8 +314,14 @@ public class GameManagerTests
 }
 
 /// <summary>Rules under the GameManager's jobs: the tables' look-ups.</summary>
-public class GameTableTests
+public class GameTableTests : System.IDisposable
 {
+    /// <summary>Nothing the game did logged an error (an exception or a missing text).</summary>
+    public void Dispose()
+    {
+        Assert.Empty(Player.Errors);
+    }
+
     public GameTableTests()
     {
         Play.Start();

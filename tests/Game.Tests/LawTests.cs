@@ -6,8 +6,14 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The law office: the notary's licences and engines, the lawyer's contracts.</summary>
-public class LawTests
+public class LawTests : System.IDisposable
 {
+    /// <summary>Nothing the game did logged an error (an exception or a missing text).</summary>
+    public void Dispose()
+    {
+        Assert.Empty(Player.Errors);
+    }
+
     Law m_kLaw;
     LawGUIHelper m_kHelper;
 
