@@ -282,9 +282,8 @@ public class DeveloperOffice : Scene {
         m_kGuiHelper.addEmployeeProperties(m_kEmployee);
         m_kProjectScrollList.updateProjectTime(m_kProduct, (int)m_eScrollListEmployees);
 
-        // The assigned project name is set on removal too, so a removed employee keeps this
-        // project's name.
-        m_kEmployee.AssignedProject = m_kProduct.Name;
+        // An assigned employee takes the project's name; a removed one is free again.
+        m_kEmployee.AssignedProject = m_kEmployee.InProject ? m_kProduct.Name : String.Empty;
 
         createScrollList();
 
@@ -338,7 +337,7 @@ public class DeveloperOffice : Scene {
                     foreach(Programmer kProgrammer in GameData.Instance.Programmers) {
                         if(!kProgrammer.InProject) {
                             m_kProduct.Programmers.Add(kProgrammer);
-                            kProgrammer.Happiness += 10.0f;
+                            kProgrammer.Happiness += 0.1f;
                             kProgrammer.InProject = true;
                             kProgrammer.AssignedProject = m_kProduct.Name;
                         }
@@ -353,7 +352,7 @@ public class DeveloperOffice : Scene {
                         if(!kGraphicArtist.InProject)
                         {
                             m_kProduct.GraphicArtist.Add(kGraphicArtist);
-                            kGraphicArtist.Happiness += 10.0f;
+                            kGraphicArtist.Happiness += 0.1f;
                             kGraphicArtist.InProject = true;
                             kGraphicArtist.AssignedProject = m_kProduct.Name;
                         }
@@ -368,7 +367,7 @@ public class DeveloperOffice : Scene {
                         if(!kSoundDesigner.InProject)
                         {
                             m_kProduct.SoundDesigner.Add(kSoundDesigner);
-                            kSoundDesigner.Happiness += 10.0f;
+                            kSoundDesigner.Happiness += 0.1f;
                             kSoundDesigner.InProject = true;
                             kSoundDesigner.AssignedProject = m_kProduct.Name;
                         }
