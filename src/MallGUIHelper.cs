@@ -292,7 +292,7 @@ public class MallGUIHelper : MonoBehaviour
 
             kLbElectroCeilingLightHeader.text = Texts.Mall("Ceiling lights");
             kLbElectroCeilingLightTitle[0].text = m_kFurnitureParser.text("2-1", GameData.Instance.Language + 2);
-            kLbElectroCeilingLightTitle[1].text = m_kFurnitureParser.text("2-1", GameData.Instance.Language + 2);
+            kLbElectroCeilingLightTitle[1].text = m_kFurnitureParser.text("2-2", GameData.Instance.Language + 2);
 
             // Pizza
             kLbPopUpTitle.text = Texts.Mall("Exclusive VIP pizzeria -La morte cerebrale-");

@@ -361,11 +361,11 @@ namespace UnityEngine
                                 nLength = DefaultArrayLength;
                             Array akValues = Array.CreateInstance(kFieldType.GetElementType(), nLength);
                             for (int i = 0; i < nLength; i++)
-                                akValues.SetValue(placeholderFor(kComponent, kField.Name + "[" + i + "]", kFieldType.GetElementType()), i);
+                                akValues.SetValue(placeholderFor(kComponent, kField.Name + "[" + i + "]", kFieldType.GetElementType(), false), i);
                             kField.SetValue(kComponent, akValues);
                         }
                         else if (isFillable(kFieldType))
-                            kField.SetValue(kComponent, placeholderFor(kComponent, kField.Name, kFieldType));
+                            kField.SetValue(kComponent, placeholderFor(kComponent, kField.Name, kFieldType, true));
                     }
             }
             finally
@@ -380,14 +380,14 @@ namespace UnityEngine
                 || (typeof(Component).IsAssignableFrom(kType) && !kType.IsAbstract && kType != typeof(Component));
         }
 
-        static object placeholderFor(Component kOwner, string sName, Type kType)
+        static object placeholderFor(Component kOwner, string sName, Type kType, bool bSingle)
         {
             if (kType == typeof(Sprite))
                 return Sprite.blank(sName);
             Transform kChild = kOwner.transform.Find(sName);
-            // A script's field takes a child that already carries that script, as a scene's
-            // reference to it would.
-            if (kChild == null && kType.Assembly != typeof(Player).Assembly && typeof(Component).IsAssignableFrom(kType))
+            // A script's field (not an array's element) takes a child that already carries that
+            // script, as a scene's reference to it would.
+            if (kChild == null && bSingle && kType.Assembly != typeof(Player).Assembly && typeof(Component).IsAssignableFrom(kType))
                 kChild = kOwner.transform.m_akChildren.Find(c => c.gameObject.findComponent(kType) != null);
             GameObject kObject;
             if (kChild != null)
