@@ -25,6 +25,32 @@ public class TechScrollList : CreateScrollList
         }
     }
 
+    /// <summary>
+    /// The released products: own boxes, own games, then rival games, named by the key "0-i",
+    /// "1-i" or "2-i" (the kind, then the index in its list), which a click hands on.
+    /// </summary>
+    public TechScrollList(List<Box> akBoxes, List<Game> akGames, List<EnemyProduct> akRivals, Transform kParent, Action<string> kOnClick) : base(Defines.Prefabs.GameListButton, kParent)
+    {
+        for (int i = 0; i < akBoxes.Count; i++)
+            addProduct("0-" + i, akBoxes[i].sBoxName, kOnClick);
+        for (int i = 0; i < akGames.Count; i++)
+            addProduct("1-" + i, akGames[i].Name, kOnClick);
+        for (int i = 0; i < akRivals.Count; i++)
+            addProduct("2-" + i, akRivals[i].Name + " (" + akRivals[i].CompanyName + ")", kOnClick);
+    }
+
+    private void addProduct(string sKey, string sName, Action<string> kOnClick)
+    {
+        ListButton kRow = addRow<ListButton>(sKey);
+        kRow.m_kNameLabel.text = sName;
+        kRow.m_kButton.onClick.AddListener(() => kOnClick(sKey));
+    }
+
+    public void setActive2(string sKey)
+    {
+        highlight(sKey);
+    }
+
     public void setActive(string sName)
     {
         highlight(sName);

@@ -345,29 +345,24 @@ public class UniversityGuiHelper : MonoBehaviour
             float _currentPoints = 0f;
             float _nextPoints = 0f;
 
-            // asData[i][3] holds "year:points" pairs separated by commas, e.g. "1990:40,1995:60";
-            // with the year 1992 the first pair at or after it is 1995, giving a bar of 0.6.
+            // asData[i][3] holds "year:points" pairs separated by commas, e.g. "1990:40,1995:60",
+            // read like the genres: the last pair not after this year gives the bar, the last pair
+            // not after next year the trend; in 1994 the bar is 0.4 and the trend is up.
             for (int j = 0; j < asData[i][3].Split(',').Length; j++)
             {
-                // A data entry's year must be at or after the current year to count; the first
-                // such entry sets the bar and ends the loop, so the next-year branch below runs
-                // only for entries that already failed the first test and can never match.
-                if (int.Parse(asData[i][3].Split(',')[j].Split(':')[0]) >= Timeline.Instance.Time.Year)
+                if (int.Parse(asData[i][3].Split(',')[j].Split(':')[0]) <= Timeline.Instance.Time.Year)
                 {
                     _currentPoints = float.Parse(asData[i][3].Split(',')[j].Split(':')[1]);
                     _currentPoints = _currentPoints * 0.01f;
-                    break;
                 }
-                else if (int.Parse(asData[i][3].Split(',')[j].Split(':')[0]) >= Timeline.Instance.Time.Year + 1)
+                if (int.Parse(asData[i][3].Split(',')[j].Split(':')[0]) <= Timeline.Instance.Time.Year + 1)
                 {
                     _nextPoints = float.Parse(asData[i][3].Split(',')[j].Split(':')[1]);
                 }
-            
             }
 
             // _currentPoints is already scaled by 0.01 but _nextPoints is raw, so the comparison
-            // scales it here; since _nextPoints stays 0 the trend is up only when current points
-            // are below zero.
+            // scales it to the same scale.
             if (_currentPoints == (_nextPoints * 0.01f))
                 StartCoroutine(setFillAmount(_magEntry2, _currentPoints, 0));            else if (_currentPoints < (_nextPoints * 0.01f))
                 StartCoroutine(setFillAmount(_magEntry2, _currentPoints, 1));            else

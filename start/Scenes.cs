@@ -51,6 +51,8 @@ public static class Scenes
             ("MissionAdvert", new Type[] { typeof(MissionAdvert) })),
         ["Law"] = gameScene(("Scripts", new Type[] { typeof(Law), typeof(LawGUIHelper) })),
         ["Mall"] = gameScene(("Scripts", new Type[] { typeof(Mall), typeof(MallGUIHelper) })),
+        ["University"] = gameScene(Enumerable.Range(0, 6).Select(i => ("University/GameFeatures/Feature" + i + "/m_akLbGameFeatures[" + i + "]", new Type[0]))
+            .Append(("University", new Type[] { typeof(University), typeof(UniversityGuiHelper) })).ToArray()),
     };
 
     /// <summary>Objects that a scene holds inactive from its start, before its scripts wake.</summary>
@@ -58,6 +60,8 @@ public static class Scenes
     {
         ["Mall"] = new[] { "Menu Canvas/Main Menu Panel", "Scripts/m_kPanelFurniture", "Scripts/m_kPanelBoutique", "Scripts/m_kPanelCarDealer",
             "Scripts/m_kPanelElectroStore", "Scripts/m_kPanelGameShop", "Scripts/m_kPanelPizzeria", "Scripts/m_kPopUpPizzeria" },
+        ["University"] = new[] { "Menu Canvas/Main Menu Panel", "University/m_kPanelApplicants", "University/m_kPanelMagazine",
+            "University/m_kPanelGames", "University/m_kPanelTechnologies" },
         ["Office"] = new[] { "Menu Canvas/Main Menu Panel", "Scripts/m_kResearchPanel", "Scripts/m_kStaffPanel" },
         ["DeveloperOffice"] = new[] { "Menu Canvas/Main Menu Panel", "Scripts/m_kStartProjectPanel", "Scripts/m_kPanelServer", "Scripts/m_kMissionCanvas",
             "Scripts/m_kSubPanelServer[0]", "Scripts/m_kSubPanelServer[1]", "Scripts/m_kSubPanelServer[2]" },
@@ -105,6 +109,11 @@ public static class Scenes
         ["MallGUIHelper.kLbElectroTVTitle"] = 3,
         ["MallGUIHelper.kLbElectroStandardLightTitle"] = 2,
         ["MallGUIHelper.kLbElectroCeilingLightTitle"] = 2,
+        ["UniversityGuiHelper.akEmployeeNodes"] = 6,
+        ["UniversityGuiHelper.kGenreEntries"] = 8,
+        ["UniversityGuiHelper.m_akLbGameFeatures"] = 6,
+        ["EmployeeNode.QualityStars"] = 5,
+        ["EmployeeNode.SpeedStars"] = 5,
         ["OfficeGUIHelper.m_akEmployeeTags"] = 9,
         ["OfficeGUIHelper.m_akEmployeeTexts"] = 6,
         ["OfficeGUIHelper.m_akQualityImages"] = 5,

@@ -336,7 +336,7 @@ namespace UnityEngine
         /// Plays the part of the scene or prefab that Unity would have wired: each null public (or
         /// [SerializeField]) field of type GameObject, Sprite, a component type, or an array of these
         /// gets new placeholder objects named after the field, as children of the component's object
-        /// (a child of that name already there is taken instead).
+        /// (an object of that name already below it is taken instead).
         /// </summary>
         internal static void fillInspectorFields(Component kComponent)
         {
@@ -374,6 +374,18 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>A descendant of that name, depth first: where the scene put the object deeper down.</summary>
+        static Transform findBelow(Transform kParent, string sName)
+        {
+            foreach (Transform kChild in kParent.m_akChildren)
+            {
+                Transform kFound = kChild.name == sName ? kChild : findBelow(kChild, sName);
+                if (kFound != null)
+                    return kFound;
+            }
+            return null;
+        }
+
         static bool isFillable(Type kType)
         {
             return kType == typeof(GameObject) || kType == typeof(Sprite)
@@ -384,7 +396,7 @@ namespace UnityEngine
         {
             if (kType == typeof(Sprite))
                 return Sprite.blank(sName);
-            Transform kChild = kOwner.transform.Find(sName);
+            Transform kChild = kOwner.transform.Find(sName) ?? findBelow(kOwner.transform, sName);
             // A script's field (not an array's element) takes a child that already carries that
             // script, as a scene's reference to it would.
             if (kChild == null && bSingle && kType.Assembly != typeof(Player).Assembly && typeof(Component).IsAssignableFrom(kType))
