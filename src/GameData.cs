@@ -240,7 +240,7 @@ public class GameData
             Company kCompany = akPartners[UnityEngine.Random.Range(0, akPartners.Count)];
             DateTime kDeadline = Timeline.Instance.Time.AddMonths(UnityEngine.Random.Range(6, 19));
             Contract kContract = new Contract();
-            kContract.sContractName = kCompany.LongName + " " + Timeline.Instance.Month + "/" + Timeline.Instance.Year + "-" + (int)eType;
+            kContract.sContractName = kCompany.LongName + " " + Timeline.Instance.Month.ToString("00") + "." + Timeline.Instance.Year + "-" + (int)eType;
             kContract.kCompany = kCompany;
             kContract.eType = eType;
             kContract.nDeadlineDay = kDeadline.Day;
