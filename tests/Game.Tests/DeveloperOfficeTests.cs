@@ -21,9 +21,7 @@ public class DeveloperOfficeTests : IDisposable
     void enter(int nYear = 1990)
     {
         Play.Start();
-        Play.Write("startData.gt2s", nYear + ";0");
-        Play.Run("call MainMenuScripts MainMenuButtonFunctions.onStartYear " + (nYear - 1990));
-        Play.NewGame();
+        Play.NewGame(0, nYear);
         GameData.Instance.Programmers.Add(new Programmer("Ann Zorn", 30, EmployeePosition.Junior, EmployeeContract.Employee, 1000, 3, 3) { Happiness = 0.5f });
         GameData.Instance.Programmers.Add(new Programmer("Ben Adler", 30, EmployeePosition.Junior, EmployeeContract.Employee, 1000, 3, 3) { Happiness = 0.5f });
         GameData.Instance.GraphicArtists.Add(new GraphicArtist("Cem Moser", 30, EmployeePosition.Junior, EmployeeContract.Employee, 1000, 3, 3));

@@ -19,9 +19,7 @@ public class OfficeTests : System.IDisposable
     void enter(int nYear = 1990)
     {
         Play.Start();
-        Play.Write("startData.gt2s", nYear + ";0");
-        Play.Run("call MainMenuScripts MainMenuButtonFunctions.onStartYear " + (nYear - 1990));
-        Play.NewGame();
+        Play.NewGame(0, nYear);
         m_kOffice = Tools.findGameObject<Office>("Scripts");
         m_kHelper = Tools.findGameObject<OfficeGUIHelper>("Scripts");
     }

@@ -25,9 +25,17 @@ static class Play
         return Program.Run(sCommand);
     }
 
-    /// <summary>A new endless game through the menu: 0 easy, 1 hard.</summary>
-    public static void NewGame(int nDifficulty = 0)
+    /// <summary>
+    /// A new endless game through the menu: 0 easy, 1 hard; from January of nYear, which a game
+    /// has reached before (startData.gt2s).
+    /// </summary>
+    public static void NewGame(int nDifficulty = 0, int nYear = 1990)
     {
+        if (nYear > MainMenuButtonFunctions.FirstStartYear)
+        {
+            Write("startData.gt2s", nYear + ";0");
+            Run("call MainMenuScripts MainMenuButtonFunctions.onStartYear " + (nYear - MainMenuButtonFunctions.FirstStartYear));
+        }
         Run("set m_kInputCompanyName InputField.text Acme Games");
         Run("call MainMenuScripts MainMenuButtonFunctions.onDifficulty " + nDifficulty);
         Run("call MainMenuScripts MainMenuButtonFunctions.onStartNewGame");

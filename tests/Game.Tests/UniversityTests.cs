@@ -19,9 +19,7 @@ public class UniversityTests : IDisposable
     void enter(int nYear = 1990)
     {
         Play.Start();
-        Play.Write("startData.gt2s", nYear + ";0");
-        Play.Run("call MainMenuScripts MainMenuButtonFunctions.onStartYear " + (nYear - 1990));
-        Play.NewGame();
+        Play.NewGame(0, nYear);
         Play.Run("load University");
         m_kUniversity = Tools.findGameObject<University>("University");
         m_kHelper = Tools.findGameObject<UniversityGuiHelper>("University");
