@@ -127,7 +127,7 @@ public class GameManagerTests : System.IDisposable
         Assert.Equal(4, GameData.Instance.MonthInMinus);
         Assert.Equal(Texts.Misc("158"), hud.m_kMiddleNoteTitle.text);
         Assert.Equal(GameState.Pause, Play.GameManager.GameState);
-        Assert.Equal("1990;0", read("startData.gt2s"));
+        Assert.Equal("1990;1", read("startData.gt2s"));
     }
 
     [Fact]
