@@ -31,9 +31,6 @@ namespace Kender.uGUI
         public Action<int> OnSelectionChanged;
         public bool Interactable { get; set; } = true;
 
-        /// <summary>Whether the item list is open.</summary>
-        public bool ItemsShown { get; private set; }
-
         public ComboBoxItem[] Items
         {
             get { return m_akItems.ToArray(); }
@@ -68,9 +65,9 @@ namespace Kender.uGUI
             SelectedIndex = index;
         }
 
+        /// <summary>Closes the item list (the stand-in shows none).</summary>
         public void HideItems()
         {
-            ItemsShown = false;
         }
 
         /// <summary>The player clicks item index of the open list.</summary>

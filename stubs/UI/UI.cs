@@ -14,8 +14,6 @@ namespace UnityEngine.Events
         readonly List<UnityAction> m_akListeners = new List<UnityAction>();
 
         public void AddListener(UnityAction call) { m_akListeners.Add(call); }
-        public void RemoveListener(UnityAction call) { m_akListeners.Remove(call); }
-        public void RemoveAllListeners() { m_akListeners.Clear(); }
 
         public void Invoke()
         {
@@ -29,8 +27,6 @@ namespace UnityEngine.Events
         readonly List<UnityAction<T0>> m_akListeners = new List<UnityAction<T0>>();
 
         public void AddListener(UnityAction<T0> call) { m_akListeners.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { m_akListeners.Remove(call); }
-        public void RemoveAllListeners() { m_akListeners.Clear(); }
 
         public void Invoke(T0 arg0)
         {

@@ -21,7 +21,6 @@ namespace UnityEngine
 
         public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
         public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-        public static Vector2 operator *(Vector2 a, float f) { return new Vector2(a.x * f, a.y * f); }
 
         public override string ToString()
         {
@@ -42,7 +41,6 @@ namespace UnityEngine
             this.z = z;
         }
 
-        public Vector3(float x, float y) : this(x, y, 0) { }
     }
 
     /// <summary>As a sprite border: x left, y bottom, z right, w top.</summary>

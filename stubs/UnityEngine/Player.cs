@@ -41,11 +41,6 @@ namespace UnityEngine
             s_akScenes[sName] = kBuild;
         }
 
-        public static bool HasScene(string sName)
-        {
-            return s_akScenes.ContainsKey(sName);
-        }
-
         internal static int sceneIndex(string sName)
         {
             return s_asSceneOrder.IndexOf(sName);
@@ -442,12 +437,6 @@ namespace UnityEngine
                 kParent = kFound;
             }
             return kParent.gameObject;
-        }
-
-        /// <summary>An object by path, "A/B" or a name, the same way GameObject.Find looks.</summary>
-        public static GameObject Find(string sPath)
-        {
-            return GameObject.Find(sPath);
         }
 
         /// <summary>Each active object with its path, depth first: what is on the screen.</summary>

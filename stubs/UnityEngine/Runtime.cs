@@ -81,10 +81,6 @@ namespace UnityEngine
             return m_akValues.TryGetValue(key, out object kValue) && kValue is float f ? f : defaultValue;
         }
 
-        public static void SetFloat(string key, float value)
-        {
-            m_akValues[key] = value;
-        }
     }
 
     public static class Application
