@@ -6,16 +6,12 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The developer office: staffing projects and the project timeline.</summary>
-public class DeveloperOfficeTests : IDisposable
+public class DeveloperOfficeTests : GameTest
 {
     DeveloperOffice m_kOffice;
     DeveloperOfficeGuiHelper m_kHelper;
     Game m_kGame;
 
-    public void Dispose()
-    {
-        Assert.Empty(Player.Errors);
-    }
 
     /// <summary>A new game (from nYear) with two programmers, an artist and a game to make, in the developer office.</summary>
     void enter(int nYear = 1990)

@@ -6,14 +6,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The GameManager's jobs: start-up, a new game, the months, production, the menu, saves and archives.</summary>
-public class GameManagerTests : System.IDisposable
+public class GameManagerTests : GameTest
 {
-    /// <summary>Nothing the game did logged an error (an exception or a missing text).</summary>
-    public void Dispose()
-    {
-        Assert.Empty(Player.Errors);
-    }
-
     public GameManagerTests()
     {
         Play.Start();
@@ -314,14 +308,8 @@ public class GameManagerTests : System.IDisposable
 }
 
 /// <summary>Rules under the GameManager's jobs: the tables' look-ups.</summary>
-public class GameTableTests : System.IDisposable
+public class GameTableTests : GameTest
 {
-    /// <summary>Nothing the game did logged an error (an exception or a missing text).</summary>
-    public void Dispose()
-    {
-        Assert.Empty(Player.Errors);
-    }
-
     public GameTableTests()
     {
         Play.Start();

@@ -6,14 +6,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The law office: the notary's licences and engines, the lawyer's contracts.</summary>
-public class LawTests : System.IDisposable
+public class LawTests : GameTest
 {
-    /// <summary>Nothing the game did logged an error (an exception or a missing text).</summary>
-    public void Dispose()
-    {
-        Assert.Empty(Player.Errors);
-    }
-
     Law m_kLaw;
     LawGUIHelper m_kHelper;
 

@@ -5,15 +5,11 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The mall: home furnishing, the game shop and the pizzeria.</summary>
-public class MallTests : IDisposable
+public class MallTests : GameTest
 {
     Mall m_kMall;
     MallGUIHelper m_kHelper;
 
-    public void Dispose()
-    {
-        Assert.Empty(Player.Errors);
-    }
 
     void enter()
     {

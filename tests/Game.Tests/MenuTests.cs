@@ -5,14 +5,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The main menu, the mission choice and the tutorial's guidance.</summary>
-public class MenuTests : System.IDisposable
+public class MenuTests : GameTest
 {
-    /// <summary>Nothing the game did logged an error (an exception or a missing text).</summary>
-    public void Dispose()
-    {
-        Assert.Empty(Player.Errors);
-    }
-
     static Text text(string sName)
     {
         return GameObject.Find(sName).GetComponent<Text>();

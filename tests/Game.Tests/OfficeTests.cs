@@ -5,15 +5,11 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The office: research and staff.</summary>
-public class OfficeTests : System.IDisposable
+public class OfficeTests : GameTest
 {
     Office m_kOffice;
     OfficeGUIHelper m_kHelper;
 
-    public void Dispose()
-    {
-        Assert.Empty(Player.Errors);
-    }
 
     /// <summary>A new game from January of nYear, in the office.</summary>
     void enter(int nYear = 1990)

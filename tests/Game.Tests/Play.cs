@@ -62,3 +62,12 @@ static class Play
         Player.Frames(nDays * 60 + 1);
     }
 }
+
+/// <summary>A test of the game: at its end, nothing the game did logged an error (an exception or a missing text).</summary>
+public abstract class GameTest : System.IDisposable
+{
+    public void Dispose()
+    {
+        Xunit.Assert.Empty(Player.Errors);
+    }
+}

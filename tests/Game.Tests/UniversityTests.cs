@@ -6,15 +6,11 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The university: applicants, the magazine and game reviews.</summary>
-public class UniversityTests : IDisposable
+public class UniversityTests : GameTest
 {
     University m_kUniversity;
     UniversityGuiHelper m_kHelper;
 
-    public void Dispose()
-    {
-        Assert.Empty(Player.Errors);
-    }
 
     void enter(int nYear = 1990)
     {
