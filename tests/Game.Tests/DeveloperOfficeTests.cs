@@ -12,7 +12,6 @@ public class DeveloperOfficeTests : GameTest
     DeveloperOfficeGuiHelper m_kHelper;
     Game m_kGame;
 
-
     /// <summary>A new game (from nYear) with two programmers, an artist and a game to make, in the developer office.</summary>
     void enter(int nYear = 1990)
     {

@@ -10,7 +10,6 @@ public class MallTests : GameTest
     Mall m_kMall;
     MallGUIHelper m_kHelper;
 
-
     void enter()
     {
         Play.Start();

@@ -10,7 +10,6 @@ public class OfficeTests : GameTest
     Office m_kOffice;
     OfficeGUIHelper m_kHelper;
 
-
     /// <summary>A new game from January of nYear, in the office.</summary>
     void enter(int nYear = 1990)
     {

@@ -11,7 +11,6 @@ public class UniversityTests : GameTest
     University m_kUniversity;
     UniversityGuiHelper m_kHelper;
 
-
     void enter(int nYear = 1990)
     {
         Play.Start();
