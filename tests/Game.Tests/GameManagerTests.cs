@@ -136,6 +136,11 @@ public class GameManagerTests : GameTest
         Assert.Equal(Texts.Misc("59"), hud.m_kMiddleNoteTitle.text);
         Assert.Contains(Play.GameManager.Arcade.m_asAnnouncedPlatforms, s => s == "2");
 
+        Play.Run("key Return");
+        runUntilPaused();
+        Assert.Equal(Texts.Misc("60"), hud.m_kMiddleNoteTitle.text);
+        Assert.Equal(new DateTime(1992, 6, 1), Timeline.Instance.Time.Date);
+
         runUntil(new DateTime(1994, 7, 31));
         runUntilPaused();
         Assert.Equal("Cabinet Blaster is being discontinued", hud.m_kMiddleNoteTitle.text);
