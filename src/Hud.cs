@@ -31,10 +31,12 @@ public class Hud : MonoBehaviour
 
     private readonly List<(string sText, DateTime kDate)> m_akNoteList = new List<(string, DateTime)>();
     private Parser m_kPlaceNames;
+    private GameManager m_kGameManager;
 
     void Awake()
     {
         m_kMiddleNote.SetActive(false);
+        m_kGameManager = Tools.findGameObject<GameManager>("GameManager");
         m_kPlaceNames = new Parser((TextAsset)Resources.Load(Defines.Map.LocalizationPath, typeof(TextAsset)), 6);
     }
 
@@ -48,8 +50,7 @@ public class Hud : MonoBehaviour
         }
 
         // The middle note goes once the game runs again.
-        GameManager kGameManager = Tools.findGameObject<GameManager>("GameManager");
-        if (m_kMiddleNote.activeSelf && kGameManager != null && kGameManager.GameState == GameState.Running)
+        if (m_kMiddleNote.activeSelf && m_kGameManager != null && m_kGameManager.GameState == GameState.Running)
         {
             m_kMiddleNote.SetActive(false);
             m_kMiddleNoteTitle.text = string.Empty;
@@ -99,7 +100,7 @@ public class Hud : MonoBehaviour
         m_kMiddleNote.SetActive(true);
 
         if (!bStayRunning)
-            Tools.findGameObject<GameManager>("GameManager").state(GameState.Pause, PauseState.Message);
+            m_kGameManager.state(GameState.Pause, PauseState.Message);
     }
 
     public void startCoRoutineShowMiddleNote(MiddleNodeType eType, string sTitle, string sText, string sImage1, string sImage2, int nScore, float fWait, bool bStayRunning)
