@@ -221,6 +221,7 @@ public class GameManager : MonoBehaviour {
             GameData.Instance.HomeInventory[i] = false;
         }
 
+        GameData.Instance.HomeItems.Clear();
         GameData.Instance.HomeItems.Add(new HomeItem(HomeAccessoires.Carpet, 1, false));
         GameData.Instance.HomeItems.Add(new HomeItem(HomeAccessoires.Carpet, 2, false));
         GameData.Instance.HomeItems.Add(new HomeItem(HomeAccessoires.CeilingLamp, 1, false));
@@ -295,6 +296,17 @@ public class GameManager : MonoBehaviour {
         GameData.Instance.PublicEngines.Clear();
         GameData.Instance.MessageLog.Clear();
         GameData.Instance.EnemyGames.Clear();
+        GameData.Instance.ChartsTrophies.Clear();
+        GameData.Instance.Programmers.Clear();
+        GameData.Instance.GraphicArtists.Clear();
+        GameData.Instance.SoundDesigner.Clear();
+        GameData.Instance.Seminar.Clear();
+        GameData.Instance.Games.Clear();
+        GameData.Instance.Engines.Clear();
+        GameData.Instance.EnginesInDevelopment.Clear();
+        GameData.Instance.MarketingOptions.Clear();
+        GameData.Instance.AddOns.Clear();
+        GameData.Instance.Tradefair.Clear();
         
         GameData.Instance.BalanceSheets.Clear();
         GameData.Instance.BalanceSheets.Add(new BalanceSheet(Timeline.Instance.Month, Timeline.Instance.Year));

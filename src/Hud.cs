@@ -32,6 +32,7 @@ public class Hud : MonoBehaviour
     private readonly List<(string sText, DateTime kDate)> m_akNoteList = new List<(string, DateTime)>();
     private Parser m_kPlaceNames;
     private GameManager m_kGameManager;
+    private MiddleNodeType m_eMiddleNoteType;
 
     void Awake()
     {
@@ -49,13 +50,15 @@ public class Hud : MonoBehaviour
             m_kReputation.text = (GameData.Instance.Reputation * 100f).ToString("0") + " %";
         }
 
-        // The middle note goes once the game runs again.
+        // The middle note goes once the game runs again; a lost game ends in the menu, with no way back.
         if (m_kMiddleNote.activeSelf && m_kGameManager != null && m_kGameManager.GameState == GameState.Running)
         {
             m_kMiddleNote.SetActive(false);
             m_kMiddleNoteTitle.text = string.Empty;
             m_kMiddleNoteText.text = string.Empty;
             m_kMiddleNoteScore.text = string.Empty;
+            if (m_eMiddleNoteType == MiddleNodeType.GameLose)
+                m_kGameManager.showMenu(false);
         }
     }
 
@@ -86,12 +89,20 @@ public class Hud : MonoBehaviour
     /// <summary>
     /// The note in the middle of the screen, after fWait seconds: a title, a text, up to two
     /// pictures and a score (0 for none). The game pauses until a key is pressed, unless bStayRunning.
+    /// A note waits until the one before it is closed and the game runs again.
     /// </summary>
     public IEnumerator showMiddleNote(MiddleNodeType eType, string sTitle, string sText, string sImage1, string sImage2, int nScore = 0, float fWait = 0f, bool bStayRunning = false)
     {
         if (fWait > 0f)
             yield return new WaitForSeconds(fWait);
+        while (m_kMiddleNote.activeSelf || m_kGameManager.GameState != GameState.Running)
+        {
+            yield return null;
+            if (this == null)
+                yield break;
+        }
 
+        m_eMiddleNoteType = eType;
         m_kMiddleNoteTitle.text = sTitle;
         m_kMiddleNoteText.text = sText;
         m_kMiddleNoteScore.text = nScore > 0 ? nScore.ToString() : string.Empty;

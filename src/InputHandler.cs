@@ -55,7 +55,11 @@ public class InputHandler
             return;
 
         if (m_kGameManager.m_kMenuPanel.activeSelf)
-            m_kGameManager.hideMenu();
+        {
+            // Escape resumes as the menu's Resume button does; a lost game's menu has none.
+            if (Tools.findGameObjectChild(m_kGameManager.m_kMenuPanel, "BtnResume").activeSelf)
+                m_kGameManager.hideMenu();
+        }
         else if (m_kGameManager.Scene == null || m_kGameManager.Map.visible())
             m_kGameManager.showMenu(true);
         else

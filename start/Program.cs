@@ -88,6 +88,8 @@ public static class Program
             kBehaviour.StartCoroutine(kRoutine);
             kResult = "started " + sMethod;
         }
+        if (kResult is Array akItems)
+            kResult = string.Join(" | ", akItems.Cast<object>().Select(o => Convert.ToString(o, CultureInfo.InvariantCulture)));
         endFrame();
         return kMethod.ReturnType == typeof(void) ? "ok" : Convert.ToString(kResult, CultureInfo.InvariantCulture);
     }

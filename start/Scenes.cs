@@ -1,5 +1,6 @@
 // The host's scene table: in place of Unity's scene files, each scene name gives the objects it
-// holds (by name or path "A/B") and the scripts that run on them, in the order they are added.
+// holds (by name or path "A/B") and the scripts that run on them, in the order they are added;
+// the hotspots (the doors that carry UseObject) carry HighlightMe.
 // Tests build scenes through it too.
 using System;
 using System.Collections.Generic;
@@ -42,14 +43,16 @@ public static class Scenes
             ("Menu Canvas/Main Menu Panel/BtnResume", new Type[0]),
             ("Status", new Type[] { typeof(Text) }),
         },
-        ["Office"] = gameScene(("Scripts", new Type[] { typeof(Office), typeof(OfficeGUIHelper) })),
+        ["Office"] = gameScene(("Scripts/m_kDoor", new Type[] { typeof(HighlightMe) }), ("Scripts", new Type[] { typeof(Office), typeof(OfficeGUIHelper) })),
         ["DeveloperOffice"] = gameScene(
             ("DeveloperOfficeGuiHelper", new Type[] { typeof(DeveloperOfficeGuiHelper) }),
+            ("Scripts/m_kDoor", new Type[] { typeof(HighlightMe) }),
             ("Scripts", new Type[] { typeof(DeveloperOffice) })),
         ["AdvertisingAgency"] = gameScene(
             ("Scripts", new Type[] { typeof(AdvertGUIHelper), typeof(Advert) }),
             ("MissionAdvert", new Type[] { typeof(MissionAdvert) })),
-        ["Law"] = gameScene(("Scripts", new Type[] { typeof(Law), typeof(LawGUIHelper) })),
+        ["Law"] = gameScene(new[] { "m_kNotarDoor1", "m_kNotarDoor2", "m_kLawDoor1", "m_kLawDoor2" }.Select(s => ("Scripts/" + s, new Type[] { typeof(HighlightMe) }))
+            .Append(("Scripts", new Type[] { typeof(Law), typeof(LawGUIHelper) })).ToArray()),
         ["Mall"] = gameScene(("Scripts", new Type[] { typeof(Mall), typeof(MallGUIHelper) })),
         ["University"] = gameScene(Enumerable.Range(0, 6).Select(i => ("University/GameFeatures/Feature" + i + "/m_akLbGameFeatures[" + i + "]", new Type[0]))
             .Append(("University", new Type[] { typeof(University), typeof(UniversityGuiHelper) })).ToArray()),

@@ -76,6 +76,26 @@ public class GameManagerTests : GameTest
     }
 
     [Fact]
+    public void ANewGameAfterAGameStartsAfresh()
+    {
+        Play.NewGame();
+        GameData kData = GameData.Instance;
+        kData.Programmers.Add(new Programmer("Ann Lee", 30, EmployeePosition.Junior, EmployeeContract.Employee, 1000, 3, 3));
+        kData.Engines.Add(kData.PublicEngines[0]);
+        kData.Games.Add(new Game("Space Race"));
+        kData.HomeItems.Find(i => i.eItemType == HomeAccessoires.Couch).bBought = true;
+        Play.GameManager.showMenu(true);
+
+        Play.NewGame();
+
+        Assert.Empty(kData.Programmers);
+        Assert.Empty(kData.Engines);
+        Assert.Empty(kData.Games);
+        Assert.Equal(37, kData.HomeItems.Count);
+        Assert.DoesNotContain(kData.HomeItems, i => i.bBought);
+    }
+
+    [Fact]
     public void NewGameNeedsACompanyName()
     {
         Play.Run("call MainMenuScripts MainMenuButtonFunctions.onStartNewGame");
@@ -122,6 +142,28 @@ public class GameManagerTests : GameTest
         Assert.Equal(Texts.Misc("158"), hud.m_kMiddleNoteTitle.text);
         Assert.Equal(GameState.Pause, Play.GameManager.GameState);
         Assert.Equal("1990;1", read("startData.gt2s"));
+
+        DateTime kDate = Timeline.Instance.Time;
+        Play.Run("key Return");
+        Play.Run("key Escape");
+        Play.Run("frames 600");
+        Assert.True(Play.GameManager.m_kMenuPanel.activeSelf);
+        Assert.False(Tools.findGameObjectChild(Play.GameManager.m_kMenuPanel, "BtnResume").activeSelf);
+        Assert.Equal(kDate, Timeline.Instance.Time);
+    }
+
+    [Fact]
+    public void MiddleNotesOfOneDayShowInTurn()
+    {
+        Play.NewGame();
+
+        Play.GameManager.announcPlatform("Handheld", "1", "A handheld is announced");
+        Play.GameManager.releasePlatform("Pc", "1", "A PC is released");
+        Assert.Equal("A handheld is announced", hud.m_kMiddleNoteText.text);
+
+        Play.Run("key Return");
+        Assert.Equal("A PC is released", hud.m_kMiddleNoteText.text);
+        Assert.Equal(GameState.Pause, Play.GameManager.GameState);
     }
 
     [Fact]
@@ -215,7 +257,7 @@ public class GameManagerTests : GameTest
         Play.GameManager.saveGame("Office", "slot1");
         string sPath = Directory.GetFiles(".", "endlessData_slot1_*.gt2s").Single().Substring(2);
 
-        string[] asInfo = Play.GameManager.getSaveGameInfo(sPath);
+        string[] asInfo = Play.Run("call GameManager GameManager.getSaveGameInfo " + sPath).Split(" | ");
         Assert.Equal(new[] { "slot1", "Office", "123,456.78 $", asInfo[3], "01.01.1990" }, asInfo);
 
         GameData.Instance.CorporateAccount = 1m;
@@ -270,7 +312,7 @@ public class GameManagerTests : GameTest
         Assert.Equal("Kestrel PC", Play.GameManager.getSystemName(ProductPlatform.PC, 1));
         Assert.Equal(string.Empty, Play.GameManager.getSystemName(ProductPlatform.Browser, 1));
 
-        HighlightMe kHotspot = new GameObject("Hotspot").AddComponent<HighlightMe>();
+        HighlightMe kHotspot = UnityEngine.Object.FindObjectsOfType<HighlightMe>().Single();
         Button kButton = new GameObject("Button").AddComponent<Button>();
         Play.GameManager.highlightHotspots(true);
         Assert.True(kHotspot.m_kHighlight.activeSelf);
