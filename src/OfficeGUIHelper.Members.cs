@@ -72,7 +72,7 @@ public partial class OfficeGUIHelper : MonoBehaviour
         m_eActiveTech = FeatureTechnology.Graphic;
     }
 
-    /// <summary>The research under way: its name and progress, until its days have passed.</summary>
+    /// <summary>The research under way: its name and progress, until its days have passed; else a call to research.</summary>
     void Update()
     {
         NewTechnology kResearch = GameData.Instance.Researched.FindLast(o => !o.Own);
@@ -84,6 +84,8 @@ public partial class OfficeGUIHelper : MonoBehaviour
             m_kResearchTechName.text = m_kGameManager.Technology.getTechnologyNameByID(kResearch.ID);
             m_kResearchProgress.fillAmount = Mathf.Clamp01((float)(Timeline.Instance.Time - kResearch.ResearchStartDate).TotalDays / Math.Max(1, kResearch.ProductionDays));
         }
+        else
+            m_kResearchTechName.text = Texts.Office("Research a technology!");
     }
 
     /// <summary>The technologies of a category (FeatureTechnology as int) in the research list.</summary>

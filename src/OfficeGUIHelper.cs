@@ -367,8 +367,8 @@ public partial class OfficeGUIHelper : MonoBehaviour
 			return;
 		}
 
-		// Calculate cost reduction
-		int yearDiff = Timeline.Instance.Year - t.Year;
+		// Calculate cost reduction; a feature's Year is an offset from its technology's, as onTechFeatureList reads it
+		int yearDiff = Timeline.Instance.Year - (t.IsFeature ? m_kGameManager.Technology.getTechnologyDataByName(m_sActiveTech).Year + t.Year : t.Year);
 		float costReduce = t.Costs - (((yearDiff * 12f) + Timeline.Instance.Month - 1) * t.CostsReducePerMonth);
 
 		if(costReduce <= t.CostsMinimum) {

@@ -115,8 +115,15 @@ public class OfficeTests : GameTest
         Play.Days(41);
 
         Assert.True(GameData.Instance.Researched.Single().Own);
+        Assert.Equal("Research a technology!", m_kHelper.m_kResearchTechName.text);
         m_kHelper.onTechList("Sprite Engine");
         Assert.Equal("Already researched!", m_kHelper.m_kResearchCostsLabel.text);
+
+        m_kHelper.onTechFeatureList("Parallax Scrolling");
+        Assert.Equal("2,150 $", m_kHelper.m_kResearchCosts.text);
+        decimal nMoney = GameData.Instance.CorporateAccount;
+        m_kHelper.onBuyResearch();
+        Assert.Equal(nMoney - 2150m, GameData.Instance.CorporateAccount);
     }
 
     static Programmer hire(string sName, int nAge, int nQuality, int nSpeed, EmployeeContract eContract = EmployeeContract.Employee)
