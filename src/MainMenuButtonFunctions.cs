@@ -40,6 +40,32 @@ public class MainMenuButtonFunctions : MonoBehaviour
     {
         m_kGamePanel.SetActive(false);
         m_kLbStartYear.text = m_nStartYear.ToString();
+
+        // The options' toggles call their handlers when ticked.
+        MainMenuHelper kHelper = GetComponent<MainMenuHelper>();
+        kHelper.m_kMessageSystemAll.onValueChanged.AddListener(bOn => onMessageSystem());
+        kHelper.m_kMessageSystemImportantOnly.onValueChanged.AddListener(bOn => onMessageSystem());
+        kHelper.m_kHelpSystem.onValueChanged.AddListener(onHelpSystem);
+        kHelper.m_kAntiAliasingToggle.onValueChanged.AddListener(onAntiAliasing);
+    }
+
+    /// <summary>The message toggles: "All notifications" stops the game at every message, "Important notifications" alone at the important ones, neither at none.</summary>
+    public void onMessageSystem()
+    {
+        MainMenuHelper kHelper = GetComponent<MainMenuHelper>();
+        GameData.Instance.InformationMessageStop = kHelper.m_kMessageSystemAll.isOn ? InformationMessageStop.AfterEveryMessage
+            : kHelper.m_kMessageSystemImportantOnly.isOn ? InformationMessageStop.ImportantOnly : InformationMessageStop.None;
+    }
+
+    public void onHelpSystem(bool bOn)
+    {
+        GameData.Instance.HelpSystem = bOn;
+    }
+
+    /// <summary>Applied at the next start, as the toggle's caption says.</summary>
+    public void onAntiAliasing(bool bOn)
+    {
+        GameData.Instance.AntiAliasing = bOn;
     }
 
     /// <summary>0 the tutorial, 1 the campaign, 2 the endless game.</summary>

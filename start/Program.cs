@@ -23,6 +23,7 @@ public static class Program
     {
         Scenes.Register();
         Player.LoadScene("StartScene");
+        Player.Frame();
         Console.WriteLine("loaded StartScene");
         string sLine;
         while ((sLine = Console.ReadLine()) != null)

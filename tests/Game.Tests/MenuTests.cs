@@ -64,6 +64,26 @@ public class MenuTests : GameTest
         Assert.True(kHelper.m_kAntiAliasingToggle.isOn);
     }
 
+    [Fact]
+    public void OptionTogglesSetTheSettings()
+    {
+        Play.Start();
+        Play.Run("set m_kMessageSystemAll Toggle.isOn True");
+        Assert.Equal(InformationMessageStop.AfterEveryMessage, GameData.Instance.InformationMessageStop);
+        Play.Run("set m_kMessageSystemAll Toggle.isOn False");
+        Assert.Equal(InformationMessageStop.ImportantOnly, GameData.Instance.InformationMessageStop);
+        Play.Run("set m_kMessageSystemImportantOnly Toggle.isOn False");
+        Play.Run("set m_kHelpSystem Toggle.isOn False");
+        Play.Run("set m_kAntiAliasingToggle Toggle.isOn True");
+        Assert.True(GameData.Instance.AntiAliasing);
+
+        Play.NewGame();
+        Play.GameManager.releaseProduct(new Game("Space Race"));
+
+        Assert.Null(GameObject.Find("HelpSystemBox"));
+        Assert.NotEqual((int)GameSpeed.Pause, Timeline.Instance.Speed);
+    }
+
     static Button[] missionButtons()
     {
         return Tools.findGameObject<MissionSettingFunctions>("MainMenuScripts").m_kMissionButtons;
