@@ -490,8 +490,13 @@ public class DeveloperOffice : Scene {
     public void freeEmployees() {
     }
 
+    /// <summary>A project was released: the list, and the chosen project as it now is.</summary>
     public void releaseProduct() {
         createProjectScrollList();
+
+        if(m_kProduct != null) {
+            onProject(m_kProduct);
+        }
     }
 
     public void startBeta() {
@@ -507,10 +512,11 @@ public class DeveloperOffice : Scene {
     }
 
     /// <summary>
-    /// The timeline opens on the live year, and the free employee view is always the starting mode.
+    /// The timeline opens on the live year with no project chosen, and the free employee view is always the starting mode.
     /// </summary>
     public void onShowProjectsPanel() {
         if(!bBlockProject) {
+            m_kProduct = null;
             m_nYear = Timeline.Instance.Year;
             m_kStartProjectPanel.SetActive(true);
             kBtnProject_Start.interactable = true;
@@ -725,6 +731,7 @@ public class DeveloperOffice : Scene {
             m_kProduct.InBetaPhase = false;
             m_kGameManager.releaseProductInBetaPhase(m_kProduct);
             m_kProduct.release();
+            releaseProduct();
             m_kProduct = null;
             m_kDeleteProjectButtonText.text = Texts.DeveloperOffice("Delete project");
             m_kAssingToProjectButton.interactable = false;

@@ -1242,19 +1242,18 @@ public class LawGUIHelper : MonoBehaviour
                 // is parsed as an int.
                 if (kEngine == m_akNotaryEngines[m_kCbxNotaryEngine.SelectedIndex])
                 {
-                    kEngine.Price = int.Parse(kIFNotaryPrice.text);
-                    kEngine.License = m_akNotaryLicenses[m_kCbxNotaryLicense.SelectedIndex];
-
                     foreach (Engine kPublicEngine in GameData.Instance.PublicEngines)
                     {
-                        // A duplicate offer is detected by engine name. The price and license have
-                        // already been written to the engine when this note is shown.
+                        // A duplicate offer is detected by engine name. It is refused before the
+                        // price and license are written, so the engine on sale keeps its own.
                         if (kPublicEngine.Name == kEngine.Name)
                         {
                             m_kGameManager.Hud.showNote(Texts.Law("You are already selling this engine!"));
                             return;
                         }
                     }
+                    kEngine.Price = int.Parse(kIFNotaryPrice.text);
+                    kEngine.License = m_akNotaryLicenses[m_kCbxNotaryLicense.SelectedIndex];
                     GameData.Instance.PublicEngines.Add(kEngine);
                 }
             }

@@ -60,7 +60,7 @@ public class Product
 
     /// <summary>
     /// A frame of production: the time a pause took is added to the schedule once the project runs
-    /// again; when the days that ProjectTime gives have passed, the project is released.
+    /// again; when the days that ProjectTime gives have passed, the project is released, then told.
     /// </summary>
     public virtual void update()
     {
@@ -75,8 +75,8 @@ public class Product
 
         if (Timeline.Instance.Time >= StartProductionDate.AddDays(productionDays()))
         {
-            Tools.findGameObject<GameManager>("GameManager").releaseProduct(this);
             release();
+            Tools.findGameObject<GameManager>("GameManager").releaseProduct(this);
         }
     }
 

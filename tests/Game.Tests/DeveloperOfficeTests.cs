@@ -162,6 +162,32 @@ public class DeveloperOfficeTests : GameTest
         Assert.Contains(m_kGame, GameData.Instance.Games);
         Assert.Equal(Texts.ImportantMessages("61"), lastNote());
         Assert.All(GameData.Instance.Programmers, p => Assert.False(p.InProject));
+        Assert.Equal("0  /  20", m_kHelper.m_kProgrammerInt.text);
+    }
+
+    [Fact]
+    public void ReleasedProjectShowsAsItNowIsAndAReopenedPanelHasNoneChosen()
+    {
+        enter();
+        m_kOffice.onShowProjectsPanel();
+        click("m_kProjectListParent", 0);
+        m_kOffice.onAssignAllToProject();
+        m_kOffice.changeScrollListEmployees(1);
+        m_kOffice.onAssignAllToProject();
+        m_kOffice.onStartProject();
+
+        for (int i = 0; i < 100000 && m_kGame.State != State.Released; i++)
+        {
+            Timeline.Instance.Speed = (int)GameSpeed.Fastest;
+            Player.Frame();
+        }
+        Assert.Equal("Delete project", m_kOffice.m_kDeleteProjectButtonText.text);
+        Assert.Equal("0  /  20", m_kHelper.m_kProgrammerInt.text);
+
+        m_kOffice.onBack();
+        m_kOffice.onShowProjectsPanel();
+        m_kOffice.onDeleteProject();
+        Assert.Contains(m_kGame, GameData.Instance.Games);
     }
 
     [Fact]

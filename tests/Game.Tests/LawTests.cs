@@ -137,6 +137,12 @@ public class LawTests : GameTest
         Assert.Contains(kOwn, GameData.Instance.PublicEngines);
         Assert.Equal(50000, kOwn.Price);
         Assert.Equal(EngineLicense.Complete, kOwn.License);
+        m_kHelper.m_kCbxNotaryEngine.OnItemClicked(1);
+        m_kHelper.kIFNotaryPrice.text = "70000";
+        m_kHelper.m_kCbxNotaryLicense.OnItemClicked(1);
+        m_kLaw.onBtnNotaryEngineSell(false);
+        Assert.Equal("You are already selling this engine!", lastNote());
+        Assert.Equal(50000, kOwn.Price);
 
         m_kLaw.onBtnNotaryEngineSell(true);
         Assert.Equal("Please select an engine from the list!", lastNote());
