@@ -38,6 +38,17 @@ public class DeveloperOfficeTests : GameTest
         Player.Frame();
     }
 
+    /// <summary>The game started from the open panel, with all programmers and artists.</summary>
+    void startProject()
+    {
+        m_kOffice.onShowProjectsPanel();
+        click("m_kProjectListParent", 0);
+        m_kOffice.onAssignAllToProject();
+        m_kOffice.changeScrollListEmployees(1);
+        m_kOffice.onAssignAllToProject();
+        m_kOffice.onStartProject();
+    }
+
     static string lastNote()
     {
         return GameData.Instance.MessageLog.Last().Split(": ", 2)[1];
@@ -142,12 +153,7 @@ public class DeveloperOfficeTests : GameTest
     public void BetaAndReleaseShowInTheOpenPanelAndABetaIsCancelled()
     {
         enter();
-        m_kOffice.onShowProjectsPanel();
-        click("m_kProjectListParent", 0);
-        m_kOffice.onAssignAllToProject();
-        m_kOffice.changeScrollListEmployees(1);
-        m_kOffice.onAssignAllToProject();
-        m_kOffice.onStartProject();
+        startProject();
 
         DateTime kBeta = m_kGame.StartProductionDate.AddDays(m_kGame.productionDays() - m_kGame.BetaTest);
         while (Timeline.Instance.Time <= kBeta)
@@ -169,12 +175,7 @@ public class DeveloperOfficeTests : GameTest
     public void ReleasedProjectShowsAsItNowIsAndAReopenedPanelHasNoneChosen()
     {
         enter();
-        m_kOffice.onShowProjectsPanel();
-        click("m_kProjectListParent", 0);
-        m_kOffice.onAssignAllToProject();
-        m_kOffice.changeScrollListEmployees(1);
-        m_kOffice.onAssignAllToProject();
-        m_kOffice.onStartProject();
+        startProject();
 
         for (int i = 0; i < 100000 && m_kGame.State != State.Released; i++)
         {
