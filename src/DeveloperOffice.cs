@@ -731,7 +731,7 @@ public class DeveloperOffice : Scene {
             m_kProduct.InBetaPhase = false;
             m_kGameManager.releaseProductInBetaPhase(m_kProduct);
             m_kProduct.release();
-            releaseProduct();
+            onProject(m_kProduct);
             m_kProduct = null;
             m_kDeleteProjectButtonText.text = Texts.DeveloperOffice("Delete project");
             m_kAssingToProjectButton.interactable = false;
