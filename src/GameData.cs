@@ -32,7 +32,7 @@ public class GameData
     public int Language { get; set; }
     public string Monetary { get; set; } = "$";
     public float MusicVolume { get; set; } = 0.5f;
-    public bool AntiAliasing { get; set; }
+    public bool AntiAliasing { get; set; } = PlayerPrefs.GetInt("AntiAliasing") == 1;
     public bool HelpSystem { get; set; } = true;
     public InformationMessageStop InformationMessageStop { get; set; } = InformationMessageStop.ImportantOnly;
     public Difficulty Difficulty { get; set; }

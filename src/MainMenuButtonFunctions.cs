@@ -47,6 +47,7 @@ public class MainMenuButtonFunctions : MonoBehaviour
         kHelper.m_kMessageSystemImportantOnly.onValueChanged.AddListener(bOn => onMessageSystem());
         kHelper.m_kHelpSystem.onValueChanged.AddListener(onHelpSystem);
         kHelper.m_kAntiAliasingToggle.onValueChanged.AddListener(onAntiAliasing);
+        kHelper.m_kMusicSlider.onValueChanged.AddListener(onMusicVolume);
     }
 
     /// <summary>The message toggles: "All notifications" stops the game at every message, "Important notifications" alone at the important ones, neither at none.</summary>
@@ -66,6 +67,12 @@ public class MainMenuButtonFunctions : MonoBehaviour
     public void onAntiAliasing(bool bOn)
     {
         GameData.Instance.AntiAliasing = bOn;
+        PlayerPrefs.SetInt("AntiAliasing", bOn ? 1 : 0);
+    }
+
+    public void onMusicVolume(float fVolume)
+    {
+        Tools.findGameObject<GameManager>("GameManager").Sound.musicVolume(fVolume);
     }
 
     /// <summary>0 the tutorial, 1 the campaign, 2 the endless game.</summary>

@@ -443,6 +443,9 @@ public class MainMenuHelper : MonoBehaviour
 		// anti aliasing
 		m_kAntiAliasingToggle.isOn = GameData.Instance.AntiAliasing;
 
+		// music volume
+		m_kMusicSlider.value = GameData.Instance.MusicVolume;
+
 		// hide anti aliasing for linux because it is not available
 		if (Defines.LINUX) {
 			m_kAntiAliasingToggle.gameObject.SetActive(false);

@@ -18,6 +18,7 @@ public class Sound : MonoBehaviour
     {
         m_kMusic.volume = fVolume;
         GameData.Instance.MusicVolume = fVolume;
+        PlayerPrefs.SetFloat("MusicVolume", fVolume);
     }
 
     /// <summary>Stops what plays, then starts the track "Sounds/Music/NAME" after a frame.</summary>

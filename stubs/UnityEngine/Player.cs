@@ -62,7 +62,7 @@ namespace UnityEngine
             LoadedScene = null;
             FrameCount = 0;
             Time.time = 0f;
-            PlayerPrefs.m_akValues.Clear();
+            PlayerPrefs.m_akValues = null;
             Resources.m_akLoaded.Clear();
         }
 

@@ -1,6 +1,6 @@
 // Stand-in for Unity's Time, Debug, Random, Input, PlayerPrefs, Application, Screen, UnityException
-// and SceneManager: fixed time steps, errors to stderr, keys the host pressed this frame, scene
-// loads through Player.
+// and SceneManager: fixed time steps, errors to stderr, keys the host pressed this frame, settings
+// kept in a file, scene loads through Player.
 using System;
 using System.Collections.Generic;
 
@@ -71,16 +71,53 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Kept in memory for the run.</summary>
+    /// <summary>Kept between starts in the file "PlayerPrefs.txt" in persistentDataPath, a "key=value" a line, read at the first call.</summary>
     public static class PlayerPrefs
     {
-        internal static readonly Dictionary<string, object> m_akValues = new Dictionary<string, object>();
+        internal static Dictionary<string, string> m_akValues;
+
+        static string path
+        {
+            get { return System.IO.Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"); }
+        }
+
+        static Dictionary<string, string> values()
+        {
+            if (m_akValues == null)
+            {
+                m_akValues = new Dictionary<string, string>();
+                if (System.IO.File.Exists(path))
+                    foreach (string sLine in System.IO.File.ReadAllLines(path))
+                        m_akValues[sLine.Substring(0, sLine.IndexOf('='))] = sLine.Substring(sLine.IndexOf('=') + 1);
+            }
+            return m_akValues;
+        }
+
+        static void set(string key, string sValue)
+        {
+            values()[key] = sValue;
+            System.IO.File.WriteAllLines(path, System.Linq.Enumerable.Select(m_akValues, k => k.Key + "=" + k.Value));
+        }
 
         public static float GetFloat(string key, float defaultValue = 0f)
         {
-            return m_akValues.TryGetValue(key, out object kValue) && kValue is float f ? f : defaultValue;
+            return values().TryGetValue(key, out string sValue) ? float.Parse(sValue, System.Globalization.CultureInfo.InvariantCulture) : defaultValue;
         }
 
+        public static void SetFloat(string key, float value)
+        {
+            set(key, value.ToString(System.Globalization.CultureInfo.InvariantCulture));
+        }
+
+        public static int GetInt(string key, int defaultValue = 0)
+        {
+            return values().TryGetValue(key, out string sValue) ? int.Parse(sValue) : defaultValue;
+        }
+
+        public static void SetInt(string key, int value)
+        {
+            set(key, value.ToString());
+        }
     }
 
     public static class Application

@@ -84,6 +84,23 @@ public class MenuTests : GameTest
         Assert.NotEqual((int)GameSpeed.Pause, Timeline.Instance.Speed);
     }
 
+    [Fact]
+    public void MusicVolumeAndAntiAliasingStayForTheNextStart()
+    {
+        Play.Start();
+        Assert.Equal(0.5f, Tools.findGameObject<MainMenuHelper>("MainMenuScripts").m_kMusicSlider.value);
+        Play.Run("set m_kMusicSlider Slider.value 0.2");
+        Assert.Equal(0.2f, Tools.findGameObject<Sound>("Sound").m_kMusic.volume);
+        Play.Run("set m_kAntiAliasingToggle Toggle.isOn True");
+
+        Play.Start(bKeepFiles: true);
+        MainMenuHelper kHelper = Tools.findGameObject<MainMenuHelper>("MainMenuScripts");
+        Assert.Equal(0.2f, kHelper.m_kMusicSlider.value);
+        Assert.Equal(0.2f, Tools.findGameObject<Sound>("Sound").m_kMusic.volume);
+        Assert.True(kHelper.m_kAntiAliasingToggle.isOn);
+        Assert.Equal(4, QualitySettings.antiAliasing);
+    }
+
     static Button[] missionButtons()
     {
         return Tools.findGameObject<MissionSettingFunctions>("MainMenuScripts").m_kMissionButtons;

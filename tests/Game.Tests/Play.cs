@@ -5,14 +5,18 @@ using UnityEngine;
 /// <summary>Starts the game as the host does, on a fresh GameData, with no files of earlier runs.</summary>
 static class Play
 {
-    /// <summary>The game from its start; kBefore may set GameData up first, as saved settings would.</summary>
-    public static void Start(System.Action<GameData> kBefore = null)
+    /// <summary>The game from its start; kBefore may set GameData up first, as saved settings would; bKeepFiles keeps what earlier starts wrote.</summary>
+    public static void Start(System.Action<GameData> kBefore = null, bool bKeepFiles = false)
     {
         Player.Reset();
         typeof(GameData).GetField("s_kInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         Timeline.Instance = null;
-        foreach (string sFile in Directory.GetFiles(".", "*.gt2s"))
-            File.Delete(sFile);
+        if (!bKeepFiles)
+        {
+            foreach (string sFile in Directory.GetFiles(".", "*.gt2s"))
+                File.Delete(sFile);
+            File.Delete("PlayerPrefs.txt");
+        }
         UnityEngine.Random.InitState(7);
         kBefore?.Invoke(GameData.Instance);
         Scenes.Register();
