@@ -41,7 +41,7 @@ public class MainMenuButtonFunctions : MonoBehaviour
         m_kGamePanel.SetActive(false);
         m_kLbStartYear.text = m_nStartYear.ToString();
 
-        // The options' toggles call their handlers when ticked.
+        // The options' toggles and the music slider call their handlers when changed.
         MainMenuHelper kHelper = GetComponent<MainMenuHelper>();
         kHelper.m_kMessageSystemAll.onValueChanged.AddListener(bOn => onMessageSystem());
         kHelper.m_kMessageSystemImportantOnly.onValueChanged.AddListener(bOn => onMessageSystem());
