@@ -93,9 +93,12 @@ namespace UnityEngine
             return m_akValues;
         }
 
+        /// <summary>Writes the file only when the value changes, as the game sets the volume it just read at each start.</summary>
         static void set(string key, string sValue)
         {
-            values()[key] = sValue;
+            if (values().TryGetValue(key, out string sOld) && sOld == sValue)
+                return;
+            m_akValues[key] = sValue;
             System.IO.File.WriteAllLines(path, System.Linq.Enumerable.Select(m_akValues, k => k.Key + "=" + k.Value));
         }
 
