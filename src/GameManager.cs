@@ -418,11 +418,9 @@ public class GameManager : MonoBehaviour {
                     {
                         FileStream t_kFileStreamR = File.Open("startData.gt2s", FileMode.Open);
 
-                        object t_kObject = bf.Deserialize(t_kFileStreamR);
-
                         try
                         {
-                            t_sInput = (string)t_kObject;
+                            t_sInput = (string)bf.Deserialize(t_kFileStreamR);
                             t_nInput = int.Parse(t_sInput.Split(';')[1]);
                             t_nInput++;
                         }
@@ -446,11 +444,9 @@ public class GameManager : MonoBehaviour {
                     {
                         FileStream t_kFileStreamR = File.Open(Application.persistentDataPath + "/Game Tycoon 2/startData.gt2s", FileMode.Open);
 
-                        object t_kObject = bf.Deserialize(t_kFileStreamR);
-
                         try
                         {
-                            t_sInput = (string)t_kObject;
+                            t_sInput = (string)bf.Deserialize(t_kFileStreamR);
                             t_nInput = int.Parse(t_sInput.Split(';')[1]);
                             t_nInput++;
                         }
@@ -474,11 +470,9 @@ public class GameManager : MonoBehaviour {
                     {
                         FileStream t_kFileStreamR = File.Open(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Game Tycoon 2/startData.gt2s", FileMode.Open);
 
-                        object t_kObject = bf.Deserialize(t_kFileStreamR);
-
                         try
                         {
-                            t_sInput = (string)t_kObject;
+                            t_sInput = (string)bf.Deserialize(t_kFileStreamR);
                             t_nInput = int.Parse(t_sInput.Split(';')[1]);
                             t_nInput++;
                         }
@@ -989,15 +983,13 @@ public class GameManager : MonoBehaviour {
 
     public bool loadGame(string sPath)
     {
-        BinaryFormatter bf = new BinaryFormatter();
+        BinaryFormatter bf = new BinaryFormatter { Binder = new SaveGameBinder() };
 
         try
         {
-            FileStream t_kFileStream = File.Open(sPath, FileMode.Open);
-
-            SaveData_Endless t_kSaveData = (SaveData_Endless)bf.Deserialize(t_kFileStream);
-
-            t_kFileStream.Close();
+            SaveData_Endless t_kSaveData;
+            using (FileStream t_kFileStream = File.Open(sPath, FileMode.Open))
+                t_kSaveData = (SaveData_Endless)bf.Deserialize(t_kFileStream);
 
             Timeline.Instance = null;
 
@@ -1281,15 +1273,13 @@ public class GameManager : MonoBehaviour {
 
     public string[] getSaveGameInfo(string sPath)
     {
-        BinaryFormatter bf = new BinaryFormatter();
+        BinaryFormatter bf = new BinaryFormatter { Binder = new SaveGameBinder() };
 
         try
         {
-            FileStream t_kFileStream = File.Open(sPath, FileMode.Open);
-
-            SaveData_Endless t_kSaveData = (SaveData_Endless)bf.Deserialize(t_kFileStream);
-
-            t_kFileStream.Close();
+            SaveData_Endless t_kSaveData;
+            using (FileStream t_kFileStream = File.Open(sPath, FileMode.Open))
+                t_kSaveData = (SaveData_Endless)bf.Deserialize(t_kFileStream);
 
             string[] t_asInfo = new string[5];
             if (Defines.MAC || Defines.LINUX || Defines.MOBILE)
@@ -1319,15 +1309,13 @@ public class GameManager : MonoBehaviour {
 
     public string[] getSaveMissionInfo(string sPath)
     {
-        BinaryFormatter bf = new BinaryFormatter();
+        BinaryFormatter bf = new BinaryFormatter { Binder = new SaveGameBinder() };
 
         try
         {
-            FileStream t_kFileStream = File.Open(sPath, FileMode.Open);
-
-            SaveData_Mission t_kSaveData = (SaveData_Mission)bf.Deserialize(t_kFileStream);
-
-            t_kFileStream.Close();
+            SaveData_Mission t_kSaveData;
+            using (FileStream t_kFileStream = File.Open(sPath, FileMode.Open))
+                t_kSaveData = (SaveData_Mission)bf.Deserialize(t_kFileStream);
 
             string[] t_asInfo = new string[5];
             if (Defines.MAC || Defines.LINUX || Defines.MOBILE)
@@ -1555,13 +1543,11 @@ public class GameManager : MonoBehaviour {
     {
         try
         {
-            BinaryFormatter bf = new BinaryFormatter();
+            BinaryFormatter bf = new BinaryFormatter { Binder = new SaveGameBinder() };
 
-            FileStream t_kFileStream = File.Open(sPath, FileMode.Open);
-
-            SaveData_Mission t_kSaveData = (SaveData_Mission)bf.Deserialize(t_kFileStream);
-
-            t_kFileStream.Close();
+            SaveData_Mission t_kSaveData;
+            using (FileStream t_kFileStream = File.Open(sPath, FileMode.Open))
+                t_kSaveData = (SaveData_Mission)bf.Deserialize(t_kFileStream);
 
             Timeline.Instance = null;
 
@@ -1999,17 +1985,18 @@ public class GameManager : MonoBehaviour {
             {
                 FileStream t_kFileStreamR = File.Open("startData.gt2s", FileMode.Open);
 
-                object t_kObject = bf.Deserialize(t_kFileStreamR);
-
+                object t_kObject = null;
                 int t_nInput = 0;
                 try
                 {
+                    t_kObject = bf.Deserialize(t_kFileStreamR);
                     t_sInput = (string)t_kObject;
                     t_nInput = int.Parse(t_sInput.Split(';')[0]);
                 }
                 catch
                 {
-                    t_nInput = (int)t_kObject;
+                    if (t_kObject is int)
+                        t_nInput = (int)t_kObject;
                 }
 
                 if (nYear < t_nInput)
@@ -2031,17 +2018,18 @@ public class GameManager : MonoBehaviour {
             {
                 FileStream t_kFileStreamR = File.Open(Application.persistentDataPath + "/Game Tycoon 2/startData.gt2s", FileMode.Open);
 
-                object t_kObject = bf.Deserialize(t_kFileStreamR);
-
+                object t_kObject = null;
                 int t_nInput = 0;
                 try
                 {
+                    t_kObject = bf.Deserialize(t_kFileStreamR);
                     t_sInput = (string)t_kObject;
                     t_nInput = int.Parse(t_sInput.Split(';')[0]);
                 }
                 catch
                 {
-                    t_nInput = (int)t_kObject;
+                    if (t_kObject is int)
+                        t_nInput = (int)t_kObject;
                 }
 
                 if (nYear < t_nInput)
@@ -2064,17 +2052,18 @@ public class GameManager : MonoBehaviour {
             {
                 FileStream t_kFileStreamR = File.Open(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Game Tycoon 2/startData.gt2s", FileMode.Open);
 
-                object t_kObject = bf.Deserialize(t_kFileStreamR);
-
+                object t_kObject = null;
                 int t_nInput = 0;
                 try
                 {
+                    t_kObject = bf.Deserialize(t_kFileStreamR);
                     t_sInput = (string)t_kObject;
                     t_nInput = int.Parse(t_sInput.Split(';')[0]);
                 }
                 catch
                 {
-                    t_nInput = (int)t_kObject;
+                    if (t_kObject is int)
+                        t_nInput = (int)t_kObject;
                 }
 
                 if (nYear < t_nInput)

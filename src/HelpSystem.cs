@@ -112,8 +112,8 @@ public class HelpSystem : MonoBehaviour
 
 
     /// <summary>
-    /// Calling again with the id already shown only resets the box off-screen. The id check comes
-    /// after setDefault, so a repeat click hides the box instead of showing it.
+    /// Calling again with the id already shown hides the box as onHideHelpSystem does, so a repeat
+    /// click hides the box and the next one shows it again.
     /// </summary>
     public void onShowHelpSystem()
     {
@@ -121,6 +121,7 @@ public class HelpSystem : MonoBehaviour
        
         if (Tools.findGameObject<GameManager>("GameManager").HelpSystemID == nTextID)
         {
+            onHideHelpSystem();
             return;
         }
 

@@ -270,6 +270,9 @@ public class GameManagerTests : GameTest
         Assert.Equal(37, GameData.Instance.HomeItems.Count);
         Assert.Equal("Office", Application.loadedLevelName);
         Assert.False(Play.GameManager.loadGame("missing.gt2s"));
+
+        GameData.Instance.Boxes.Add(new Box { sBoxName = "Bare (PC)", akIncludedProducts = { new Game("No engine") { Engine = null } } });
+        Assert.Throws<NullReferenceException>(() => Play.GameManager.saveGame("Office", "slot2"));
     }
 
     [Fact]
@@ -345,6 +348,11 @@ public class GameManagerTests : GameTest
 
         kHelp.onHideHelpSystem();
         Assert.Equal(-350f, kBox.anchoredPosition.y);
+        kHelp.onShowHelpSystem();
+        Assert.Equal(-50f, kBox.anchoredPosition.y);
+        kHelp.onShowHelpSystem();
+        Assert.Equal(-350f, kBox.anchoredPosition.y);
+        Assert.False(Play.GameManager.HelpSystemActive);
         kHelp.onShowHelpSystem();
         Assert.Equal(-50f, kBox.anchoredPosition.y);
 
