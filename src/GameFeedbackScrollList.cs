@@ -267,8 +267,8 @@ public class GameFeedbackScrollList : CreateScrollList
     }
 
     /// <summary>
-    /// Same as the single-name overload for each name. With bSetItBack the method returns after
-    /// clearing the first match, so later names in the list keep their override.
+    /// Same as the single-name overload for each name: with bSetItBack each name's first match is
+    /// cleared.
     /// </summary>
     public void changeBackground(List<string> sFeatures, Sprite kLightSprite, Sprite kDarkSprite, bool bSetItBack = false)
     {
@@ -282,7 +282,7 @@ public class GameFeedbackScrollList : CreateScrollList
                     if (bSetItBack)
                     {
                         kListButton.m_kImage.overrideSprite = null;
-                        return;
+                        break;
                     }
                     if (kListButton.m_kImage.sprite == kLightBackground)
                     {

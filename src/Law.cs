@@ -26,7 +26,7 @@ public class Law : Scene {
     private bool m_bSoldEngine;
     private bool m_bUpdated;
     private int m_nLawyerContractType, m_nLawyerContractStatus;
-    private bool m_bShowOwnLicenses;
+    public bool m_bShowOwnLicenses;
 
     protected override void Awake() {
         base.Awake();

@@ -213,7 +213,7 @@ public class LawGUIHelper : MonoBehaviour
         // Update License-Scrol-List
         if (m_kMainScript.m_kNotarySubpanel1.activeSelf && m_nActiveMonth != Timeline.Instance.Month)
         {
-            initializeNotaryLicenseScrollList(false);
+            initializeNotaryLicenseScrollList(false, m_kMainScript.m_bShowOwnLicenses);
             m_nActiveMonth = Timeline.Instance.Month;
         }
     }
@@ -1413,12 +1413,12 @@ public class LawGUIHelper : MonoBehaviour
                     {
                         // The reputation change is the rating's distance from 0.5, times 100, with
                         // its sign. Example: rating 0.8 gives +30, and rating 0.2 gives -30.
-                        m_kGameManager.Hud.changeReputationRelative((kGame.calculateGameRating() > 0.5f) ? ((kGame.calculateGameRating() - 0.5f) * 100.0f) : ((kGame.calculateGameRating() - 0.5f) * 100.0f));
+                        m_kGameManager.Hud.changeReputationRelative((kGame.calculateGameRating() - 0.5f) * 100.0f);
                     }
                 }
                 else
                 {
-                    m_kGameManager.Hud.changeReputationRelative((kGame.calculateGameRating() > 0.5f) ? ((kGame.calculateGameRating() - 0.5f) * 100.0f) : ((kGame.calculateGameRating() - 0.5f) * 100.0f));
+                    m_kGameManager.Hud.changeReputationRelative((kGame.calculateGameRating() - 0.5f) * 100.0f);
                 }
                 
                 // The preview cover texture is chosen by budget value plus 2.

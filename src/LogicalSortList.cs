@@ -205,9 +205,9 @@ public class LogicalSortList : CreateScrollList
                     if (bSetItBack == true)
                     {
                         kButton.m_kImage.overrideSprite = null;
-                        // This return leaves the whole method, so the features after the first
-                        // matched one are not reset.
-                        return;
+                        // Stops at this feature's first match, as the single-name overload does,
+                        // and goes on with the next feature.
+                        break;
                     }
 
                     if (kButton.m_kImage.sprite == kLightBackground)

@@ -92,6 +92,7 @@ public partial class OfficeGUIHelper : MonoBehaviour
 			m_kResearchPrice.text = Tools.getMoneyNumber(((int)(costs * 1.5f)).ToString(), 0, false);
 			m_kResearchBuy.interactable = true;
 		} else {
+			m_kResearchPriceLabel.gameObject.SetActive(false);
 			m_kResearchPrice.text = string.Empty;
 			m_kResearchBuy.interactable = false;
 		}
@@ -375,7 +376,8 @@ public partial class OfficeGUIHelper : MonoBehaviour
 			costReduce = t.CostsMinimum;
 		}
 
-		int costs = (int)costReduce;
+		// A technology is bought at the retail price that onTechList shows, a feature at its price to buy
+		int costs = t.IsFeature ? (int)costReduce : (int)((int)costReduce * 1.5f);
 
 		// Check if player can buy for the price
 		if(GameData.Instance.CorporateAccount < costs) {

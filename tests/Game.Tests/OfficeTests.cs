@@ -43,6 +43,14 @@ public class OfficeTests : GameTest
 
         click("m_kResearchListParent", "3D Renderer ");
         Assert.Equal(2, labels("m_kResearchListParent").Count);
+
+        GameObject kShaded = new GameObject("Shaded");
+        LogicalSortList kList = new LogicalSortList(new List<string> { "Sprite Engine", "Chip Tune Synth" }, kShaded.transform, s => { }, 1);
+        Sprite kShade = Resources.Load<Sprite>("Textures/DeveloperOffice/developer_menu_stripe_highlighted");
+        kList.changeBackground(new List<string> { "Sprite Engine", "Chip Tune Synth" }, kShade, kShade);
+        Assert.All(kShaded.GetComponentsInChildren<ListButton>(), b => Assert.Same(kShade, b.m_kImage.overrideSprite));
+        kList.changeBackground(new List<string> { "Sprite Engine", "Chip Tune Synth" }, kShade, kShade, true);
+        Assert.All(kShaded.GetComponentsInChildren<ListButton>(), b => Assert.Null(b.m_kImage.overrideSprite));
     }
 
     [Fact]
@@ -63,7 +71,10 @@ public class OfficeTests : GameTest
         Assert.False(m_kHelper.m_kResearchResearch.interactable);
 
         m_kHelper.onTechList("Sprite Engine");
+        Assert.Equal("3,000 $", m_kHelper.m_kResearchPrice.text);
+        decimal nMoney = GameData.Instance.CorporateAccount;
         m_kHelper.onBuyResearch();
+        Assert.Equal(nMoney - 3000m, GameData.Instance.CorporateAccount);
         Assert.Equal("Already researched!", m_kHelper.m_kResearchCostsLabel.text);
         m_kHelper.onTechFeatureList("Parallax Scrolling");
         Assert.Equal("Price to buy:", m_kHelper.m_kResearchCostsLabel.text);
