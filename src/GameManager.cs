@@ -1880,57 +1880,54 @@ public class GameManager : MonoBehaviour {
         {
             if (!Defines.MAC_GAME_STORE && !Defines.MOBILE)
             {
-            FileStream t_kFileStreamR = File.Open("missionOverview.gt2s", FileMode.Open);
-
-            object t_kObject = bf.Deserialize(t_kFileStreamR);
-
-            try
+            using (FileStream t_kFileStreamR = File.Open("missionOverview.gt2s", FileMode.Open))
             {
-                savedIndexT = (int)t_kObject;
-                savedIndexM = (int)t_kObject;
-            }
-            catch
-            {
-                savedIndexT = int.Parse(((string)t_kObject).Split(';')[0]); savedIndexM = int.Parse(((string)t_kObject).Split(';')[1]);
-            }
+                object t_kObject = bf.Deserialize(t_kFileStreamR);
 
-            t_kFileStreamR.Close();
+                try
+                {
+                    savedIndexT = (int)t_kObject;
+                    savedIndexM = (int)t_kObject;
+                }
+                catch
+                {
+                    savedIndexT = int.Parse(((string)t_kObject).Split(';')[0]); savedIndexM = int.Parse(((string)t_kObject).Split(';')[1]);
+                }
+            }
             }
             else if (Defines.MOBILE)
             {
-                FileStream t_kFileStreamR = File.Open(Application.persistentDataPath + "/Game Tycoon 2/missionOverview.gt2s", FileMode.Open);
-
-                object t_kObject = bf.Deserialize(t_kFileStreamR);
-
-                try
+                using (FileStream t_kFileStreamR = File.Open(Application.persistentDataPath + "/Game Tycoon 2/missionOverview.gt2s", FileMode.Open))
                 {
-                    savedIndexT = (int)t_kObject;
-                    savedIndexM = (int)t_kObject;
-                }
-                catch
-                {
-                    savedIndexT = int.Parse(((string)t_kObject).Split(';')[0]); savedIndexM = int.Parse(((string)t_kObject).Split(';')[1]);
-                }
+                    object t_kObject = bf.Deserialize(t_kFileStreamR);
 
-                t_kFileStreamR.Close();
+                    try
+                    {
+                        savedIndexT = (int)t_kObject;
+                        savedIndexM = (int)t_kObject;
+                    }
+                    catch
+                    {
+                        savedIndexT = int.Parse(((string)t_kObject).Split(';')[0]); savedIndexM = int.Parse(((string)t_kObject).Split(';')[1]);
+                    }
+                }
             }
             else
             {
-                FileStream t_kFileStreamR = File.Open(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Game Tycoon 2/missionOverview.gt2s", FileMode.Open);
-
-                object t_kObject = bf.Deserialize(t_kFileStreamR);
-
-                try
+                using (FileStream t_kFileStreamR = File.Open(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Game Tycoon 2/missionOverview.gt2s", FileMode.Open))
                 {
-                    savedIndexT = (int)t_kObject;
-                    savedIndexM = (int)t_kObject;
-                }
-                catch
-                {
-                    savedIndexT = int.Parse(((string)t_kObject).Split(';')[0]); savedIndexM = int.Parse(((string)t_kObject).Split(';')[1]);
-                }
+                    object t_kObject = bf.Deserialize(t_kFileStreamR);
 
-                t_kFileStreamR.Close();
+                    try
+                    {
+                        savedIndexT = (int)t_kObject;
+                        savedIndexM = (int)t_kObject;
+                    }
+                    catch
+                    {
+                        savedIndexT = int.Parse(((string)t_kObject).Split(';')[0]); savedIndexM = int.Parse(((string)t_kObject).Split(';')[1]);
+                    }
+                }
             }
         }
 

@@ -148,9 +148,9 @@ public class MissionAdvert : MonoBehaviour
 				break;
 			case 85:
 				// Jumps to the closing text 124, where Next becomes "Quit" and onNext archives the
-				// mission.
+				// mission. The step before is saved, so a reload resumes here and comes back to 124.
 				m_nTextID = 124;
-				GameData.Instance.MISSION_TEXT = m_nTextID;
+				GameData.Instance.MISSION_TEXT = 84;
 				m_kMissionBack.gameObject.SetActive(false);
 				m_kMissionNext.gameObject.SetActive(true);
 				m_kAdvertScript.bBlockTradefair = true;
@@ -249,13 +249,13 @@ public class MissionAdvert : MonoBehaviour
 
 	private IEnumerator StopGivingAdvice(float fTimeInSeconds)
 	{
-		// Counts overlapping voice lines. Only the last one to finish returns the adviser to idle;
-		// it is stopped at 95% of the clip length.
+		// Counts overlapping voice lines, each one, however long. Only the last one to finish
+		// returns the adviser to idle; it is stopped at 95% of the clip length.
 		if(fTimeInSeconds > m_fSecondsToStop)
 		{
-			m_nAnimStops++;
 			m_fSecondsToStop = fTimeInSeconds;
 		}
+		m_nAnimStops++;
 		yield return new WaitForSeconds(fTimeInSeconds*0.95f);
 		if(m_nAnimStops == 1)
 		{

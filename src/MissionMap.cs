@@ -158,8 +158,9 @@ public class MissionMap : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the text m_nTextID and, when it is a stop point, hides next/back, lights an arrow,
-    /// unblocks the target location and saves the text as MISSION_TEXT, so a reload resumes there.
+    /// When the text m_nTextID is a stop point, hides next/back, lights an arrow, unblocks the
+    /// target location and saves the text as MISSION_TEXT, so a reload resumes there. Awake,
+    /// onNext and onBack show the text.
     /// </summary>
     private void makeChange()
     {
@@ -215,10 +216,6 @@ public class MissionMap : MonoBehaviour
                     m_kMapScript.bBlockOffice = false;
                     m_bCompletedStage2 = true;
                 }
-                // Only mission 1 sets the adviser text and voice here; the other missions keep
-                // whatever text Awake showed.
-                GiveAdvice(m_nTextID);
-                m_kMissionAdvice.text = GameData.Instance.MISSION_DATA.GetAdviserText(m_nTextID);
                 break;
 
 
@@ -391,17 +388,16 @@ public class MissionMap : MonoBehaviour
     }
 
     /// <summary>
-    /// m_nAnimStops counts pending stops that were scheduled with a longer time than any before;
-    /// only the last of them, seeing a count of 1, switches to idle, so a shorter earlier clip
-    /// cannot cut a longer one short.
+    /// m_nAnimStops counts every pending stop, silent ones too; only the last of them, seeing a
+    /// count of 1, switches to idle, so a shorter clip cannot cut a longer one short.
     /// </summary>
     IEnumerator StopGivingAdvice(float fTimeInSeconds)
     {
         if (fTimeInSeconds > m_fSecondsToStop)
         {
-            ++m_nAnimStops;
             m_fSecondsToStop = fTimeInSeconds;
         }
+        ++m_nAnimStops;
 
         // Waiting 95% of the clip starts the crossfade just before the voice ends, e.g. a 4 s clip
         // crossfades after 3.8 s.
@@ -426,12 +422,15 @@ public class MissionMap : MonoBehaviour
     }
 
     /// <summary>
-    /// Steps one text forward; makeChange decides what the new text unlocks.
+    /// Steps one text forward; makeChange decides what the new text unlocks, then the adviser
+    /// speaks and shows it.
     /// </summary>
     public void onNext()
     {
         m_nTextID++;
         makeChange();
+        GiveAdvice(m_nTextID);
+        m_kMissionAdvice.text = GameData.Instance.MISSION_DATA.GetAdviserText(m_nTextID);
     }
 
     /// <summary>
@@ -441,5 +440,7 @@ public class MissionMap : MonoBehaviour
     {
         m_nTextID--;
         makeChange();
+        GiveAdvice(m_nTextID);
+        m_kMissionAdvice.text = GameData.Instance.MISSION_DATA.GetAdviserText(m_nTextID);
     }
 }

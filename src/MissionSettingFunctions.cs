@@ -67,23 +67,24 @@ public class MissionSettingFunctions : MonoBehaviour
 			{
 				BinaryFormatter bf = new BinaryFormatter();
 				bf.Binder = new PrimitiveOnlyBinder();
-				FileStream file = File.Open("missionOverview.gt2s",FileMode.Open);
-				object nMission = bf.Deserialize(file);
+				using(FileStream file = File.Open("missionOverview.gt2s",FileMode.Open))
+				{
+					object nMission = bf.Deserialize(file);
 				
-				// An int save applies to both counters. The newer string format is
-				// "tutorial;missions", so "2;6" gives 2 and 6. A failed cast falls through to the
-				// catch block.
-				try{
-					// versions before 1.3
-					nTutorialMission=(int)nMission;
-					nMissions=(int)nMission;
+					// An int save applies to both counters. The newer string format is
+					// "tutorial;missions", so "2;6" gives 2 and 6. A failed cast falls through to the
+					// catch block.
+					try{
+						// versions before 1.3
+						nTutorialMission=(int)nMission;
+						nMissions=(int)nMission;
+					}
+					catch{
+						// from version 1.3
+						nTutorialMission = int.Parse(((string)nMission).Split(';')[0]);
+						nMissions = int.Parse(((string)nMission).Split(';')[1]);
+					}
 				}
-				catch{
-					// from version 1.3
-					nTutorialMission = int.Parse(((string)nMission).Split(';')[0]);
-					nMissions = int.Parse(((string)nMission).Split(';')[1]);
-				}
-				file.Close();
 				
 			}
 		} else if (Defines.MOBILE) {
@@ -91,20 +92,21 @@ public class MissionSettingFunctions : MonoBehaviour
 			{
 				BinaryFormatter bf = new BinaryFormatter();
 				bf.Binder = new PrimitiveOnlyBinder();
-				FileStream file = File.Open(Application.persistentDataPath + "/Game Tycoon 2/missionOverview.gt2s",FileMode.Open);
-				object nMission = bf.Deserialize(file);
+				using(FileStream file = File.Open(Application.persistentDataPath + "/Game Tycoon 2/missionOverview.gt2s",FileMode.Open))
+				{
+					object nMission = bf.Deserialize(file);
 				
-				try{
-					// versions before 1.3
-					nTutorialMission=(int)nMission;
-					nMissions=(int)nMission;
+					try{
+						// versions before 1.3
+						nTutorialMission=(int)nMission;
+						nMissions=(int)nMission;
+					}
+					catch{
+						// from version 1.3
+						nTutorialMission = int.Parse(((string)nMission).Split(';')[0]);
+						nMissions = int.Parse(((string)nMission).Split(';')[1]);
+					}
 				}
-				catch{
-					// from version 1.3
-					nTutorialMission = int.Parse(((string)nMission).Split(';')[0]);
-					nMissions = int.Parse(((string)nMission).Split(';')[1]);
-				}
-				file.Close();
 				
 			}
 		}else{
@@ -113,21 +115,22 @@ public class MissionSettingFunctions : MonoBehaviour
 			{
 				BinaryFormatter bf = new BinaryFormatter();
 				bf.Binder = new PrimitiveOnlyBinder();
-				FileStream file = File.Open(System.Environment.GetFolderPath(
-					System.Environment.SpecialFolder.MyDocuments) + "/Game Tycoon 2/missionOverview.gt2s",FileMode.Open);
-				object nMission = bf.Deserialize(file);
+				using(FileStream file = File.Open(System.Environment.GetFolderPath(
+					System.Environment.SpecialFolder.MyDocuments) + "/Game Tycoon 2/missionOverview.gt2s",FileMode.Open))
+				{
+					object nMission = bf.Deserialize(file);
 				
-				try{
-					// versions before 1.3
-					nTutorialMission=(int)nMission;
-					nMissions=(int)nMission;
+					try{
+						// versions before 1.3
+						nTutorialMission=(int)nMission;
+						nMissions=(int)nMission;
+					}
+					catch{
+						// from version 1.3
+						nTutorialMission = int.Parse(((string)nMission).Split(';')[0]);
+						nMissions = int.Parse(((string)nMission).Split(';')[1]);
+					}
 				}
-				catch{
-					// from version 1.3
-					nTutorialMission = int.Parse(((string)nMission).Split(';')[0]);
-					nMissions = int.Parse(((string)nMission).Split(';')[1]);
-				}
-				file.Close();
 				
 			}
 		}

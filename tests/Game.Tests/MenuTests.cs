@@ -169,7 +169,7 @@ public class MenuTests : GameTest
         Assert.False(kMap.bBlockUniversity);
         Assert.True(kMap.bBlockOffice);
         Assert.Equal("Sounds/Voice/36", Tools.findGameObject<Sound>("Sound").m_kVoice.clip.name);
-        Assert.True(GameObject.Find("Berater_Ingame").GetComponent<Animation>().IsPlaying("Advisor_speak"));
+        Assert.True(GameObject.Find("Berater_Ingame").GetComponent<Animation>().IsPlaying("Advisor_idle"));
 
         for (int i = 37; i <= 43; i++)
             kGuide.onNext();
@@ -205,6 +205,7 @@ public class MenuTests : GameTest
         for (int i = 114; i > 79; i--)
             kGuide.onBack();
         Assert.False(Play.GameManager.Map.bBlockAdvert);
+        Assert.Equal(GameData.Instance.MISSION_DATA.GetAdviserText(79), text("Advice").text);
         Play.Run("call Map Map.onPlace AdvertisingAgency");
         MissionAdvert kAdvice = Tools.findGameObject<MissionAdvert>("MissionAdvert");
         Advert kAgency = Tools.findGameObject<Advert>("Scripts");
@@ -228,6 +229,11 @@ public class MenuTests : GameTest
         Assert.Equal(GameData.Instance.MISSION_DATA.GetAdviserText(124), kAdvice.m_kMissionAdvice.text);
         Assert.Equal(Texts.Menu("Quit"), kAdvice.m_kMissionNextText.text);
 
+        Play.Run("load AdvertisingAgency");
+        kAdvice = Tools.findGameObject<MissionAdvert>("MissionAdvert");
+        Assert.Equal(GameData.Instance.MISSION_DATA.GetAdviserText(124), kAdvice.m_kMissionAdvice.text);
+        Assert.Equal(Texts.Menu("Quit"), kAdvice.m_kMissionNextText.text);
+        Assert.True(kAdvice.m_kAdviser.GetComponent<Animation>().IsPlaying("Advisor_idle"));
         kAdvice.onNext();
         Assert.True(System.IO.File.Exists("missionOverview.gt2s"));
         Assert.True(Play.GameManager.m_kMenuPanel.activeSelf);
