@@ -366,6 +366,10 @@ public class GameManager : MonoBehaviour {
         GameData.Instance.PR = null;
         GameData.Instance.PRID = -1;
 
+        // The map is kept from game to game: a new game opens every place that a tutorial blocked
+        m_kMap.bBlockAdvert = m_kMap.bBlockBank = m_kMap.bBlockHome = m_kMap.bBlockLawyer = m_kMap.bBlockMall = m_kMap.bBlockOffice = false;
+        m_kMap.bBlockOffice2 = m_kMap.bBlockProduction = m_kMap.bBlockRecovery = m_kMap.bBlockTradefair = m_kMap.bBlockUniversity = false;
+
         //  ***********   Monthly - Update   ***********
         GameData.Instance.initCompanies();
         GameData.Instance.initEnemies();

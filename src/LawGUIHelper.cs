@@ -345,8 +345,12 @@ public class LawGUIHelper : MonoBehaviour
     // Notary licenses, by standard the license scrollliste will be updated
     public void initializeNotarySubpanel(int nID, bool bOwnLicenses = false)
     {
-        // Every list is cleared first, and then only the one for the chosen tab is filled: 0
-        // licenses, 1 engines for sale, 2 own engines with the sale comboboxes.
+        // Every list and selection is cleared first, and then only the list for the chosen tab is
+        // filled: 0 licenses, 1 engines for sale, 2 own engines with the sale comboboxes. No tab
+        // buys what was chosen, or previewed, on another.
+        m_kSelectedEngine = null;
+        m_kSelectedSoldEngine = null;
+        m_kSelectedLicense = null;
         initializeLabels();
         initializeNotaryLicenseScrollList(true, false);
         initializeNotaryEngineScrollList(false, true);

@@ -181,6 +181,9 @@ public class MissionSettingFunctions : MonoBehaviour
 
 	public void onStartMission()
 	{
+		// Start does nothing until a mission is chosen; onBack clears the choice with its texts.
+		if(m_nSelectedMission == 0)
+			return;
 		m_kMissions.StartMission(m_nSelectedMission.ToString());
 	}
 
@@ -199,6 +202,7 @@ public class MissionSettingFunctions : MonoBehaviour
 		akMissionHeader[1].text = string.Empty;
 		akMissionTitle[1].text = string.Empty;
 		akMissionDesc[1].text = string.Empty;
+		m_nSelectedMission = 0;
 
 		//open main panel
 		m_kMainMenuPanel.SetActive(true);

@@ -337,8 +337,9 @@ public partial class OfficeGUIHelper : MonoBehaviour
 
 		GameData.Instance.Researched.Add(newTech);
 
-		// Deactivate the buy-mode
+		// Deactivate the buy-mode, and research-mode, so a finished research is not started again
 		m_kResearchBuy.interactable = false;
+		m_kResearchResearch.interactable = false;
 	}
 
 	public void onBuyResearch()

@@ -107,6 +107,11 @@ public class LawTests : GameTest
         Assert.Equal(new[] { "1" }, rows("m_kNotaryLicenseListParent"));
         Assert.Equal("Offered licenses", m_kLaw.m_kLbLicenseBtn.text);
         Assert.False(m_kLaw.m_kBtnLicenseBuy.interactable);
+
+        m_kLaw.onScrollNotaryLicense("1");
+        m_kLaw.onBtnNotaryLicenceShow();
+        m_kLaw.onBtnNotaryLicenseBuy();
+        Assert.Equal(500000m - (decimal)kLicense.fActualPrice, GameData.Instance.CorporateAccount);
     }
 
     [Fact]
@@ -149,6 +154,12 @@ public class LawTests : GameTest
         m_kLaw.onScrollNotaryEngine("Blaze");
         m_kLaw.onBtnNotaryEngineSell(true);
         Assert.DoesNotContain(kOwn, GameData.Instance.PublicEngines);
+
+        Play.Run("frames 2");
+        m_kLaw.onBtnNotaryClick(1);
+        m_kLaw.onBtnNotaryEngineBuy();
+        Assert.Equal("Please select an engine from the list!", lastNote());
+        Assert.Equal(2, GameData.Instance.Engines.Count);
     }
 
     [Fact]

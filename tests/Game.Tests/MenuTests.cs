@@ -142,6 +142,12 @@ public class MenuTests : GameTest
         Assert.Equal(string.Empty, text("akMissionDesc[0]").text);
         Assert.False(kMissions.m_kTutorialSettingsPanel.activeSelf);
         Assert.True(kMissions.m_kMainMenuPanel.activeSelf);
+
+        Play.Run("call MainMenuScripts MainMenuButtonFunctions.onShowMissionPanel 1");
+        Play.Run("call MainMenuScripts MissionSettingFunctions.onStartMission");
+        Play.Run("frames 1");
+        Assert.False(GameData.Instance.MISSION);
+        Assert.Equal("StartScene", Application.loadedLevelName);
     }
 
     /// <summary>Starts tutorial mission nMission from the menu and gives the map's guide.</summary>
@@ -180,6 +186,9 @@ public class MenuTests : GameTest
 
         kGuide.onBack();
         Assert.Equal(GameData.Instance.MISSION_DATA.GetAdviserText(42), text("Advice").text);
+
+        Play.NewGame();
+        Assert.False(kMap.bBlockLawyer || kMap.bBlockMall || kMap.bBlockAdvert);
     }
 
     [Theory]

@@ -122,6 +122,7 @@ public class OfficeTests : GameTest
         m_kOffice.onResearch();
         m_kHelper.onTechList("Sprite Engine");
         m_kHelper.onStartResearching();
+        Assert.False(m_kHelper.m_kResearchResearch.interactable);
 
         Play.Days(41);
 
