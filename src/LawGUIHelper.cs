@@ -1471,7 +1471,9 @@ public class LawGUIHelper : MonoBehaviour
         GameData.Instance.BalanceSheets.Last().IncomePublisherJob += m_kSelectedContract.fPenalty * 1.5f;
         #endregion
 
-        // The details are re-read so the job comboboxes pick up the stored milestone.
+        // The details are re-read so the job comboboxes pick up the stored milestone. Until then
+        // the button is off, so a second click doesn't pay the milestone again.
+        m_kBtnLbLawyerSignJobMilestone.GetComponentInParent<Button>().interactable = false;
         StartCoroutine(callContractDetails(m_kSelectedContract));
     }
 

@@ -311,6 +311,7 @@ public class LawTests : GameTest
         m_kLaw.onBtnLawyerPublishJobMilestone();
         Assert.Equal("Star Quest", kJob.sMilestone);
         Assert.Equal(fMoney + (decimal)(kJob.fPenalty * 1.5f), GameData.Instance.CorporateAccount);
+        Assert.False(m_kHelper.m_kBtnLbLawyerSignJobMilestone.GetComponentInParent<Button>().interactable);
 
         kConcept.State = State.Released;
         kConcept.Budget = Budget.High;
