@@ -64,77 +64,77 @@ public class NewTechnologyData {
     /// </summary>
     private List<string[]> allData(FeatureTechnology eTechnology, bool bIsTechnology = true)
     {
-        List<string[]> list = new List<string[]>();
+        List<string[]> akRows = new List<string[]>();
         // The feature marker is the default. The technology marker replaces it when bIsTechnology
         // is set.
-        string str = "-";
+        string sMarker = "-";
         if (bIsTechnology)
         {
-            str = ".";
+            sMarker = ".";
         }
         switch (eTechnology)
         {
         case FeatureTechnology.Graphic:
             for (int i = 0; i < this.m_kDataParser_Graphic.rows(); i++)
             {
-                if (this.m_kDataParser_Graphic.getRowFromListID(i)[0].Contains(str))
+                if (this.m_kDataParser_Graphic.getRowFromListID(i)[0].Contains(sMarker))
                 {
-                    list.Add(this.m_kDataParser_Graphic.getRowFromListID(i));
+                    akRows.Add(this.m_kDataParser_Graphic.getRowFromListID(i));
                 }
             }
             break;
 
         case FeatureTechnology.Controls:
-            for (int j = 0; j < this.m_kDataParser_Controls.rows(); j++)
+            for (int i = 0; i < this.m_kDataParser_Controls.rows(); i++)
             {
-                if (this.m_kDataParser_Controls.getRowFromListID(j)[0].Contains(str))
+                if (this.m_kDataParser_Controls.getRowFromListID(i)[0].Contains(sMarker))
                 {
-                    list.Add(this.m_kDataParser_Controls.getRowFromListID(j));
+                    akRows.Add(this.m_kDataParser_Controls.getRowFromListID(i));
                 }
             }
             break;
 
         case FeatureTechnology.Sound:
-            for (int k = 0; k < this.m_kDataParser_Sound.rows(); k++)
+            for (int i = 0; i < this.m_kDataParser_Sound.rows(); i++)
             {
-                if (this.m_kDataParser_Sound.getRowFromListID(k)[0].Contains(str))
+                if (this.m_kDataParser_Sound.getRowFromListID(i)[0].Contains(sMarker))
                 {
-                    list.Add(this.m_kDataParser_Sound.getRowFromListID(k));
+                    akRows.Add(this.m_kDataParser_Sound.getRowFromListID(i));
                 }
             }
             break;
 
         case FeatureTechnology.Multiplayer:
-            for (int m = 0; m < this.m_kDataParser_Multiplayer.rows(); m++)
+            for (int i = 0; i < this.m_kDataParser_Multiplayer.rows(); i++)
             {
-                if (this.m_kDataParser_Multiplayer.getRowFromListID(m)[0].Contains(str))
+                if (this.m_kDataParser_Multiplayer.getRowFromListID(i)[0].Contains(sMarker))
                 {
-                    list.Add(this.m_kDataParser_Multiplayer.getRowFromListID(m));
+                    akRows.Add(this.m_kDataParser_Multiplayer.getRowFromListID(i));
                 }
             }
             break;
 
         case FeatureTechnology.Browser:
-            for (int n = 0; n < this.m_kDataParser_Browser.rows(); n++)
+            for (int i = 0; i < this.m_kDataParser_Browser.rows(); i++)
             {
-                if (this.m_kDataParser_Browser.getRowFromListID(n)[0].Contains(str))
+                if (this.m_kDataParser_Browser.getRowFromListID(i)[0].Contains(sMarker))
                 {
-                    list.Add(this.m_kDataParser_Browser.getRowFromListID(n));
+                    akRows.Add(this.m_kDataParser_Browser.getRowFromListID(i));
                 }
             }
             break;
 
         case FeatureTechnology.Misc:
-            for (int num6 = 0; num6 < this.m_kDataParser_Misc.rows(); num6++)
+            for (int i = 0; i < this.m_kDataParser_Misc.rows(); i++)
             {
-                if (this.m_kDataParser_Misc.getRowFromListID(num6)[0].Contains(str))
+                if (this.m_kDataParser_Misc.getRowFromListID(i)[0].Contains(sMarker))
                 {
-                    list.Add(this.m_kDataParser_Misc.getRowFromListID(num6));
+                    akRows.Add(this.m_kDataParser_Misc.getRowFromListID(i));
                 }
             }
             break;
         }
-        return list;
+        return akRows;
     }
 
     /// <summary>
@@ -143,14 +143,14 @@ public class NewTechnologyData {
     /// </summary>
     private List<string> allNames(FeatureTechnology eTechnology, bool bIsTechnology = true)
     {
-        List<string[]> list = this.allData(eTechnology, bIsTechnology);
-        List<string> list2 = new List<string>();
-        for (int i = 0; i < list.Count; i++)
+        List<string[]> akRows = this.allData(eTechnology, bIsTechnology);
+        List<string> asNames = new List<string>();
+        for (int i = 0; i < akRows.Count; i++)
         {
-			list2.Add(this.m_kLocalizationParser.text(list[i][0].ToString(), GameData.Instance.Language + 1));
+			asNames.Add(this.m_kLocalizationParser.text(akRows[i][0].ToString(), GameData.Instance.Language + 1));
 		}
         
-        return list2;
+        return asNames;
     }
 
     /// <summary>
@@ -175,14 +175,14 @@ public class NewTechnologyData {
     /// </summary>
     public void newReleases(FeatureTechnology eTechnology)
     {
-        List<string[]> list = this.allData(eTechnology, true);
-        for (int i = 0; i < list.Count; i++)
+        List<string[]> akRows = this.allData(eTechnology, true);
+        for (int i = 0; i < akRows.Count; i++)
         {
-            if ((list[i][1] == Timeline.Instance.Year.ToString()) && (Timeline.Instance.Month == 1))
+            if ((akRows[i][Defines.Technologies.Year] == Timeline.Instance.Year.ToString()) && (Timeline.Instance.Month == 1))
             {
                 // The GameManager is looked up for each matching row, not once per call.
                 GameManager manager = Tools.findGameObject<GameManager>("GameManager");
-                manager.releaseTechnology(this.m_kLocalizationParser.text(list[i][0], GameData.Instance.Language + 1));
+                manager.releaseTechnology(this.m_kLocalizationParser.text(akRows[i][0], GameData.Instance.Language + 1));
             }
         }
     }
@@ -196,62 +196,62 @@ public class NewTechnologyData {
         switch (eTechnology)
         {
             case FeatureTechnology.Graphic:
-                foreach (NewTechnology technology in this.m_kTechnologies_Graphic)
+                foreach (NewTechnology kTechnology in this.m_kTechnologies_Graphic)
                 {
-                    if (technology.Year <= Timeline.Instance.Year)
+                    if (kTechnology.Year <= Timeline.Instance.Year)
                     {
-                        list.Add(technology);
+                        list.Add(kTechnology);
                     }
                 }
                 return list;
 
             case FeatureTechnology.Controls:
-                foreach (NewTechnology technology2 in this.m_kTechnologies_Controls)
+                foreach (NewTechnology kTechnology in this.m_kTechnologies_Controls)
                 {
-                    if (technology2.Year <= Timeline.Instance.Year)
+                    if (kTechnology.Year <= Timeline.Instance.Year)
                     {
-                        list.Add(technology2);
+                        list.Add(kTechnology);
                     }
                 }
                 return list;
 
             case FeatureTechnology.Sound:
-                foreach (NewTechnology technology3 in this.m_kTechnologies_Sound)
+                foreach (NewTechnology kTechnology in this.m_kTechnologies_Sound)
                 {
-                    if (technology3.Year <= Timeline.Instance.Year)
+                    if (kTechnology.Year <= Timeline.Instance.Year)
                     {
-                        list.Add(technology3);
+                        list.Add(kTechnology);
                     }
                 }
                 return list;
 
             case FeatureTechnology.Multiplayer:
-                foreach (NewTechnology technology4 in this.m_kTechnologies_Multiplayer)
+                foreach (NewTechnology kTechnology in this.m_kTechnologies_Multiplayer)
                 {
-                    if (technology4.Year <= Timeline.Instance.Year)
+                    if (kTechnology.Year <= Timeline.Instance.Year)
                     {
-                        list.Add(technology4);
+                        list.Add(kTechnology);
                     }
                 }
                 return list;
 
             case FeatureTechnology.Browser:
-                foreach (NewTechnology technology5 in this.m_kTechnologies_Browser)
+                foreach (NewTechnology kTechnology in this.m_kTechnologies_Browser)
                 {
-                    if (technology5.Year <= Timeline.Instance.Year)
+                    if (kTechnology.Year <= Timeline.Instance.Year)
                     {
-                        list.Add(technology5);
+                        list.Add(kTechnology);
                     }
                 }
                 return list;
 
             case FeatureTechnology.Misc:
                 {
-                    foreach (NewTechnology technology6 in this.m_kTechnologies_Misc)
+                    foreach (NewTechnology kTechnology in this.m_kTechnologies_Misc)
                     {
-                        if (technology6.Year <= Timeline.Instance.Year)
+                        if (kTechnology.Year <= Timeline.Instance.Year)
                         {
-                            list.Add(technology6);
+                            list.Add(kTechnology);
                         }
                     }
                     return list;
@@ -267,25 +267,23 @@ public class NewTechnologyData {
     /// </summary>
     public bool isTechnologyUnexplored(FeatureTechnology eTechnology)
     {
-        List<NewTechnology> list = this.getAvailableTechnology(eTechnology);
-        List<NewTechnology> list2 = new List<NewTechnology>();
-        foreach (NewTechnology technology in list)
+        List<NewTechnology> akTechnologies = this.getAvailableTechnology(eTechnology);
+        List<NewTechnology> akFeatures = new List<NewTechnology>();
+        foreach (NewTechnology kTech in akTechnologies)
         {
-            NewTechnology kTech = technology;
             if (GameData.Instance.Researched.FindAll(((NewTechnology o) => o.ID == kTech.ID)).Count <= 0)
             {
                 return true;
             }
-            // list2 is replaced by the next line anyway; the Clear only empties the list returned
+            // akFeatures is replaced by the next line anyway; the Clear only empties the list returned
             // on the previous pass.
-            list2.Clear();
-            list2 = this.getAllAvailableFeatures(kTech);
-            foreach (NewTechnology technology2 in list2)
+            akFeatures.Clear();
+            akFeatures = this.getAllAvailableFeatures(kTech);
+            foreach (NewTechnology kFeature in akFeatures)
             {
-                NewTechnology feature = technology2;
                 // Features are recorded per base technology, so the same feature researched for
                 // two technologies counts as two entries.
-                if (GameData.Instance.Researched.FindAll(((NewTechnology o) => o.ID == (kTech.ID + "+" + feature.ID))).Count <= 0)
+                if (GameData.Instance.Researched.FindAll(((NewTechnology o) => o.ID == (kTech.ID + "+" + kFeature.ID))).Count <= 0)
                 {
                     return true;
                 }
@@ -299,11 +297,10 @@ public class NewTechnologyData {
 	/// </summary>
 	public bool isFeatureUnexplored(NewTechnology kBaseTechnology)
     {
-        List<NewTechnology> list = this.getAllAvailableFeatures(kBaseTechnology);
-        foreach (NewTechnology technology2 in list)
+        List<NewTechnology> akFeatures = this.getAllAvailableFeatures(kBaseTechnology);
+        foreach (NewTechnology kFeature in akFeatures)
         {
-            NewTechnology feature = technology2;
-            if (GameData.Instance.Researched.FindAll(((NewTechnology o) => o.ID == (kBaseTechnology.ID + "+" + feature.ID))).Count <= 0)
+            if (GameData.Instance.Researched.FindAll(((NewTechnology o) => o.ID == (kBaseTechnology.ID + "+" + kFeature.ID))).Count <= 0)
             {
                 return true;
             }
@@ -313,13 +310,13 @@ public class NewTechnologyData {
 
     public List<string> getAvailableTechnologyNames(FeatureTechnology eTechnology)
     {
-        List<NewTechnology> list = this.getAvailableTechnology(eTechnology);
-        List<string> list2 = new List<string>();
-        foreach (NewTechnology technology in list)
+        List<NewTechnology> akTechnologies = this.getAvailableTechnology(eTechnology);
+        List<string> asNames = new List<string>();
+        foreach (NewTechnology kTechnology in akTechnologies)
         {
-            list2.Add(this.getTechnologyNameByID(technology.ID));
+            asNames.Add(this.getTechnologyNameByID(kTechnology.ID));
         }
-        return list2;
+        return asNames;
     }
 
     /// <summary>
@@ -333,109 +330,85 @@ public class NewTechnologyData {
         switch (kBaseTechnology.TechnologyType)
         {
             case FeatureTechnology.Graphic:
-                using (List<string>.Enumerator enumerator = kBaseTechnology.Features.GetEnumerator())
+                foreach (string sFeatureID in kBaseTechnology.Features)
                 {
-                    while (enumerator.MoveNext())
+                    foreach (NewTechnology kFeature in this.m_kFeatures_Graphic)
                     {
-                        string feature_ID = enumerator.Current;
-                        foreach (NewTechnology technology in this.m_kFeatures_Graphic)
+                        // Only features whose ID appears in the base technology's Features
+                        // list are considered.
+                        if ((kFeature.ID == sFeatureID) && (kBaseTechnology.Year + kFeature.Year <= Timeline.Instance.Year))
                         {
-                            // Only features whose ID appears in the base technology's Features
-                            // list are considered.
-                            if ((technology.ID == feature_ID) && (kBaseTechnology.Year + technology.Year <= Timeline.Instance.Year))
-                            {
-                                list.Add(technology);
-                            }
+                            list.Add(kFeature);
                         }
                     }
-                    return list;
                 }
+                return list;
 
             case FeatureTechnology.Controls:
-                using (List<string>.Enumerator enumerator2 = kBaseTechnology.Features.GetEnumerator())
+                foreach (string sFeatureID in kBaseTechnology.Features)
                 {
-                    while (enumerator2.MoveNext())
+                    foreach (NewTechnology kFeature in this.m_kFeatures_Controls)
                     {
-                        string str2 = enumerator2.Current;
-                        foreach (NewTechnology technology2 in this.m_kFeatures_Controls)
+                        if ((kFeature.ID == sFeatureID) && (kBaseTechnology.Year + kFeature.Year <= Timeline.Instance.Year))
                         {
-                            if ((technology2.ID == str2) && (kBaseTechnology.Year + technology2.Year <= Timeline.Instance.Year))
-                            {
-                                list.Add(technology2);
-                            }
+                            list.Add(kFeature);
                         }
                     }
-                    return list;
                 }
+                return list;
 
             case FeatureTechnology.Sound:
-                using (List<string>.Enumerator enumerator3 = kBaseTechnology.Features.GetEnumerator())
+                foreach (string sFeatureID in kBaseTechnology.Features)
                 {
-                    while (enumerator3.MoveNext())
+                    foreach (NewTechnology kFeature in this.m_kFeatures_Sound)
                     {
-                        string feature_ID = enumerator3.Current;
-                        foreach (NewTechnology technology3 in this.m_kFeatures_Sound)
+                        if ((kFeature.ID == sFeatureID) && (kBaseTechnology.Year + kFeature.Year <= Timeline.Instance.Year))
                         {
-                            if ((technology3.ID == feature_ID) && (kBaseTechnology.Year + technology3.Year <= Timeline.Instance.Year))
-                            {
-                                list.Add(technology3);
-                            }
+                            list.Add(kFeature);
                         }
                     }
-                    return list;
                 }
+                return list;
 
             case FeatureTechnology.Multiplayer:
-                using (List<string>.Enumerator enumerator4 = kBaseTechnology.Features.GetEnumerator())
+                foreach (string sFeatureID in kBaseTechnology.Features)
                 {
-                    while (enumerator4.MoveNext())
+                    foreach (NewTechnology kFeature in this.m_kFeatures_Multiplayer)
                     {
-                        string str4 = enumerator4.Current;
-                        foreach (NewTechnology technology4 in this.m_kFeatures_Multiplayer)
+                        if ((kFeature.ID == sFeatureID) && (kBaseTechnology.Year + kFeature.Year <= Timeline.Instance.Year))
                         {
-                            if ((technology4.ID == str4) && (kBaseTechnology.Year + technology4.Year <= Timeline.Instance.Year))
-                            {
-                                list.Add(technology4);
-                            }
+                            list.Add(kFeature);
                         }
                     }
-                    return list;
                 }
+                return list;
 
             case FeatureTechnology.Browser:
-                using (List<string>.Enumerator enumerator5 = kBaseTechnology.Features.GetEnumerator())
+                foreach (string sFeatureID in kBaseTechnology.Features)
                 {
-                    while (enumerator5.MoveNext())
+                    foreach (NewTechnology kFeature in this.m_kFeatures_Browser)
                     {
-                        string feature_ID = enumerator5.Current;
-                        foreach (NewTechnology technology5 in this.m_kFeatures_Browser)
+                        if ((kFeature.ID == sFeatureID) && (kBaseTechnology.Year + kFeature.Year <= Timeline.Instance.Year))
                         {
-                            if ((technology5.ID == feature_ID) && (kBaseTechnology.Year + technology5.Year <= Timeline.Instance.Year))
-                            {
-                                list.Add(technology5);
-                            }
+                            list.Add(kFeature);
                         }
                     }
-                    return list;
                 }
+                return list;
 
             case FeatureTechnology.Misc:
                 {
-                    using (List<string>.Enumerator enumerator6 = kBaseTechnology.Features.GetEnumerator())
+                    foreach (string sFeatureID in kBaseTechnology.Features)
                     {
-                        while (enumerator6.MoveNext())
+                        foreach (NewTechnology kFeature in this.m_kFeatures_Misc)
                         {
-                            string str6 = enumerator6.Current;
-                            foreach (NewTechnology technology6 in this.m_kFeatures_Misc)
+                            if ((kFeature.ID == sFeatureID) && (kBaseTechnology.Year + kFeature.Year <= Timeline.Instance.Year))
                             {
-                                if ((technology6.ID == str6) && (kBaseTechnology.Year + technology6.Year <= Timeline.Instance.Year))
-                                {
-                                    list.Add(technology6);
-                                }
+                                list.Add(kFeature);
                             }
                         }
-                        return list;
                     }
+                    return list;
                 }
         }
         return list;
@@ -449,20 +422,20 @@ public class NewTechnologyData {
     /// </summary>
     public List<string> getAvailableFeatureNames(NewTechnology kBaseTechnology)
     {
-        List<NewTechnology> list = this.getAllAvailableFeatures(kBaseTechnology);
-        List<string> list2 = new List<string>();
-        foreach (NewTechnology technology in list)
+        List<NewTechnology> akFeatures = this.getAllAvailableFeatures(kBaseTechnology);
+        List<string> asNames = new List<string>();
+        foreach (NewTechnology kFeature in akFeatures)
         {
-            foreach (NewTechnology technology2 in GameData.Instance.Researched)
+            foreach (NewTechnology kResearched in GameData.Instance.Researched)
             {
                 // IsFeature is tested first, so the '+' split only runs on feature entries.
-                if (((technology2.IsFeature && (this.getTechnologyNameByID(kBaseTechnology.ID) == this.getTechnologyNameByID(technology2.ID.Split(new char[] { '+' })[0]))) && (this.getTechnologyNameByID(technology.ID) == this.getTechnologyNameByID(technology2.ID.Split(new char[] { '+' })[1]))) && technology2.Own)
+                if (((kResearched.IsFeature && (this.getTechnologyNameByID(kBaseTechnology.ID) == this.getTechnologyNameByID(kResearched.ID.Split(new char[] { '+' })[0]))) && (this.getTechnologyNameByID(kFeature.ID) == this.getTechnologyNameByID(kResearched.ID.Split(new char[] { '+' })[1]))) && kResearched.Own)
                 {
-                    list2.Add(this.getTechnologyNameByID(technology.ID));
+                    asNames.Add(this.getTechnologyNameByID(kFeature.ID));
                 }
             }
         }
-        return list2;
+        return asNames;
     }
 
     /// <summary>
@@ -470,13 +443,13 @@ public class NewTechnologyData {
     /// </summary>
     public List<string> getAllAvailableFeatureNames(NewTechnology kBaseTechnology)
     {
-        List<NewTechnology> list = this.getAllAvailableFeatures(kBaseTechnology);
-        List<string> list2 = new List<string>();
-        foreach (NewTechnology technology in list)
+        List<NewTechnology> akFeatures = this.getAllAvailableFeatures(kBaseTechnology);
+        List<string> asNames = new List<string>();
+        foreach (NewTechnology kFeature in akFeatures)
         {
-            list2.Add(this.getTechnologyNameByID(technology.ID));
+            asNames.Add(this.getTechnologyNameByID(kFeature.ID));
         }
-        return list2;
+        return asNames;
     }
 
     /// <summary>
@@ -487,96 +460,96 @@ public class NewTechnologyData {
     public List<NewTechnology> getAllAvailableTechnology(bool bWithoutFeatures = false)
     {
         List<NewTechnology> list = new List<NewTechnology>();
-        foreach (NewTechnology technology in this.m_kTechnologies_Graphic)
+        foreach (NewTechnology kTechnology in this.m_kTechnologies_Graphic)
         {
-            if (technology.Year <= Timeline.Instance.Year)
+            if (kTechnology.Year <= Timeline.Instance.Year)
             {
                 if (bWithoutFeatures)
                 {
-                    if (!technology.IsFeature)
+                    if (!kTechnology.IsFeature)
                     {
-                        list.Add(technology);
+                        list.Add(kTechnology);
                     }
                 }
                 else
                 {
-                    list.Add(technology);
+                    list.Add(kTechnology);
                 }
             }
         }
-        foreach (NewTechnology technology2 in this.m_kTechnologies_Controls)
+        foreach (NewTechnology kTechnology in this.m_kTechnologies_Controls)
         {
-            if (technology2.Year <= Timeline.Instance.Year)
+            if (kTechnology.Year <= Timeline.Instance.Year)
             {
                 if (bWithoutFeatures)
                 {
-                    if (!technology2.IsFeature)
+                    if (!kTechnology.IsFeature)
                     {
-                        list.Add(technology2);
+                        list.Add(kTechnology);
                     }
                     continue;
                 }
-                list.Add(technology2);
+                list.Add(kTechnology);
             }
         }
-        foreach (NewTechnology technology3 in this.m_kTechnologies_Sound)
+        foreach (NewTechnology kTechnology in this.m_kTechnologies_Sound)
         {
-            if (technology3.Year <= Timeline.Instance.Year)
+            if (kTechnology.Year <= Timeline.Instance.Year)
             {
                 if (bWithoutFeatures)
                 {
-                    if (!technology3.IsFeature)
+                    if (!kTechnology.IsFeature)
                     {
-                        list.Add(technology3);
+                        list.Add(kTechnology);
                     }
                     continue;
                 }
-                list.Add(technology3);
+                list.Add(kTechnology);
             }
         }
-        foreach (NewTechnology technology4 in this.m_kTechnologies_Multiplayer)
+        foreach (NewTechnology kTechnology in this.m_kTechnologies_Multiplayer)
         {
-            if (technology4.Year <= Timeline.Instance.Year)
+            if (kTechnology.Year <= Timeline.Instance.Year)
             {
                 if (bWithoutFeatures)
                 {
-                    if (!technology4.IsFeature)
+                    if (!kTechnology.IsFeature)
                     {
-                        list.Add(technology4);
+                        list.Add(kTechnology);
                     }
                     continue;
                 }
-                list.Add(technology4);
+                list.Add(kTechnology);
             }
         }
-        foreach (NewTechnology technology5 in this.m_kTechnologies_Browser)
+        foreach (NewTechnology kTechnology in this.m_kTechnologies_Browser)
         {
-            if (technology5.Year <= Timeline.Instance.Year)
+            if (kTechnology.Year <= Timeline.Instance.Year)
             {
                 if (bWithoutFeatures)
                 {
-                    if (!technology5.IsFeature)
+                    if (!kTechnology.IsFeature)
                     {
-                        list.Add(technology5);
+                        list.Add(kTechnology);
                     }
                     continue;
                 }
-                list.Add(technology5);
+                list.Add(kTechnology);
             }
         }
-        foreach (NewTechnology technology6 in this.m_kTechnologies_Misc)
+        foreach (NewTechnology kTechnology in this.m_kTechnologies_Misc)
         {
-            if (technology6.Year <= Timeline.Instance.Year)
+            if (kTechnology.Year <= Timeline.Instance.Year)
             {
                 if (bWithoutFeatures)
                 {
-                    if (!technology6.IsFeature)
+                    if (!kTechnology.IsFeature)
                     {
-                        list.Add(technology6);
+                        list.Add(kTechnology);
                     }
                     continue;
                 }
-                list.Add(technology6);
+                list.Add(kTechnology);
             }
         }
         return list;
@@ -598,36 +571,28 @@ public class NewTechnologyData {
             {
                 sID = sID.Split(new char[] { '+' })[1];
             }
-			string text1 = sID.Split (new char[]{ '-' })[0];
-                switch (text1)
+			string sCategory = sID.Split (new char[]{ '-' })[0];
+                switch (sCategory)
                 {
                 case "Browser":
                 {
-                    using (List<NewTechnology>.Enumerator enumerator = this.m_kFeatures_Browser.GetEnumerator())
+                    foreach (NewTechnology kFeature in this.m_kFeatures_Browser)
                     {
-                        while (enumerator.MoveNext())
+                        if (kFeature.ID == sID)
                         {
-                                NewTechnology current = enumerator.Current;
-                                if (current.ID == sID)
-                                {
-                                    return current;
-                                }
-                            }
+                            return kFeature;
+                        }
                     }
                     break;
                     }
 
                 case "Control":
                     {
-                        using (List<NewTechnology>.Enumerator enumerator2 = this.m_kFeatures_Controls.GetEnumerator())
+                        foreach (NewTechnology kFeature in this.m_kFeatures_Controls)
                         {
-                            while (enumerator2.MoveNext())
+                            if (kFeature.ID == sID)
                             {
-                                NewTechnology technology2 = enumerator2.Current;
-                                if (technology2.ID == sID)
-                                {
-                                    return technology2;
-                                }
+                                return kFeature;
                             }
                         }
                         break;
@@ -635,15 +600,11 @@ public class NewTechnologyData {
 
                 case "Graphic":
                     {
-                        using (List<NewTechnology>.Enumerator enumerator3 = this.m_kFeatures_Graphic.GetEnumerator())
+                        foreach (NewTechnology kFeature in this.m_kFeatures_Graphic)
                         {
-                            while (enumerator3.MoveNext())
+                            if (kFeature.ID == sID)
                             {
-                                NewTechnology technology3 = enumerator3.Current;
-                                if (technology3.ID == sID)
-                                {
-                                    return technology3;
-                                }
+                                return kFeature;
                             }
                         }
                         break;
@@ -651,15 +612,11 @@ public class NewTechnologyData {
 
                 case "Misc":
                     {
-                        using (List<NewTechnology>.Enumerator enumerator4 = this.m_kFeatures_Misc.GetEnumerator())
+                        foreach (NewTechnology kFeature in this.m_kFeatures_Misc)
                         {
-                            while (enumerator4.MoveNext())
+                            if (kFeature.ID == sID)
                             {
-                                NewTechnology technology4 = enumerator4.Current;
-                                if (technology4.ID == sID)
-                                {
-                                    return technology4;
-                                }
+                                return kFeature;
                             }
                         }
                         break;
@@ -667,15 +624,11 @@ public class NewTechnologyData {
 
                 case "Multiplayer":
                     {
-                        using (List<NewTechnology>.Enumerator enumerator5 = this.m_kFeatures_Multiplayer.GetEnumerator())
+                        foreach (NewTechnology kFeature in this.m_kFeatures_Multiplayer)
                         {
-                            while (enumerator5.MoveNext())
+                            if (kFeature.ID == sID)
                             {
-                                NewTechnology technology5 = enumerator5.Current;
-                                if (technology5.ID == sID)
-                                {
-                                    return technology5;
-                                }
+                                return kFeature;
                             }
                         }
                         break;
@@ -683,15 +636,11 @@ public class NewTechnologyData {
 
                 case "Sound":
                     {
-                        using (List<NewTechnology>.Enumerator enumerator6 = this.m_kFeatures_Sound.GetEnumerator())
+                        foreach (NewTechnology kFeature in this.m_kFeatures_Sound)
                         {
-                            while (enumerator6.MoveNext())
+                            if (kFeature.ID == sID)
                             {
-                                NewTechnology technology6 = enumerator6.Current;
-                                if (technology6.ID == sID)
-                                {
-                                    return technology6;
-                                }
+                                return kFeature;
                             }
                         }
                         break;
@@ -700,21 +649,17 @@ public class NewTechnologyData {
         }
         else
         {
-			string text2 = sID.Split (new char[]{ '.' })[0];
-                switch (text2)
+			string sCategory = sID.Split (new char[]{ '.' })[0];
+                switch (sCategory)
                 {
                  
                     case "Browser":
                              {
-                                    using (List<NewTechnology>.Enumerator enumerator7 = this.m_kTechnologies_Browser.GetEnumerator())
+                                    foreach (NewTechnology kTechnology in this.m_kTechnologies_Browser)
                                     {
-                                        while (enumerator7.MoveNext())
+                                        if (kTechnology.ID == sID)
                                         {
-                                            NewTechnology technology7 = enumerator7.Current;
-                                            if (technology7.ID == sID)
-                                            {
-                                                return technology7;
-                                            }
+                                            return kTechnology;
                                         }
                                     }
                                     break;
@@ -722,15 +667,11 @@ public class NewTechnologyData {
 
                         case "Control":
                              {
-                        using (List<NewTechnology>.Enumerator enumerator8 = this.m_kTechnologies_Controls.GetEnumerator())
+                        foreach (NewTechnology kTechnology in this.m_kTechnologies_Controls)
                         {
-                            while (enumerator8.MoveNext())
+                            if (kTechnology.ID == sID)
                             {
-                                NewTechnology technology8 = enumerator8.Current;
-                                if (technology8.ID == sID)
-                                {
-                                    return technology8;
-                                }
+                                return kTechnology;
                             }
                         }
                         break;
@@ -738,15 +679,11 @@ public class NewTechnologyData {
 
                         case "Graphic":
                                 {
-                        using (List<NewTechnology>.Enumerator enumerator9 = this.m_kTechnologies_Graphic.GetEnumerator())
+                        foreach (NewTechnology kTechnology in this.m_kTechnologies_Graphic)
                         {
-                            while (enumerator9.MoveNext())
+                            if (kTechnology.ID == sID)
                             {
-                                NewTechnology technology9 = enumerator9.Current;
-                                if (technology9.ID == sID)
-                                {
-                                    return technology9;
-                                }
+                                return kTechnology;
                             }
                         }
                         break;
@@ -754,15 +691,11 @@ public class NewTechnologyData {
 
                             case "Misc":
                                 {
-                        using (List<NewTechnology>.Enumerator enumerator10 = this.m_kTechnologies_Misc.GetEnumerator())
+                        foreach (NewTechnology kTechnology in this.m_kTechnologies_Misc)
                         {
-                            while (enumerator10.MoveNext())
+                            if (kTechnology.ID == sID)
                             {
-                                NewTechnology technology10 = enumerator10.Current;
-                                if (technology10.ID == sID)
-                                {
-                                    return technology10;
-                                }
+                                return kTechnology;
                             }
                         }
                         break;
@@ -770,15 +703,11 @@ public class NewTechnologyData {
 
                             case "Multiplayer":
                         {
-                        using (List<NewTechnology>.Enumerator enumerator11 = this.m_kTechnologies_Multiplayer.GetEnumerator())
+                        foreach (NewTechnology kTechnology in this.m_kTechnologies_Multiplayer)
                         {
-                            while (enumerator11.MoveNext())
+                            if (kTechnology.ID == sID)
                             {
-                                NewTechnology technology11 = enumerator11.Current;
-                                if (technology11.ID == sID)
-                                {
-                                    return technology11;
-                                }
+                                return kTechnology;
                             }
                         }
                         break;
@@ -786,15 +715,11 @@ public class NewTechnologyData {
 
                             case "Sound":
                         {
-                        using (List<NewTechnology>.Enumerator enumerator12 = this.m_kTechnologies_Sound.GetEnumerator())
+                        foreach (NewTechnology kTechnology in this.m_kTechnologies_Sound)
                         {
-                            while (enumerator12.MoveNext())
+                            if (kTechnology.ID == sID)
                             {
-                                NewTechnology technology12 = enumerator12.Current;
-                                if (technology12.ID == sID)
-                                {
-                                    return technology12;
-                                }
+                                return kTechnology;
                             }
                         }
                         break;
@@ -817,8 +742,8 @@ public class NewTechnologyData {
     {
         for (int i = 0; i <= (this.m_kLocalizationParser.rows() - 1); i++)
         {
-			string text1 = this.m_kLocalizationParser.getRowFromListID(i) [GameData.Instance.Language + 1];
-				if ( text1 == sName)
+			string sRowName = this.m_kLocalizationParser.getRowFromListID(i) [GameData.Instance.Language + 1];
+				if ( sRowName == sName)
             {
                 return this.getTechnologyDataByID(this.m_kLocalizationParser.getRowFromListID(i)[0]);
             }
