@@ -40,12 +40,12 @@ public class NewTechnology
         Costs = int.Parse(asRow[Defines.Technologies.Costs]);
         CostsReducePerMonth = int.Parse(asRow[Defines.Technologies.CostsReduce]);
         CostsMinimum = int.Parse(asRow[Defines.Technologies.MinimumCosts]);
-        Popularity = list(asRow[Defines.Technologies.Popularity]);
+        Popularity = splitCell(asRow[Defines.Technologies.Popularity]);
         ShareProgramming = float.Parse(asRow[Defines.Technologies.ProgrammingShare], CultureInfo.InvariantCulture);
         ShareGraphic = float.Parse(asRow[Defines.Technologies.GraphicShare], CultureInfo.InvariantCulture);
         ShareSound = float.Parse(asRow[Defines.Technologies.SoundShare], CultureInfo.InvariantCulture);
-        Requirements = list(asRow[Defines.Technologies.Require]);
-        Features = list(asRow[Defines.Technologies.Features]);
+        Requirements = splitCell(asRow[Defines.Technologies.Require]);
+        Features = splitCell(asRow[Defines.Technologies.Features]);
     }
 
     /// <summary>
@@ -71,7 +71,7 @@ public class NewTechnology
     }
 
     /// <summary>A comma-separated cell; an empty cell or "0" gives no entries.</summary>
-    private static List<string> list(string sCell)
+    private static List<string> splitCell(string sCell)
     {
         return sCell.Split(',').Select(s => s.Trim()).Where(s => s.Length != 0 && s != "0").ToList();
     }

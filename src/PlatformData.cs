@@ -42,20 +42,20 @@ public class PlatformData
         List<string[]> list = new List<string[]>();
         for (int i = 1; i <= (this.m_kDataParser.rows()); i++)
         {
-            string[] item = this.m_kDataParser.row(i.ToString());
-            if (Convert.ToInt32(item[1]) < Timeline.Instance.Year)
+            string[] asRow = this.m_kDataParser.row(i.ToString());
+            if (Convert.ToInt32(asRow[Defines.Platform.Year]) < Timeline.Instance.Year)
             {
-                if ((Convert.ToInt32(item[7]) > Timeline.Instance.Year) || (Convert.ToInt32(item[7]) == 0))
+                if ((Convert.ToInt32(asRow[Defines.Platform.DismissYear]) > Timeline.Instance.Year) || (Convert.ToInt32(asRow[Defines.Platform.DismissYear]) == 0))
                 {
-                    list.Add(item);
+                    list.Add(asRow);
                     continue;
                 }
             }
-            else if ((Convert.ToInt32(item[1]) == Timeline.Instance.Year) && (Convert.ToInt32(item[2]) <= Timeline.Instance.Month))
+            else if ((Convert.ToInt32(asRow[Defines.Platform.Year]) == Timeline.Instance.Year) && (Convert.ToInt32(asRow[Defines.Platform.Month]) <= Timeline.Instance.Month))
             {
-                if ((Convert.ToInt32(item[7]) > Timeline.Instance.Year) || (Convert.ToInt32(item[7]) == 0))
+                if ((Convert.ToInt32(asRow[Defines.Platform.DismissYear]) > Timeline.Instance.Year) || (Convert.ToInt32(asRow[Defines.Platform.DismissYear]) == 0))
                 {
-                    list.Add(item);
+                    list.Add(asRow);
                 }
             }
         }
@@ -70,9 +70,9 @@ public class PlatformData
     {
         for (int i = 1; i <= this.m_kLocalizationParser.rows(); i++)
         {
-        string text3 = this.m_kLocalizationParser.text(i.ToString(), GameData.Instance.Language + 6);
+        string sLongName = this.m_kLocalizationParser.text(i.ToString(), GameData.Instance.Language + 6);
             
-            if (sName == text3)
+            if (sName == sLongName)
             {
                 return this.m_kDataParser.row(i.ToString());
             }
@@ -87,13 +87,13 @@ public class PlatformData
 
     public List<string> availableNames()
     {
-        List<string[]> list = this.availableData();
-        List<string> list2 = new List<string>();
-        for (int i = 0; i < list.Count; i++)
+        List<string[]> akRows = this.availableData();
+        List<string> asNames = new List<string>();
+        for (int i = 0; i < akRows.Count; i++)
         {
-			list2.Add(this.m_kLocalizationParser.text(list[i][0].ToString(), GameData.Instance.Language + 6));
+			asNames.Add(this.m_kLocalizationParser.text(akRows[i][0].ToString(), GameData.Instance.Language + 6));
         }
-        return list2;
+        return asNames;
     }
 
     /// <summary>
@@ -102,10 +102,10 @@ public class PlatformData
     /// </summary>
     public void initialize(string sDataPath, string sLocalizationPath)
     {
-        TextAsset asset = (TextAsset)Resources.Load(sDataPath, typeof(TextAsset));
-        TextAsset asset2 = (TextAsset)Resources.Load(sLocalizationPath, typeof(TextAsset));
-        this.m_kDataParser = new Parser(asset, 9);
-        this.m_kLocalizationParser = new Parser(asset2, 11);
+        TextAsset kDataAsset = (TextAsset)Resources.Load(sDataPath, typeof(TextAsset));
+        TextAsset kLocalizationAsset = (TextAsset)Resources.Load(sLocalizationPath, typeof(TextAsset));
+        this.m_kDataParser = new Parser(kDataAsset, Defines.Platform.DataColumns);
+        this.m_kLocalizationParser = new Parser(kLocalizationAsset, Defines.Platform.LocalizationColumns);
     }
 
     /// <summary>
@@ -119,22 +119,22 @@ public class PlatformData
     {
         for (int i = 1; i <= this.m_kDataParser.rows(); i++)
         {
-            string[] strArray = this.m_kDataParser.row(i.ToString());
-            if ((new DateTime(Convert.ToInt32(strArray[1]), Convert.ToInt32(strArray[2]), 0x19).AddDays(1.0) < Timeline.Instance.Time) && !this.m_asReleasedPlatforms.Contains(strArray[0]))
+            string[] asRow = this.m_kDataParser.row(i.ToString());
+            if ((new DateTime(Convert.ToInt32(asRow[Defines.Platform.Year]), Convert.ToInt32(asRow[Defines.Platform.Month]), 25).AddDays(1.0) < Timeline.Instance.Time) && !this.m_asReleasedPlatforms.Contains(asRow[0]))
             {
-                this.m_asReleasedPlatforms.Add(strArray[0]);
+                this.m_asReleasedPlatforms.Add(asRow[0]);
             }
-            if (strArray[1] == Timeline.Instance.Year.ToString() && strArray[2] == Timeline.Instance.Month.ToString() && !this.m_asReleasedPlatforms.Contains(strArray[0]))
+            if (asRow[Defines.Platform.Year] == Timeline.Instance.Year.ToString() && asRow[Defines.Platform.Month] == Timeline.Instance.Month.ToString() && !this.m_asReleasedPlatforms.Contains(asRow[0]))
             {
-                string sShortName = this.m_kLocalizationParser.text(strArray[0].ToString(), GameData.Instance.Language + 1);
-                string sName = this.m_kLocalizationParser.text(strArray[0].ToString(), GameData.Instance.Language + 6); 
-                Tools.findGameObject<GameManager>("GameManager").releasePlatform(sShortName, sName, Texts.SystemRelease(strArray[8]));
-                this.m_asReleasedPlatforms.Add(strArray[0]);
+                string sShortName = this.m_kLocalizationParser.text(asRow[0].ToString(), GameData.Instance.Language + 1);
+                string sName = this.m_kLocalizationParser.text(asRow[0].ToString(), GameData.Instance.Language + 6); 
+                Tools.findGameObject<GameManager>("GameManager").releasePlatform(sShortName, sName, Texts.SystemRelease(asRow[Defines.Platform.TextID]));
+                this.m_asReleasedPlatforms.Add(asRow[0]);
                 // A released platform also counts as announced, so newAnnouncements will not
                 // announce it afterwards.
-                if (!this.m_asAnnouncedPlatforms.Contains(strArray[0]))
+                if (!this.m_asAnnouncedPlatforms.Contains(asRow[0]))
                 {
-                    this.m_asAnnouncedPlatforms.Add(strArray[0]);
+                    this.m_asAnnouncedPlatforms.Add(asRow[0]);
                 }
             }
         }
@@ -150,18 +150,18 @@ public class PlatformData
     {
         for (int i = 1; i <= this.m_kDataParser.rows(); i++)
         {
-            DateTime time;
-            string[] strArray = this.m_kDataParser.row(i.ToString());
-            if ((time = new DateTime(Convert.ToInt32(strArray[1]), Convert.ToInt32(strArray[2]), 1)) < Timeline.Instance.Time)
+            DateTime dtRelease;
+            string[] asRow = this.m_kDataParser.row(i.ToString());
+            if ((dtRelease = new DateTime(Convert.ToInt32(asRow[Defines.Platform.Year]), Convert.ToInt32(asRow[Defines.Platform.Month]), 1)) < Timeline.Instance.Time)
             {
-                this.m_asAnnouncedPlatforms.Add(strArray[0]);
+                this.m_asAnnouncedPlatforms.Add(asRow[0]);
             }
-            if (((time - Timeline.Instance.Time).Days <= 88) && !this.m_asAnnouncedPlatforms.Contains(strArray[0]))
+            if (((dtRelease - Timeline.Instance.Time).Days <= 88) && !this.m_asAnnouncedPlatforms.Contains(asRow[0]))
             {
-                string sShortName = this.m_kLocalizationParser.text(strArray[0].ToString(), GameData.Instance.Language + 1);
-				string sName = this.m_kLocalizationParser.text(strArray[0].ToString(), GameData.Instance.Language + 6);
-                Tools.findGameObject<GameManager>("GameManager").announcPlatform(sShortName, sName, Texts.SystemAnnouncement(strArray[8]));
-                this.m_asAnnouncedPlatforms.Add(strArray[0]);
+                string sShortName = this.m_kLocalizationParser.text(asRow[0].ToString(), GameData.Instance.Language + 1);
+				string sName = this.m_kLocalizationParser.text(asRow[0].ToString(), GameData.Instance.Language + 6);
+                Tools.findGameObject<GameManager>("GameManager").announcPlatform(sShortName, sName, Texts.SystemAnnouncement(asRow[Defines.Platform.TextID]));
+                this.m_asAnnouncedPlatforms.Add(asRow[0]);
             }
         }
     }
@@ -174,31 +174,31 @@ public class PlatformData
     {
         for (int i = 1; i <= this.m_kDataParser.rows(); i++)
         {
-            string[] strArray = this.m_kDataParser.row(i.ToString());
-            DateTime time;
+            string[] asRow = this.m_kDataParser.row(i.ToString());
+            DateTime dtDismissal;
             try
             {
-                time = new DateTime(Convert.ToInt32(strArray[7]), 1, 15);
+                dtDismissal = new DateTime(Convert.ToInt32(asRow[Defines.Platform.DismissYear]), 1, 15);
             }
             catch
             {
-                this.m_asDismissedPlatforms.Add(strArray[0]);
+                this.m_asDismissedPlatforms.Add(asRow[0]);
                 continue;
             }
             // The check looks five months ahead. For retirement in 2000, a run from 1 to 14 August
             // 1999 lands in January 2000 before the 15th, so it shows the notice. From the 15th
             // on, this line adds the ID first and the notice is skipped.
-            if (time < Timeline.Instance.Time.AddMonths(5))
+            if (dtDismissal < Timeline.Instance.Time.AddMonths(5))
             {
-                this.m_asDismissedPlatforms.Add(strArray[0]);
+                this.m_asDismissedPlatforms.Add(asRow[0]);
             }
-            if (((time.Year == Timeline.Instance.Time.AddMonths(5).Year) && (time.Month == Timeline.Instance.Time.AddMonths(5).Month)) && !this.m_asDismissedPlatforms.Contains(strArray[0]))
+            if (((dtDismissal.Year == Timeline.Instance.Time.AddMonths(5).Year) && (dtDismissal.Month == Timeline.Instance.Time.AddMonths(5).Month)) && !this.m_asDismissedPlatforms.Contains(asRow[0]))
             {
-				string sSystemName = this.m_kLocalizationParser.text(strArray[0].ToString(), GameData.Instance.Language + 6);
+				string sSystemName = this.m_kLocalizationParser.text(asRow[0].ToString(), GameData.Instance.Language + 6);
                 // The texture paths are built from the localized long name, so they depend on the
                 // current language.
                 Tools.findGameObject<GameManager>("GameManager").Hud.startCoRoutineShowMiddleNote(MiddleNodeType.SystemRelease, Regex.Replace(Texts.Misc("184"), "%X", sSystemName), Regex.Replace(Texts.Misc("183"), "%X", sSystemName), "Textures/Systems/Release/" + sSystemName, "Textures/Systems/Dismissed/" + sSystemName, 0, 0f, false);
-                this.m_asDismissedPlatforms.Add(strArray[0]);
+                this.m_asDismissedPlatforms.Add(asRow[0]);
             }
         }
     }
