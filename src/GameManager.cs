@@ -22,7 +22,7 @@ public class GameManager : MonoBehaviour {
     private Sound m_kSound;
     private InputHandler m_kInputHandler;
     private NewTechnologyData m_kTechnology;
-    private PlatformData m_kConsole, m_kHandheld, m_kPc, m_kSmartphone, m_kBrowserPlatfrom, m_kArcade;
+    private PlatformData m_kConsole, m_kHandheld, m_kPc, m_kSmartphone, m_kBrowserPlatform, m_kArcade;
     private LicenseManager m_kLicenses;
     private Text m_kStatus;
     private bool m_bStatusFinished;
@@ -75,7 +75,7 @@ public class GameManager : MonoBehaviour {
 
     public PlatformData BrowserPlatform
     {
-        get { return m_kBrowserPlatfrom; }
+        get { return m_kBrowserPlatform; }
     }
 
     public PlatformData Arcade
@@ -124,7 +124,7 @@ public class GameManager : MonoBehaviour {
 	public void Awake ()
     {
         m_sVersionnumber = "1.1.0";
-        m_nLastSpeed = 1;
+        m_nLastSpeed = (int)GameSpeed.Normal;
 
         DontDestroyOnLoad(gameObject);
         initialize();
@@ -262,13 +262,13 @@ public class GameManager : MonoBehaviour {
         #endregion
 
         //  ***********   New Technologies & Platforms   ***********
-        Parser kNewTechnology = new Parser((TextAsset)Resources.Load("Localization/NewTechnologies/Technologies", typeof(TextAsset)), 11);
-        Parser kNewBrowser = new Parser((TextAsset)Resources.Load("Data/NewTechnologies/Browser", typeof(TextAsset)), 12);
-        Parser kNewControls = new Parser((TextAsset)Resources.Load("Data/NewTechnologies/Controls", typeof(TextAsset)), 12);
-        Parser kNewGraphic = new Parser((TextAsset)Resources.Load("Data/NewTechnologies/Graphics", typeof(TextAsset)), 12);
-        Parser kNewMisc = new Parser((TextAsset)Resources.Load("Data/NewTechnologies/Misc", typeof(TextAsset)), 12);
-        Parser kNewMultiplayer = new Parser((TextAsset)Resources.Load("Data/NewTechnologies/Multiplayer", typeof(TextAsset)), 12);
-        Parser kNewSound = new Parser((TextAsset)Resources.Load("Data/NewTechnologies/Sound", typeof(TextAsset)), 12);
+        Parser kNewTechnology = new Parser((TextAsset)Resources.Load("Localization/NewTechnologies/Technologies", typeof(TextAsset)), Defines.Technologies.LocalizationColumns);
+        Parser kNewBrowser = new Parser((TextAsset)Resources.Load("Data/NewTechnologies/Browser", typeof(TextAsset)), Defines.Technologies.DataColumns);
+        Parser kNewControls = new Parser((TextAsset)Resources.Load("Data/NewTechnologies/Controls", typeof(TextAsset)), Defines.Technologies.DataColumns);
+        Parser kNewGraphic = new Parser((TextAsset)Resources.Load("Data/NewTechnologies/Graphics", typeof(TextAsset)), Defines.Technologies.DataColumns);
+        Parser kNewMisc = new Parser((TextAsset)Resources.Load("Data/NewTechnologies/Misc", typeof(TextAsset)), Defines.Technologies.DataColumns);
+        Parser kNewMultiplayer = new Parser((TextAsset)Resources.Load("Data/NewTechnologies/Multiplayer", typeof(TextAsset)), Defines.Technologies.DataColumns);
+        Parser kNewSound = new Parser((TextAsset)Resources.Load("Data/NewTechnologies/Sound", typeof(TextAsset)), Defines.Technologies.DataColumns);
         m_kTechnology = new NewTechnologyData(kNewTechnology, kNewBrowser, kNewControls, kNewGraphic, kNewMisc, kNewMultiplayer, kNewSound);
 
         //  ***********   Platforms   ***********
@@ -276,7 +276,7 @@ public class GameManager : MonoBehaviour {
         m_kSmartphone = new PlatformData("Data/Platforms/Smartphone", "Localization/Platforms/Smartphone");
         m_kHandheld = new PlatformData("Data/Platforms/Handheld", "Localization/Platforms/Handheld");
         m_kConsole = new PlatformData("Data/Platforms/Console", "Localization/Platforms/Console");
-        m_kBrowserPlatfrom = new PlatformData("Data/Platforms/Browser", "Localization/Platforms/Browser");
+        m_kBrowserPlatform = new PlatformData("Data/Platforms/Browser", "Localization/Platforms/Browser");
         m_kArcade = new PlatformData("Data/Platforms/Arcade", "Localization/Platforms/Arcade");
 
         //  ***********   Licenses   ***********
@@ -655,9 +655,9 @@ public class GameManager : MonoBehaviour {
         }
         else
         {
-    	    string t_sMessage1 = Texts.ImportantMessages("67");
-            t_sMessage1 = Regex.Replace(t_sMessage1, "%X", " >> " + kProduct.Name + " << ");
-            Tools.findGameObject<Hud>("Hud").showNote(t_sMessage1);
+    	    string t_sMessage = Texts.ImportantMessages("67");
+            t_sMessage = Regex.Replace(t_sMessage, "%X", " >> " + kProduct.Name + " << ");
+            Tools.findGameObject<Hud>("Hud").showNote(t_sMessage);
         }
 
         if (m_kScene.GetType() == typeof(DeveloperOffice))
@@ -882,10 +882,10 @@ public class GameManager : MonoBehaviour {
         t_kSaveData.SAVE_SoundDesginer = GameData.Instance.SoundDesigner;
         t_kSaveData.SAVE_Seminar_STRING = new List<String>();
         t_kSaveData.SAVE_Seminar_EMPLOYEE = new List<Employee>();
-        foreach (KeyValuePair<string, Employee> i in GameData.Instance.Seminar)
+        foreach (KeyValuePair<string, Employee> t_kSeminar in GameData.Instance.Seminar)
         {
-            t_kSaveData.SAVE_Seminar_STRING.Add(i.Key); 
-            t_kSaveData.SAVE_Seminar_EMPLOYEE.Add(i.Value);
+            t_kSaveData.SAVE_Seminar_STRING.Add(t_kSeminar.Key); 
+            t_kSaveData.SAVE_Seminar_EMPLOYEE.Add(t_kSeminar.Value);
         }
         t_kSaveData.SAVE_PC_Announcments = m_kPc.m_asAnnouncedPlatforms;
         t_kSaveData.SAVE_PC_Release = m_kPc.m_asReleasedPlatforms;
@@ -1440,10 +1440,10 @@ public class GameManager : MonoBehaviour {
         t_kSaveData.SAVE_SoundDesginer = GameData.Instance.SoundDesigner;
         t_kSaveData.SAVE_Seminar_STRING = new List<String>();
         t_kSaveData.SAVE_Seminar_EMPLOYEE = new List<Employee>();
-        foreach (KeyValuePair<string, Employee> i in GameData.Instance.Seminar)
+        foreach (KeyValuePair<string, Employee> t_kSeminar in GameData.Instance.Seminar)
         {
-            t_kSaveData.SAVE_Seminar_STRING.Add(i.Key); 
-            t_kSaveData.SAVE_Seminar_EMPLOYEE.Add(i.Value);
+            t_kSaveData.SAVE_Seminar_STRING.Add(t_kSeminar.Key); 
+            t_kSaveData.SAVE_Seminar_EMPLOYEE.Add(t_kSeminar.Value);
         }
         t_kSaveData.SAVE_PC_Announcments = m_kPc.m_asAnnouncedPlatforms;
         t_kSaveData.SAVE_PC_Release = m_kPc.m_asReleasedPlatforms;
@@ -2095,7 +2095,6 @@ public class GameManager : MonoBehaviour {
 
             m_kStatus = Tools.findGameObject<Text>("Status");
 
-            string t_sTemp = sMessage;
             for (int i = 0; i <= sMessage.Length; i++)
             {
                 if (!m_kMenuPanel.activeSelf)
@@ -2105,7 +2104,7 @@ public class GameManager : MonoBehaviour {
                     yield break;
                 }
 
-                m_kStatus.text = sMessage.Substring(t_sTemp.Length - i);
+                m_kStatus.text = sMessage.Substring(sMessage.Length - i);
               
                 yield return new WaitForSeconds(0.025f);
             }
@@ -2199,22 +2198,22 @@ public class GameManager : MonoBehaviour {
 
         try
         {
-            foreach (var i in t_kHighlights)
+            foreach (var t_kHighlight in t_kHighlights)
             {
                 if (bShow)
-                    i.OnMouseOver();
+                    t_kHighlight.OnMouseOver();
                 else
-                    i.OnMouseExit();
+                    t_kHighlight.OnMouseExit();
             }
 
             Button[] t_kButtons = GameObject.FindObjectsOfType<Button>();
 
-            foreach (var i in t_kButtons)
+            foreach (var t_kButton in t_kButtons)
             {
                 if (bShow)
-                    i.OnPointerEnter(new PointerEventData(EventSystem.current));
+                    t_kButton.OnPointerEnter(new PointerEventData(EventSystem.current));
                 else
-                    i.OnPointerExit(new PointerEventData(EventSystem.current));
+                    t_kButton.OnPointerExit(new PointerEventData(EventSystem.current));
             }
         }
         catch
