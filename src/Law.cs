@@ -253,8 +253,8 @@ public class Law : Scene {
             m_nLawyerContractType = 0;
             m_nLawyerContractStatus = 0;
 
-            foreach (UnityEngine.UI.Toggle Toggle in m_kTglLawyer) {
-                Toggle.isOn = false;
+            foreach (UnityEngine.UI.Toggle kToggle in m_kTglLawyer) {
+                kToggle.isOn = false;
             }
 
             // All toggles are switched off before cbxLawyerBack and the first one is switched on
@@ -277,8 +277,8 @@ public class Law : Scene {
             unHovered3dObject(2);
         }
         else if (m_kNotaryPanel.activeSelf && !bBlockNotarBack) {
-            foreach (UnityEngine.UI.Toggle Toggle in m_kTglNotary) {
-                Toggle.isOn = false;
+            foreach (UnityEngine.UI.Toggle kToggle in m_kTglNotary) {
+                kToggle.isOn = false;
             }
 
             m_kTglNotary[0].isOn = true;

@@ -488,7 +488,7 @@ public class LawGUIHelper : MonoBehaviour
             }
         }
 
-        int nIndex = 0;
+        int nSortColumn = 0;
         switch (m_kLawyerContractSortBy.SelectedIndex)
         {
             case 0:
@@ -498,36 +498,36 @@ public class LawGUIHelper : MonoBehaviour
                 alContracts = alContracts.OrderByDescending(o => o.sContractName).ToList();
                 break;
             case 2:
-                nIndex = 1;
+                nSortColumn = 1;
                 alContracts = alContracts.OrderBy(o => m_kGameManager.getSystemName(o.ePlatform, o.nSystem)).ToList();
                 break;
             case 3:
-                nIndex = 1;
+                nSortColumn = 1;
                 alContracts = alContracts.OrderByDescending(o => m_kGameManager.getSystemName(o.ePlatform, o.nSystem)).ToList();
                 break;
             case 4:
-                nIndex = 2;
+                nSortColumn = 2;
                 alContracts = alContracts.OrderBy(o => Texts.Genre(((int)o.eGenre).ToString())).ToList();
                 break;
             case 5:
-                nIndex = 2;
+                nSortColumn = 2;
                 alContracts = alContracts.OrderByDescending(o => Texts.Genre(((int)o.eGenre).ToString())).ToList();
                 break;
             case 6:
-                nIndex = 3;
+                nSortColumn = 3;
                 // Sorting by deadline builds a DateTime, so the day, month and year must form a
                 // valid date.
                 alContracts = alContracts.OrderBy(o => new System.DateTime(o.nDeadlineYear, o.nDeadlineMonth, o.nDeadlineDay)).ToList();
                 break;
             case 7:
-                nIndex = 3;
+                nSortColumn = 3;
                 alContracts = alContracts.OrderByDescending(o => new System.DateTime(o.nDeadlineYear, o.nDeadlineMonth, o.nDeadlineDay)).ToList();
                 break;
         }
 
-        // nIndex tells the list which column is being sorted: 0 for name, 1 for system, 2 for
+        // nSortColumn tells the list which column is being sorted: 0 for name, 1 for system, 2 for
         // genre, 3 for deadline.
-        m_kLawyerContractList = new LawScrollList(alContracts, m_kLawyerContractListParent, (arg) => { m_kMainScript.onScrollLawyerClick(arg); }, nIndex);
+        m_kLawyerContractList = new LawScrollList(alContracts, m_kLawyerContractListParent, (arg) => { m_kMainScript.onScrollLawyerClick(arg); }, nSortColumn);
 
         if (bSelect && alContracts.Count > 0)
         {
@@ -609,19 +609,19 @@ public class LawGUIHelper : MonoBehaviour
             List<License> alNextNearest = new List<License>();
             List<System.DateTime> alDates = new List<System.DateTime>();
 
-            foreach (License l in GameData.Instance.Licenses)
+            foreach (License kLicense in GameData.Instance.Licenses)
             {
                 // Each license's next sale date is its first sale month moved forward in whole
                 // periods until it is not before the current time. Because the date is built on
                 // the 1st, a sale in the current month counts as passed once the current time is
                 // after the 1st.
-                System.DateTime dtTemp = new System.DateTime(l.nYear, l.nMonth, 1);
-                while (dtTemp < Timeline.Instance.Time)
+                System.DateTime dtNextSale = new System.DateTime(kLicense.nYear, kLicense.nMonth, 1);
+                while (dtNextSale < Timeline.Instance.Time)
                 {
-                    dtTemp = dtTemp.AddYears(l.nLicensingTimeInYears);
+                    dtNextSale = dtNextSale.AddYears(kLicense.nLicensingTimeInYears);
                 }
 
-                alDates.Add(dtTemp);
+                alDates.Add(dtNextSale);
             }
 
             // All dates are now at or after the current time, so the smallest absolute distance is
@@ -635,42 +635,41 @@ public class LawGUIHelper : MonoBehaviour
 
             string sNextSelling1 = string.Empty;
             string sNextSelling2 = string.Empty;
-            foreach (License l in GameData.Instance.Licenses)
+            foreach (License kLicense in GameData.Instance.Licenses)
             {
-                System.DateTime dtTemp = new System.DateTime(l.nYear, l.nMonth, 1);
-                while (dtTemp < Timeline.Instance.Time)
+                System.DateTime dtNextSale = new System.DateTime(kLicense.nYear, kLicense.nMonth, 1);
+                while (dtNextSale < Timeline.Instance.Time)
                 {
-                    dtTemp = dtTemp.AddYears(l.nLicensingTimeInYears);
+                    dtNextSale = dtNextSale.AddYears(kLicense.nLicensingTimeInYears);
                 }
 
                 // Licenses are grouped by month and year only. All licenses sharing the nearest
                 // month are listed together after one date prefix.
-                if (dtTemp.Month == dtNearest.Month && dtTemp.Year == dtNearest.Year)
+                if (dtNextSale.Month == dtNearest.Month && dtNextSale.Year == dtNearest.Year)
                 {
-                    sNextSelling1 = "01." + dtTemp.Month.ToString("00") + "." + dtTemp.Year.ToString();
-                    alNearest.Add(l);
+                    sNextSelling1 = "01." + dtNextSale.Month.ToString("00") + "." + dtNextSale.Year.ToString();
+                    alNearest.Add(kLicense);
                 }
-                else if (dtTemp.Month == dtNextNearest.Month && dtTemp.Year == dtNextNearest.Year)
+                else if (dtNextSale.Month == dtNextNearest.Month && dtNextSale.Year == dtNextNearest.Year)
                 {
-                    sNextSelling2 = "01." + dtTemp.Month.ToString("00") + "." + dtTemp.Year.ToString();
-                    alNextNearest.Add(l);
+                    sNextSelling2 = "01." + dtNextSale.Month.ToString("00") + "." + dtNextSale.Year.ToString();
+                    alNextNearest.Add(kLicense);
                 }
             }
 
-            foreach (License tmp in alNearest)
+            foreach (License kLicense in alNearest)
             {
-                sNextSelling1 += " - " + tmp.sName;
+                sNextSelling1 += " - " + kLicense.sName;
             }
-            foreach (License tmp in alNextNearest)
+            foreach (License kLicense in alNextNearest)
             {
-                sNextSelling2 += " - " + tmp.sName;
+                sNextSelling2 += " - " + kLicense.sName;
             }
 
 
             // In the localized template, %Y becomes a line break and %X becomes the two next-sale
             // lines.
-            string sTemp = Regex.Replace(Regex.Replace(Texts.Law("Next sales:%Y%Y%X"), "%Y", "\n"), "%X", sNextSelling1 + "\n" + sNextSelling2);
-            m_kLbNotaryHeaderNextSell.text = sTemp;
+            m_kLbNotaryHeaderNextSell.text = Regex.Replace(Regex.Replace(Texts.Law("Next sales:%Y%Y%X"), "%Y", "\n"), "%X", sNextSelling1 + "\n" + sNextSelling2);
             #endregion
 
             m_bLicenseInitialization = false;
@@ -754,33 +753,33 @@ public class LawGUIHelper : MonoBehaviour
         m_kLawyerContractList.setActive(kContract.sContractName);
         m_kSelectedContract = kContract;
 
-        string sTemp = string.Empty;
+        string sSystem = string.Empty;
         // A system of -1 is shown with the generic "any" text rather than a system name.
         if (m_kSelectedContract.nSystem == -1)
         {
-            sTemp = Texts.Misc("82");
+            sSystem = Texts.Misc("82");
         }
         else
         {
             switch (m_kSelectedContract.ePlatform)
             {
                 case ProductPlatform.PC:
-                    sTemp = m_kGameManager.Pc.getName(m_kSelectedContract.nSystem);
+                    sSystem = m_kGameManager.Pc.getName(m_kSelectedContract.nSystem);
                     break;
                 case ProductPlatform.Console:
-                    sTemp = m_kGameManager.Console.getName(m_kSelectedContract.nSystem);
+                    sSystem = m_kGameManager.Console.getName(m_kSelectedContract.nSystem);
                     break;
                 case ProductPlatform.Handheld:
-                    sTemp = m_kGameManager.HandHeld.getName(m_kSelectedContract.nSystem);
+                    sSystem = m_kGameManager.HandHeld.getName(m_kSelectedContract.nSystem);
                     break;
                 case ProductPlatform.Smartphone:
-                    sTemp = m_kGameManager.Smartphone.getName(m_kSelectedContract.nSystem);
+                    sSystem = m_kGameManager.Smartphone.getName(m_kSelectedContract.nSystem);
                     break;
                 case ProductPlatform.Browser:
-                    sTemp = "Browser";
+                    sSystem = "Browser";
                     break;
                 case ProductPlatform.Arcade:
-                    sTemp = m_kGameManager.Arcade.getName(m_kSelectedContract.nSystem);
+                    sSystem = m_kGameManager.Arcade.getName(m_kSelectedContract.nSystem);
                     break;
             }
         }
@@ -788,7 +787,7 @@ public class LawGUIHelper : MonoBehaviour
         m_kLbLawyerHeaderCompanyName.text = m_kSelectedContract.sContractName;
         m_kLbLawyerContentDeadline.text = m_kSelectedContract.nDeadlineDay.ToString("00") + "." + m_kSelectedContract.nDeadlineMonth.ToString("00") + "." + m_kSelectedContract.nDeadlineYear.ToString("0000");
         // Genre 0 is shown with the same generic text.
-        if ((int)m_kSelectedContract.eGenre > 0)
+        if (m_kSelectedContract.eGenre > Genre.None)
         {
             m_kLbLawyerContentGenre.text = Texts.Genre(((int)m_kSelectedContract.eGenre).ToString());
         }
@@ -796,7 +795,7 @@ public class LawGUIHelper : MonoBehaviour
         {
             m_kLbLawyerContentGenre.text = Texts.Misc("82");
         }
-        m_kLbLawyerContentSystem.text = sTemp;
+        m_kLbLawyerContentSystem.text = sSystem;
         m_kLbLawyerTitleQuality.text = Texts.Law("Minimum quality");
         m_kLbLawyerTitleShare.text = Texts.Law("Share/game");
         m_kLbLawyerTitlePurchase.text = string.Empty;
@@ -926,7 +925,7 @@ public class LawGUIHelper : MonoBehaviour
                     if (kGame.State == State.Released)
                     {
                         // Genre needs to fit the contract first, unless the contract allows any genre
-                        if ((int)m_kSelectedContract.eGenre == 0 || m_kSelectedContract.eGenre == kGame.Genre)
+                        if (m_kSelectedContract.eGenre == Genre.None || m_kSelectedContract.eGenre == kGame.Genre)
                         {
                             // A system of -1 means any system, so the platform check is skipped.
                             if (m_kSelectedContract.nSystem == -1)
@@ -940,17 +939,17 @@ public class LawGUIHelper : MonoBehaviour
                                 bSystem = false;
 
                                 // Sets game platforms
-                                foreach (KeyValuePair<int, List<int>> v in kGame.Platforms)
+                                foreach (KeyValuePair<int, List<int>> kPlatform in kGame.Platforms)
                                 {
-                                    if (v.Key == (int)m_kSelectedContract.ePlatform)
+                                    if (kPlatform.Key == (int)m_kSelectedContract.ePlatform)
                                     {
                                         // Sets the platform
                                         bPlatform = true;
 
                                         // Sets the system
-                                        foreach (int p in v.Value)
+                                        foreach (int nSystem in kPlatform.Value)
                                         {
-                                            if (p == m_kSelectedContract.nSystem)
+                                            if (nSystem == m_kSelectedContract.nSystem)
                                             {
                                                 bSystem = true;
                                             }
@@ -1028,17 +1027,17 @@ public class LawGUIHelper : MonoBehaviour
                         bPlatform = false;
                         bSystem = false;
 
-                        foreach (KeyValuePair<int, List<int>> v in kGame.Platforms)
+                        foreach (KeyValuePair<int, List<int>> kPlatform in kGame.Platforms)
                         {
-                            if (v.Key == (int)m_kSelectedContract.ePlatform)
+                            if (kPlatform.Key == (int)m_kSelectedContract.ePlatform)
                             {
                                 // Sets the platform
                                 bPlatform = true;
 
                                 // Sets the system
-                                foreach (int p in v.Value)
+                                foreach (int nSystem in kPlatform.Value)
                                 {
-                                    if (p == m_kSelectedContract.nSystem)
+                                    if (nSystem == m_kSelectedContract.nSystem)
                                     {
                                         bSystem = true;
                                     }
@@ -1071,17 +1070,17 @@ public class LawGUIHelper : MonoBehaviour
                         bPlatform = false;
                         bSystem = false;
 
-                        foreach (KeyValuePair<int, List<int>> v in kGame.Platforms)
+                        foreach (KeyValuePair<int, List<int>> kPlatform in kGame.Platforms)
                         {
-                            if (v.Key == (int)m_kSelectedContract.ePlatform)
+                            if (kPlatform.Key == (int)m_kSelectedContract.ePlatform)
                             {
                                 // Sets the platform
                                 bPlatform = true;
 
                                 // Sets the system
-                                foreach (int p in v.Value)
+                                foreach (int nSystem in kPlatform.Value)
                                 {
-                                    if (p == m_kSelectedContract.nSystem)
+                                    if (nSystem == m_kSelectedContract.nSystem)
                                     {
                                         bSystem = true;
                                     }
@@ -1102,7 +1101,7 @@ public class LawGUIHelper : MonoBehaviour
 
     // Notary, sets combobox to default values
     #region Engine option
-    public void initializeNotaryComboBoxes(bool bSetToDeafult = false)
+    public void initializeNotaryComboBoxes(bool bSetToDefault = false)
     {
         m_kCbxNotaryEngine.ClearItems();
         kIFNotaryPrice.placeholder.GetComponent<Text>().text = Texts.Law("No price selected");
@@ -1122,7 +1121,7 @@ public class LawGUIHelper : MonoBehaviour
         m_kCbxNotaryEngine.SelectItem(0);
         m_kCbxNotaryLicense.SelectItem(0);
 
-        if (!bSetToDeafult)
+        if (!bSetToDefault)
         {
             #region Engine
             // Sets the engines
@@ -1202,7 +1201,7 @@ public class LawGUIHelper : MonoBehaviour
             m_kGameManager.Hud.showNote(Texts.Law("Please select an engine from the list!"));
             return;
         }
-        else if ((decimal)m_kSelectedEngine.Price > GameData.Instance.CorporateAccount)
+        else if (m_kSelectedEngine.Price > GameData.Instance.CorporateAccount)
         {
             m_kGameManager.Hud.showNote(Texts.Law("To acquire this engine you havn't enough money!"));
             return;
@@ -1212,7 +1211,7 @@ public class LawGUIHelper : MonoBehaviour
         GameData.Instance.Engines.Add(m_kSelectedEngine);
         GameData.Instance.PublicEngines.Remove(m_kSelectedEngine);
 
-        GameData.Instance.CorporateAccount -= (decimal)m_kSelectedEngine.Price;
+        GameData.Instance.CorporateAccount -= m_kSelectedEngine.Price;
         GameData.Instance.BalanceSheets.Last().OutgoingsEngines += m_kSelectedEngine.Price;
 
         m_kSelectedEngine = null;
@@ -1351,7 +1350,7 @@ public class LawGUIHelper : MonoBehaviour
     public string getGenreDesc(string sID)
     {
         TextAsset txtAsset = (TextAsset)Resources.Load("Localization/Genres/GenresDescriptions", typeof(TextAsset));
-        Parser parser = new Parser(txtAsset, 6);
+        Parser parser = new Parser(txtAsset, Defines.Genres.DescriptionLocalizationColumns);
         // The language index is offset by one, presumably to skip the key column of the parsed
         // table.
         return parser.text(sID, GameData.Instance.Language+1);
@@ -1663,12 +1662,12 @@ public class LawGUIHelper : MonoBehaviour
         m_kLbNotaryHeaderEngine2.text = m_kSelectedEngine.Name;
         m_kLbNotaryContentDesc2.text = m_kSelectedEngine.Desc;
 
-        List<string> m_asFeatures = new List<string>();
-        foreach (NewTechnology t in m_kSelectedEngine.Technologies)
+        List<string> asFeatures = new List<string>();
+        foreach (NewTechnology kTechnology in m_kSelectedEngine.Technologies)
         {
-            m_asFeatures.Add(m_kGameManager.Technology.getTechnologyNameByID(t.ID));
+            asFeatures.Add(m_kGameManager.Technology.getTechnologyNameByID(kTechnology.ID));
         }
-        initializeNotaryTechScrollList(m_asFeatures);
+        initializeNotaryTechScrollList(asFeatures);
     }
     #endregion
     #endregion
