@@ -120,15 +120,15 @@ public class DeveloperOffice : Scene {
                 m_kTimePositionerRectTransform.gameObject.SetActive(true);
             }
 
-            int nBorderPos = 253;
+            int nBorderPos = Defines.DeveloperOffice.TimePositionerStartPositionX;
             // Pixels per calendar day on the timeline; 365 days at this rate span about 728 pixels
             // to the right of the border at 253.
             float fOneDayInPixels = 1.9945205f;
-            DateTime kStartOfProductions = new DateTime(Timeline.Instance.Year, 1, 1);
+            DateTime dtStartOfYear = new DateTime(Timeline.Instance.Year, 1, 1);
 
             // The marker's x is the border plus elapsed days this year, for example day 100 gives
             // 253 + 1.9945205 * 100 = about 452.5; y is kept as it is.
-            m_kTimePositionerRectTransform.anchoredPosition = new Vector2(nBorderPos + fOneDayInPixels * (Timeline.Instance.Time - kStartOfProductions).Days, m_kTimePositionerRectTransform.anchoredPosition.y);
+            m_kTimePositionerRectTransform.anchoredPosition = new Vector2(nBorderPos + fOneDayInPixels * (Timeline.Instance.Time - dtStartOfYear).Days, m_kTimePositionerRectTransform.anchoredPosition.y);
         }
     }
 
@@ -606,11 +606,11 @@ public class DeveloperOffice : Scene {
         List<Product> kProductsTotal = new List<Product>();
 
         for(int i = 0; i < GameData.Instance.Games.Count; i++) {
-            kProductsTotal.Add((Product)GameData.Instance.Games[i]);
+            kProductsTotal.Add(GameData.Instance.Games[i]);
         }
 
         for(int i = 0; i < GameData.Instance.Engines.Count; i++) {
-            kProductsTotal.Add((Product)GameData.Instance.Engines[i]);
+            kProductsTotal.Add(GameData.Instance.Engines[i]);
         }
 
         m_kProjectScrollList = new ProjectScrollList(kProductsTotal, m_kProjectListParent, delegate(Product arg) {

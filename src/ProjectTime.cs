@@ -7,62 +7,62 @@ using System.Collections.Generic;
 /// </summary>
 public class ProjectTime
 {
-    private static int calculate_Stars_Quality(List<Programmer> _employee)
+    private static int calculate_Stars_Quality(List<Programmer> _employees)
     {
         int nSummery = 0;
-        foreach (Programmer _employees in _employee)
+        foreach (Programmer _employee in _employees)
         {
-            nSummery += _employees.Quality;
+            nSummery += _employee.Quality;
         }
         return nSummery;
     }
 
-    private static int calculate_Stars_Speed(List<Programmer> _employee)
+    private static int calculate_Stars_Speed(List<Programmer> _employees)
     {
         int nSummery = 0;
-        foreach (Programmer _employees in _employee)
+        foreach (Programmer _employee in _employees)
         {
-            nSummery += _employees.Speed;
+            nSummery += _employee.Speed;
         }
         return nSummery;
     }
 
-    private static int calculate_Stars_Quality(List<GraphicArtist> _employee)
+    private static int calculate_Stars_Quality(List<GraphicArtist> _employees)
     {
         int nSummery = 0;
-        foreach (GraphicArtist _employees in _employee)
+        foreach (GraphicArtist _employee in _employees)
         {
-            nSummery += _employees.Quality;
+            nSummery += _employee.Quality;
         }
         return nSummery;
     }
 
-    private static int calculate_Stars_Speed(List<GraphicArtist> _employee)
+    private static int calculate_Stars_Speed(List<GraphicArtist> _employees)
     {
         int nSummery = 0;
-        foreach (GraphicArtist _employees in _employee)
+        foreach (GraphicArtist _employee in _employees)
         {
-            nSummery += _employees.Speed;
+            nSummery += _employee.Speed;
         }
         return nSummery;
     }
 
-    private static int calculate_Stars_Quality(List<SoundDesigner> _employee)
+    private static int calculate_Stars_Quality(List<SoundDesigner> _employees)
     {
         int nSummery = 0;
-        foreach (SoundDesigner _employees in _employee)
+        foreach (SoundDesigner _employee in _employees)
         {
-            nSummery += _employees.Quality;
+            nSummery += _employee.Quality;
         }
         return nSummery;
     }
 
-    private static int calculate_Stars_Speed(List<SoundDesigner> _employee)
+    private static int calculate_Stars_Speed(List<SoundDesigner> _employees)
     {
         int nSummery = 0;
-        foreach (SoundDesigner _employees in _employee)
+        foreach (SoundDesigner _employee in _employees)
         {
-            nSummery += _employees.Speed;
+            nSummery += _employee.Speed;
         }
         return nSummery;
     }
@@ -116,7 +116,7 @@ public class ProjectTime
         int nRating = 0;
         // Budget multiplier for the content part of the time. It stays 0 for any budget outside
         // Low, Middle and High, which drops stars, resolution and languages from the result.
-        float fP = 0f;
+        float fBudgetFactor = 0f;
         //Share of work in files
         //100 programming
         //0 graphics
@@ -127,23 +127,23 @@ public class ProjectTime
         };
         float fTechProdTime = 0;
         // calculate stars
-        foreach (int i in _game.Stars)
+        foreach (int nStars in _game.Stars)
         {
             // Add the stars to the sum
-            nRating += i;
+            nRating += nStars;
         }
         // Low gives 1, Middle 1.5 and High 1.75. For example, 10 stars, resolution 2 and 3
         // languages at Middle give (70+40+21)*1.5 = 196.5 days.
         switch (_game.Budget)
         {
             case Budget.Low:
-                fP = 1f;
+                fBudgetFactor = 1f;
                 break;
             case Budget.Middle:
-                fP = 1.5f;
+                fBudgetFactor = 1.5f;
                 break;
             case Budget.High:
-                fP = 1.75f;
+                fBudgetFactor = 1.75f;
                 break;
             default:
                 break;
@@ -171,7 +171,7 @@ public class ProjectTime
         }
 
         float platformTime = 0f;
-        platformTime = ((nRating * 7) + (20 * _game.Resolution) + (7 * _game.Languages)) * fP;
+        platformTime = ((nRating * 7) + (20 * _game.Resolution) + (7 * _game.Languages)) * fBudgetFactor;
         // Each entry in every platform list adds 30 days, whatever the key.
         foreach (KeyValuePair<int, List<int>> kvp in _game.Platforms)
         {
@@ -352,7 +352,7 @@ public class ProjectTime
         };
 
         int nRating = 0;
-        float fP = 0f;
+        float fBudgetFactor = 0f;
         //Share of work in files
         //100 programming
         //0 graphics
@@ -402,26 +402,26 @@ public class ProjectTime
         if(_isGame)
         {
             // calculate stars
-            foreach (int i in _stars)
+            foreach (int nStars in _stars)
             {
                 // Add the stars to the sum
-                nRating += i;
+                nRating += nStars;
             }
             switch (_budget)
             {
                 case Budget.Low:
-                    fP = 1f;
+                    fBudgetFactor = 1f;
                     break;
                 case Budget.Middle:
-                    fP = 1.5f;
+                    fBudgetFactor = 1.5f;
                     break;
                 case Budget.High:
-                    fP = 1.75f;
+                    fBudgetFactor = 1.75f;
                     break;
                 default:
                     break;
             }
-            platformTime = ((nRating * 7) + (20 * _resolution) + (7 * _languages)) * fP;
+            platformTime = ((nRating * 7) + (20 * _resolution) + (7 * _languages)) * fBudgetFactor;
         }
         platformTime += _plannedSystems * 30;
         
