@@ -143,26 +143,26 @@ public class UniversityGuiHelper : MonoBehaviour
             kGenreEntries[i].kTitle.text = Texts.Genre((i + 1).ToString());
             kGenreEntries[i].kProgress.fillAmount = 0;
         }
-        Parser _parser = new Parser(Tools.loadRessource<TextAsset>("Data/Genres/Genres"), 3);
+        Parser _parser = new Parser(Tools.loadRessource<TextAsset>("Data/Genres/Genres"), Defines.Genres.DataColumns);
         for (int i = 0; (i < kGenreEntries.Length); i++)
         {
-            string s = _parser.text((i + 1).ToString(), 1);
-            string[] words = Regex.Split(s, ",");
+            string sPopularity = _parser.text((i + 1).ToString(), 1);
+            string[] asPairs = Regex.Split(sPopularity, ",");
             // Both stay 0 when no pair has started yet, so the genre then shows an empty bar with
             // a flat trend.
             int nCurrentProcent = 0;
            int nNextProcent = 0;
-            for (int j = 0; j < words.Length; j++)
+            for (int j = 0; j < asPairs.Length; j++)
             {
-                string[] words2 = Regex.Split(words[j], ":");
+                string[] asPair = Regex.Split(asPairs[j], ":");
  
                 // Entries are "year:percent" pairs read in order, so the last pair whose year is
                 // not after the current year wins; e.g. "1980:20,1990:50" in 1992 gives 50, and
                 // the same pair with next year gives the trend.
-                if (Convert.ToInt32(words2[0]) <= Timeline.Instance.Year)
-                    nCurrentProcent = Convert.ToInt32(words2[1]);
-                if (Convert.ToInt32(words2[0]) <= Timeline.Instance.Year + 1)
-                    nNextProcent = Convert.ToInt32(words2[1]);
+                if (Convert.ToInt32(asPair[0]) <= Timeline.Instance.Year)
+                    nCurrentProcent = Convert.ToInt32(asPair[1]);
+                if (Convert.ToInt32(asPair[0]) <= Timeline.Instance.Year + 1)
+                    nNextProcent = Convert.ToInt32(asPair[1]);
             }
             // The bar fills to the current year's percent; the trend arrow compares it with next
             // year's value, up when next year is higher, down when lower, flat when equal.
@@ -345,19 +345,19 @@ public class UniversityGuiHelper : MonoBehaviour
             float _currentPoints = 0f;
             float _nextPoints = 0f;
 
-            // asData[i][3] holds "year:points" pairs separated by commas, e.g. "1990:40,1995:60",
+            // The popularity cell of asData[i] holds "year:points" pairs separated by commas, e.g. "1990:40,1995:60",
             // read like the genres: the last pair not after this year gives the bar, the last pair
             // not after next year the trend; in 1994 the bar is 0.4 and the trend is up.
-            for (int j = 0; j < asData[i][3].Split(',').Length; j++)
+            for (int j = 0; j < asData[i][Defines.Platform.Popularity].Split(',').Length; j++)
             {
-                if (int.Parse(asData[i][3].Split(',')[j].Split(':')[0]) <= Timeline.Instance.Time.Year)
+                if (int.Parse(asData[i][Defines.Platform.Popularity].Split(',')[j].Split(':')[0]) <= Timeline.Instance.Time.Year)
                 {
-                    _currentPoints = float.Parse(asData[i][3].Split(',')[j].Split(':')[1]);
+                    _currentPoints = float.Parse(asData[i][Defines.Platform.Popularity].Split(',')[j].Split(':')[1]);
                     _currentPoints = _currentPoints * 0.01f;
                 }
-                if (int.Parse(asData[i][3].Split(',')[j].Split(':')[0]) <= Timeline.Instance.Time.Year + 1)
+                if (int.Parse(asData[i][Defines.Platform.Popularity].Split(',')[j].Split(':')[0]) <= Timeline.Instance.Time.Year + 1)
                 {
-                    _nextPoints = float.Parse(asData[i][3].Split(',')[j].Split(':')[1]);
+                    _nextPoints = float.Parse(asData[i][Defines.Platform.Popularity].Split(',')[j].Split(':')[1]);
                 }
             }
 
@@ -453,7 +453,7 @@ public class UniversityGuiHelper : MonoBehaviour
     public string getGenreDesc(string sID)
     {
         TextAsset _descAssets = (TextAsset)Resources.Load("Localization/Genres/GenresDescriptions", typeof(TextAsset));
-        Parser _descParser = new Parser(_descAssets, 6);
+        Parser _descParser = new Parser(_descAssets, Defines.Genres.DescriptionLocalizationColumns);
 
         // Column 0 holds the id, so the language index is shifted by one to pick the description
         // column.
@@ -468,10 +468,10 @@ public class UniversityGuiHelper : MonoBehaviour
     {
         m_kImgGameIngame.gameObject.SetActive(false);
         m_kLbGameTitle.text = string.Empty;
-        foreach (Text txt in m_akLbGameFeatures)
+        foreach (Text kLbFeature in m_akLbGameFeatures)
         {
-            txt.text = string.Empty;
-            txt.transform.parent.gameObject.SetActive(false);
+            kLbFeature.text = string.Empty;
+            kLbFeature.transform.parent.gameObject.SetActive(false);
         }
         m_kLbGameCompanyName.text = string.Empty;
         m_kLbGameGenreContent.text = string.Empty;
@@ -488,7 +488,7 @@ public class UniversityGuiHelper : MonoBehaviour
 
         m_kLbGameQuality.text = Texts.University("Quality") + ":";
         m_kLbGameBugs.text = Texts.University("Bugs") + ":";
-        List<string> tmp = new List<string>();
+        List<string> asSellingPoints = new List<string>();
         m_kBtnTechInfo.interactable = true;
         if (sArgs.Split('-')[0] == "2") //enemy game
         {
@@ -536,29 +536,29 @@ public class UniversityGuiHelper : MonoBehaviour
 
             if (m_akEnemyProducts[int.Parse(sArgs.Split('-')[1])].getHighResolution())
             {
-                tmp.Add(Texts.University("High resolution"));
+                asSellingPoints.Add(Texts.University("High resolution"));
             }
             // Technology above 90 counts as innovative; exactly 90 does not.
             if (m_akEnemyProducts[int.Parse(sArgs.Split('-')[1])].getTechnology() > 90)
             {
-                tmp.Add(Texts.University("Innovative technology"));
+                asSellingPoints.Add(Texts.University("Innovative technology"));
             }
             if (m_akEnemyProducts[int.Parse(sArgs.Split('-')[1])].getCopyProtection())
             {
-                tmp.Add(Texts.University("Good copy protection"));
+                asSellingPoints.Add(Texts.University("Good copy protection"));
             }
             if (m_akEnemyProducts[int.Parse(sArgs.Split('-')[1])].getLicense() != "NONE")
             {
-                tmp.Add(Texts.University("License") + ": " + m_akEnemyProducts[int.Parse(sArgs.Split('-')[1])].getLicense());
+                asSellingPoints.Add(Texts.University("License") + ": " + m_akEnemyProducts[int.Parse(sArgs.Split('-')[1])].getLicense());
             }
             if (m_akEnemyProducts[int.Parse(sArgs.Split('-')[1])].getMultiplayer())
             {
-                tmp.Add(Texts.University("Multiplayer mode"));
+                asSellingPoints.Add(Texts.University("Multiplayer mode"));
             }
             // More than two languages count as a selling point.
             if (m_akEnemyProducts[int.Parse(sArgs.Split('-')[1])].Languages > 2)
             {
-                tmp.Add(Texts.University("Multilingual") + ": " + m_akEnemyProducts[int.Parse(sArgs.Split('-')[1])].Languages + " " + Texts.University("languages"));
+                asSellingPoints.Add(Texts.University("Multilingual") + ": " + m_akEnemyProducts[int.Parse(sArgs.Split('-')[1])].Languages + " " + Texts.University("languages"));
             }
         }
         else if (sArgs.Split('-')[0] == "1")
@@ -635,27 +635,27 @@ public class UniversityGuiHelper : MonoBehaviour
 
             if (m_akReleasedGames[int.Parse(sArgs.Split('-')[1])].getHighResolution())
             {
-                tmp.Add(Texts.University("High resolution"));
+                asSellingPoints.Add(Texts.University("High resolution"));
             }
             if (m_akReleasedGames[int.Parse(sArgs.Split('-')[1])].getTechnology() > 90)
             {
-                tmp.Add(Texts.University("Innovative technology"));
+                asSellingPoints.Add(Texts.University("Innovative technology"));
             }
             if (m_akReleasedGames[int.Parse(sArgs.Split('-')[1])].getCopyProtection())
             {
-                tmp.Add(Texts.University("Good copy protection"));
+                asSellingPoints.Add(Texts.University("Good copy protection"));
             }
             if (m_akReleasedGames[int.Parse(sArgs.Split('-')[1])].getLicense() != "NONE")
             {
-                tmp.Add(Texts.University("License") + ": " + m_akReleasedGames[int.Parse(sArgs.Split('-')[1])].getLicense());
+                asSellingPoints.Add(Texts.University("License") + ": " + m_akReleasedGames[int.Parse(sArgs.Split('-')[1])].getLicense());
             }
             if (m_akReleasedGames[int.Parse(sArgs.Split('-')[1])].getMultiplayer())
             {
-                tmp.Add(Texts.University("Multiplayer mode"));
+                asSellingPoints.Add(Texts.University("Multiplayer mode"));
             }
             if (m_akReleasedGames[int.Parse(sArgs.Split('-')[1])].Languages > 2)
             {
-                tmp.Add(Texts.University("Multilingual") + ": " + m_akReleasedGames[int.Parse(sArgs.Split('-')[1])].Languages + " " + Texts.University("languages"));
+                asSellingPoints.Add(Texts.University("Multilingual") + ": " + m_akReleasedGames[int.Parse(sArgs.Split('-')[1])].Languages + " " + Texts.University("languages"));
             }
         }
         else
@@ -698,13 +698,13 @@ public class UniversityGuiHelper : MonoBehaviour
             // The box name is expected as "Title (System)"; a name without parentheses makes the
             // index 1 lookup throw.
             m_kLbGameSystemContent.text = m_akReleasedBoxes[int.Parse(sArgs.Split('-')[1])].sBoxName.Split('(')[1].Split(')')[0];
-            int hShiftKey = (int)m_akReleasedBoxes[int.Parse(sArgs.Split('-')[1])].akIncludedProducts[0].Genre;
+            int nFirstGenre = (int)m_akReleasedBoxes[int.Parse(sArgs.Split('-')[1])].akIncludedProducts[0].Genre;
             bool bVariousGenres = false;
             // If any included product's genre differs from the first, the box is shown as of
             // various genres.
             foreach (Game kProduct in m_akReleasedBoxes[int.Parse(sArgs.Split('-')[1])].akIncludedProducts)
             {
-                if (hShiftKey != (int)kProduct.Genre)
+                if (nFirstGenre != (int)kProduct.Genre)
                 {
                     bVariousGenres = true;
                     break;
@@ -721,31 +721,31 @@ public class UniversityGuiHelper : MonoBehaviour
 
             if (m_akReleasedBoxes[int.Parse(sArgs.Split('-')[1])].getHighResolution())
             {
-                tmp.Add(Texts.University("High resolution"));
+                asSellingPoints.Add(Texts.University("High resolution"));
             }
             if (m_akReleasedBoxes[int.Parse(sArgs.Split('-')[1])].getTechnology() > 90)
             {
-                tmp.Add(Texts.University("Innovative technology"));
+                asSellingPoints.Add(Texts.University("Innovative technology"));
             }
             if (m_akReleasedBoxes[int.Parse(sArgs.Split('-')[1])].getCopyProtection())
             {
-                tmp.Add(Texts.University("Good copy protection"));
+                asSellingPoints.Add(Texts.University("Good copy protection"));
             }
             if (m_akReleasedBoxes[int.Parse(sArgs.Split('-')[1])].getLicense() != "NONE")
             {
-                tmp.Add(Texts.University("License") + ": " + m_akReleasedBoxes[int.Parse(sArgs.Split('-')[1])].getLicense());
+                asSellingPoints.Add(Texts.University("License") + ": " + m_akReleasedBoxes[int.Parse(sArgs.Split('-')[1])].getLicense());
             }
             if (m_akReleasedBoxes[int.Parse(sArgs.Split('-')[1])].getMultiplayer())
             {
-                tmp.Add(Texts.University("Multiplayer mode"));
+                asSellingPoints.Add(Texts.University("Multiplayer mode"));
             }
             if (m_akReleasedBoxes[int.Parse(sArgs.Split('-')[1])].getLanguage() > 2)
             {
-                tmp.Add(Texts.University("Multilingual") + ": " + m_akReleasedBoxes[int.Parse(sArgs.Split('-')[1])].getLanguage() + " " + Texts.University("languages"));
+                asSellingPoints.Add(Texts.University("Multilingual") + ": " + m_akReleasedBoxes[int.Parse(sArgs.Split('-')[1])].getLanguage() + " " + Texts.University("languages"));
             }
         }
-        int j1 = 0;
-        if (tmp.Count == 0)
+        int nFeature = 0;
+        if (asSellingPoints.Count == 0)
         {
             m_akLbGameFeatures[0].text = Texts.University("No unique selling points!");
             m_akLbGameFeatures[0].transform.parent.gameObject.SetActive(true);
@@ -754,16 +754,16 @@ public class UniversityGuiHelper : MonoBehaviour
         {
             // Each selling point takes its own label, so there must be at least six labels for the
             // six possible points.
-            foreach (string uSP in tmp)
+            foreach (string sSellingPoint in asSellingPoints)
             {
 
-                m_akLbGameFeatures[j1].text = uSP;
-                m_akLbGameFeatures[j1].transform.parent.gameObject.SetActive(true);
-                j1++;
+                m_akLbGameFeatures[nFeature].text = sSellingPoint;
+                m_akLbGameFeatures[nFeature].transform.parent.gameObject.SetActive(true);
+                nFeature++;
             }
         }
-        j1 = 0;
-        tmp.Clear();
+        nFeature = 0;
+        asSellingPoints.Clear();
 
         // Own products load the first technology's feedback and reset the toggle; rival products
         // have no tech data, so the button was disabled and the university screen is asked to
