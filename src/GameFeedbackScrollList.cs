@@ -36,17 +36,17 @@ public class GameFeedbackScrollList : CreateScrollList
     {
         GameManager kGameManager = Tools.findGameObject<GameManager>("GameManager");
 
-        int n = 0;
+        int nRow = 0;
         foreach (NewTechnology kTech in kGame.Technologies)
         {
             // Only technologies of the requested type that are not features become rows.
             if (kTech.TechnologyType == eTech && !kTech.IsFeature )
             {
-                string sFeature = kGameManager.Technology.getTechnologyNameByID(kTech.ID);
+                string sTechnology = kGameManager.Technology.getTechnologyNameByID(kTech.ID);
                 GameObject kGameObject = (GameObject)GameObject.Instantiate(m_kListObject);
-                kGameObject.name = sFeature;
+                kGameObject.name = sTechnology;
                 FeedbackListEntry kTextObject = kGameObject.GetComponent<FeedbackListEntry>();
-                kTextObject.kLbName.text = sFeature;
+                kTextObject.kLbName.text = sTechnology;
                 kTextObject.transform.SetParent(m_kParent);
                 RectTransform kRectTransform = kGameObject.GetComponent<RectTransform>();
                 kRectTransform.localScale = new Vector3(1f, 1f, 1f);
@@ -109,9 +109,9 @@ public class GameFeedbackScrollList : CreateScrollList
                     kTextObject.kImgThumb3.color = new Color(1f, 1f, 1f, 1f);
                 }
 
-                // Stripes alternate from dark; n counts only rows that were added, so skipped
+                // Stripes alternate from dark; nRow counts only rows that were added, so skipped
                 // technologies do not break the pattern.
-                if (n % 2 == 0)
+                if (nRow % 2 == 0)
                 {
                     kTextObject.kImgBackground.sprite = kDarkBackground;
                 }
@@ -121,7 +121,7 @@ public class GameFeedbackScrollList : CreateScrollList
                 }
                 m_akListObjects.Add(kTextObject.gameObject);
 
-                n++;
+                nRow++;
             }
         }
     }
@@ -130,7 +130,7 @@ public class GameFeedbackScrollList : CreateScrollList
     {
         GameManager kGameManager = Tools.findGameObject<GameManager>("GameManager");
 
-        int n = 0;
+        int nRow = 0;
         // Stripe counter n runs across all included products, so the striping continues without a
         // break from one game to the next.
         foreach (Game kGame in kBox.akIncludedProducts)
@@ -139,17 +139,17 @@ public class GameFeedbackScrollList : CreateScrollList
             {
                 if (kTech.TechnologyType == eTech && !kTech.IsFeature)
                 {
-                    string sFeature = kGameManager.Technology.getTechnologyNameByID(kTech.ID);
+                    string sTechnology = kGameManager.Technology.getTechnologyNameByID(kTech.ID);
                     
                     // Several products in the box can share a technology; the name check keeps one
                     // row per technology name, and the first product that lists it sets the
                     // thumbs.
-                    if (m_akListObjects.Find(o => o.name == sFeature)) continue;
+                    if (m_akListObjects.Find(o => o.name == sTechnology)) continue;
 
                     GameObject kGameObject = (GameObject)GameObject.Instantiate(m_kListObject);
-                    kGameObject.name = sFeature;
+                    kGameObject.name = sTechnology;
                     FeedbackListEntry kTextObject = kGameObject.GetComponent<FeedbackListEntry>();
-                    kTextObject.kLbName.text = sFeature;
+                    kTextObject.kLbName.text = sTechnology;
                     kTextObject.transform.SetParent(m_kParent);
                     RectTransform kRectTransform = kGameObject.GetComponent<RectTransform>();
                     kRectTransform.localScale = new Vector3(1f, 1f, 1f);
@@ -206,7 +206,7 @@ public class GameFeedbackScrollList : CreateScrollList
                         kTextObject.kImgThumb3.color = new Color(1f, 1f, 1f, 1f);
                     }
 
-                    if (n % 2 == 0)
+                    if (nRow % 2 == 0)
                     {
                         kTextObject.kImgBackground.sprite = kDarkBackground;
                     }
@@ -216,7 +216,7 @@ public class GameFeedbackScrollList : CreateScrollList
                     }
                     m_akListObjects.Add(kTextObject.gameObject);
 
-                    n++;
+                    nRow++;
                 }
             }
         }

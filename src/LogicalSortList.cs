@@ -34,8 +34,8 @@ public class LogicalSortList : CreateScrollList
     /// </summary>
     protected void populateList(List<string> _asItems, int _nSortNumber, int _nSubSortPosition = -1, int _nSubSortLength = 0)
     {
-        int n = 0;
-        int nSubSortFilter = 0;
+        int nItem = 0;
+        int nRow = 0;
         
         List<string> asList = new List<string>();
 
@@ -44,7 +44,7 @@ public class LogicalSortList : CreateScrollList
             case 0:
                 
                 // Mode 0 leaves the grouping fields untouched, so asSubItems must already be built
-                // by an earlier mode 1 call for the n lookup below to work.
+                // by an earlier mode 1 call for the nItem lookup below to work.
                 asList = _asItems;
 
                 break;
@@ -72,13 +72,13 @@ public class LogicalSortList : CreateScrollList
                             asSubItems[asSubItems.Count - 1].Add(asItems[asItems.Count - 1]);
                             anSubItems[anSubItems.Count - 1].Add(i);
 
-                            foreach (string o in _asItems.FindAll(o => o.Split('(')[0] == asItems[asItems.Count - 1].Split('(')[0] && asRemover.Contains(o) == false))
+                            foreach (string sVariant in _asItems.FindAll(o => o.Split('(')[0] == asItems[asItems.Count - 1].Split('(')[0] && asRemover.Contains(o) == false))
                             {
-                                asSubItems[asSubItems.Count - 1].Add(o);
+                                asSubItems[asSubItems.Count - 1].Add(sVariant);
                                 // IndexOf returns the first match, so for duplicate strings the
                                 // stored index is that of the first occurrence.
-                                anSubItems[anSubItems.Count - 1].Add(_asItems.IndexOf(o));
-                                asRemover.Add(o);
+                                anSubItems[anSubItems.Count - 1].Add(_asItems.IndexOf(sVariant));
+                                asRemover.Add(sVariant);
                             }
                         }
                     }
@@ -102,7 +102,7 @@ public class LogicalSortList : CreateScrollList
             // Rows from the opened parent up to position + length - 1 are treated as expanded. The
             // parent row sits at position - 1 because nPosition is the count after adding it, so
             // it takes the collapsed branch and toggles the menu again.
-            if (_nSubSortPosition == nSubSortFilter || (nSubSortFilter > _nSubSortPosition && nSubSortFilter < _nSubSortPosition + _nSubSortLength))
+            if (_nSubSortPosition == nRow || (nRow > _nSubSortPosition && nRow < _nSubSortPosition + _nSubSortLength))
             {
                 kButton.kImgPlus.gameObject.SetActive(false);
                 kButton.m_kNameLabel.text = sItem;
@@ -111,10 +111,10 @@ public class LogicalSortList : CreateScrollList
             }
             else
             {
-                // n indexes asSubItems and has to advance only on rows that are top-level items.
+                // nItem indexes asSubItems and has to advance only on rows that are top-level items.
                 // When the list is expanded it moves just outside the opened run; otherwise it
                 // follows the row counter.
-                if (asSubItems[n].Count == 0)
+                if (asSubItems[nItem].Count == 0)
                 {
                     kButton.kImgPlus.gameObject.SetActive(false);
                     kButton.m_kNameLabel.text = sItem;
@@ -133,13 +133,13 @@ public class LogicalSortList : CreateScrollList
 
                 if (_nSubSortPosition != -1)
                 {
-                    n++;
+                    nItem++;
                 }
             }
 
             // Stripe parity uses the displayed row index, so stripes alternate across expanded
             // rows too.
-            if (nSubSortFilter % 2 == 0)
+            if (nRow % 2 == 0)
             {
                 kButton.m_kImage.sprite = kDarkBackground;
             }
@@ -150,11 +150,11 @@ public class LogicalSortList : CreateScrollList
 
             m_akListObjects.Add(kButtonObject);
 
-            nSubSortFilter++;
+            nRow++;
         
             if (_nSubSortPosition == -1)
             {
-                n = nSubSortFilter;
+                nItem = nRow;
             }
         }
     }

@@ -23,7 +23,7 @@ public class MarketingAnalysisList : CreateScrollList
 
     public void populateList()
     {
-        int nSortFilter = 0;
+        int nRow = 0;
 
         foreach (Company company in akCompanies)
         {
@@ -65,7 +65,7 @@ public class MarketingAnalysisList : CreateScrollList
             
             kEntry.kImgBackground.sprite = null;
 
-            if (nSortFilter % 2 == 0)
+            if (nRow % 2 == 0)
             {
                 kEntry.kImgBackground.sprite = kDarkBackground;
             }
@@ -77,7 +77,7 @@ public class MarketingAnalysisList : CreateScrollList
             
             m_akListObjects.Add(kEntry.gameObject);
 
-            nSortFilter++;
+            nRow++;
         }
     }
 
