@@ -429,8 +429,8 @@ public class GameData
         ChartsTrophies.Add(new SaveData_ChartsTrophies(kBest.sCompany, kBest.sGame));
         var akHighRes = akEntries.Where(e => e.bHighRes).OrderByDescending(e => e.fRating).ToList();
         ChartsTrophies.Add(akHighRes.Count > 0 ? new SaveData_ChartsTrophies(akHighRes[0].sCompany, akHighRes[0].sGame) : new SaveData_ChartsTrophies("-", "-"));
-        var kTechnology = akEntries.OrderByDescending(e => e.fTechnology).First();
-        ChartsTrophies.Add(new SaveData_ChartsTrophies(kTechnology.sCompany, kTechnology.sGame));
+        var kBestTechnology = akEntries.OrderByDescending(e => e.fTechnology).First();
+        ChartsTrophies.Add(new SaveData_ChartsTrophies(kBestTechnology.sCompany, kBestTechnology.sGame));
     }
 
     private EnemyProduct newEnemyGame(Company kCompany, int nYear)

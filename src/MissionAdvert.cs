@@ -183,15 +183,15 @@ public class MissionAdvert : MonoBehaviour
 		}
 	}
 
-	private IEnumerator ChangeCanvas(int[] anArrowIDToDeleted, float fTimeInSeconds, GameObject kCanvasName, bool bIsActive = true)
+	private IEnumerator ChangeCanvas(int[] anArrowIDToHide, float fTimeInSeconds, GameObject kCanvas, bool bIsActive = true)
 	{
 		//wait anyway
 		yield return new WaitForSeconds(fTimeInSeconds);
 
 		//change me first or wait me second?
-		if(kCanvasName.activeSelf == bIsActive)
+		if(kCanvas.activeSelf == bIsActive)
 		{
-			foreach(int nID in anArrowIDToDeleted)
+			foreach(int nID in anArrowIDToHide)
 			{
 				m_kArrowsStage1[nID].SetActive(false);
 			}
@@ -202,19 +202,19 @@ public class MissionAdvert : MonoBehaviour
 		}
 		else
 		{
-			StartCoroutine(ChangeCanvas(anArrowIDToDeleted, fTimeInSeconds, kCanvasName, bIsActive));
+			StartCoroutine(ChangeCanvas(anArrowIDToHide, fTimeInSeconds, kCanvas, bIsActive));
 		}
 	}
 
-	private IEnumerator ChangeCanvas(int[] anArrowIDToDeleted, int[] anArrowIDToShow, float fTimeInSeconds, GameObject kCanvasName, bool bIsActive = true)
+	private IEnumerator ChangeCanvas(int[] anArrowIDToHide, int[] anArrowIDToShow, float fTimeInSeconds, GameObject kCanvas, bool bIsActive = true)
 	{
 		//wait anyway
 		yield return new WaitForSeconds(fTimeInSeconds);
 		
 		//change me first or wait me second?
-		if(kCanvasName.activeSelf == bIsActive)
+		if(kCanvas.activeSelf == bIsActive)
 		{
-			foreach(int nID in anArrowIDToDeleted)
+			foreach(int nID in anArrowIDToHide)
 			{
 				m_kArrowsStage1[nID].SetActive(false);
 			}
@@ -226,24 +226,24 @@ public class MissionAdvert : MonoBehaviour
 		}
 		else
 		{
-			StartCoroutine(ChangeCanvas(anArrowIDToDeleted, anArrowIDToShow, fTimeInSeconds, kCanvasName, bIsActive));
+			StartCoroutine(ChangeCanvas(anArrowIDToHide, anArrowIDToShow, fTimeInSeconds, kCanvas, bIsActive));
 		}
 	}
 
-	private IEnumerator KillArrow(int nArrowID, float fTimeInSeconds, GameObject kCanvasName, bool bIsActive = true)
+	private IEnumerator KillArrow(int nArrowID, float fTimeInSeconds, GameObject kCanvas, bool bIsActive = true)
 	{
 		//wait anyway
 		yield return new WaitForSeconds(fTimeInSeconds);
 		
 		//change me first or wait me second?
-		if(kCanvasName.activeSelf == bIsActive)
+		if(kCanvas.activeSelf == bIsActive)
 		{
 			m_kArrowsStage1[nArrowID].SetActive(false);
 
 		}
 		else
 		{
-			StartCoroutine(KillArrow(nArrowID, fTimeInSeconds, kCanvasName, bIsActive));
+			StartCoroutine(KillArrow(nArrowID, fTimeInSeconds, kCanvas, bIsActive));
 		}
 	}
 

@@ -57,13 +57,12 @@ public class SaveData_Box {
         this.sBoxName = _box.sBoxName;
         this.ePlatform = _box.ePlatform;
         this.nSystem = _box.nSystem;
-        List<SaveData_Game> list = new List<SaveData_Game>();
+        List<SaveData_Game> akGames = new List<SaveData_Game>();
         // Each included game is converted to its own SaveData_Game.
-        foreach (Game current in _box.akIncludedProducts) {
-            SaveData_Game item = new SaveData_Game(current);
-            list.Add(item);
+        foreach (Game kGame in _box.akIncludedProducts) {
+            akGames.Add(new SaveData_Game(kGame));
         }
-        this.akIncludedProducts = list;
+        this.akIncludedProducts = akGames;
         this.eIncludedGoodies = _box.eIncludedGoodies;
         this.eManual = _box.eManual;
         this.eBox = _box.eBox;
