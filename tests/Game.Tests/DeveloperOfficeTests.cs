@@ -13,7 +13,7 @@ public class DeveloperOfficeTests : GameTest
     Game m_kGame;
 
     /// <summary>A new game (from nYear) with two programmers, an artist and a game to make, in the developer office.</summary>
-    void enter(int nYear = 1990)
+    void enter(int nYear = MainMenuButtonFunctions.FirstStartYear)
     {
         Play.Start();
         Play.NewGame(0, nYear);

@@ -5,7 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>The jobs of the build's first files: DontDestroyOnLoad and RaycastMask.</summary>
+/// <summary>DontDestroyOnLoad and RaycastMask: a kept object outlives a scene load, a click counts only over opaque pixels.</summary>
 public class EngineTests
 {
     public EngineTests()

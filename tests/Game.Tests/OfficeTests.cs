@@ -11,7 +11,7 @@ public class OfficeTests : GameTest
     OfficeGUIHelper m_kHelper;
 
     /// <summary>A new game from January of nYear, in the office.</summary>
-    void enter(int nYear = 1990)
+    void enter(int nYear = MainMenuButtonFunctions.FirstStartYear)
     {
         Play.Start();
         Play.NewGame(0, nYear);

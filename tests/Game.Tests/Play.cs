@@ -33,7 +33,7 @@ static class Play
     /// A new endless game through the menu: 0 easy, 1 hard; from January of nYear, which a game
     /// has reached before (startData.gt2s).
     /// </summary>
-    public static void NewGame(int nDifficulty = 0, int nYear = 1990)
+    public static void NewGame(int nDifficulty = 0, int nYear = MainMenuButtonFunctions.FirstStartYear)
     {
         if (nYear > MainMenuButtonFunctions.FirstStartYear)
         {

@@ -11,7 +11,7 @@ public class UniversityTests : GameTest
     University m_kUniversity;
     UniversityGuiHelper m_kHelper;
 
-    void enter(int nYear = 1990)
+    void enter(int nYear = MainMenuButtonFunctions.FirstStartYear)
     {
         Play.Start();
         Play.NewGame(0, nYear);
