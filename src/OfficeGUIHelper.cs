@@ -9,13 +9,13 @@ public partial class OfficeGUIHelper : MonoBehaviour
 {
 	#region Methods: public
 
-	public void onTechList(string sFeature)
+	public void onTechList(string sTechnology)
 	{
-		m_sActiveTech = sFeature;
+		m_sActiveTech = sTechnology;
 		m_bIsFeature = false;
 
 		// Get data of the technology
-		NewTechnology t = m_kGameManager.Technology.getTechnologyDataByName(sFeature);
+		NewTechnology t = m_kGameManager.Technology.getTechnologyDataByName(sTechnology);
 
 		if(t == null) {
 			return;
@@ -45,7 +45,7 @@ public partial class OfficeGUIHelper : MonoBehaviour
 		// Sprites are looked up by type folder and ID, so a tech without a matching texture gets a
 		// null sprite.
 		m_kResearchOverviewTechImage.sprite = Tools.loadRessource<Sprite>("Textures/Technologies/" + t.TechnologyType + "/" + t.ID);
-		m_kResearchOverviewTechName.text = sFeature;
+		m_kResearchOverviewTechName.text = sTechnology;
 		m_kResearchCostsLabel.text = Texts.Office("Research costs:");
 		m_kResearchDaysLabel.text = Texts.Office("Research days:");
 		m_kResearchPriceLabel.text = Texts.Office("Retail price:");
@@ -102,13 +102,13 @@ public partial class OfficeGUIHelper : MonoBehaviour
 		m_kResearchResearch.interactable = true;
 
 		// The feature list is rebuilt on every selection, so it always belongs to the active tech.
-		createTechFeatureList(sFeature, (string arg) => onTechFeatureList(arg));
+		createTechFeatureList(sTechnology, (string arg) => onTechFeatureList(arg));
 		
 		if(GameData.Instance.Researched.Count != 0) {
 			foreach(NewTechnology tech in GameData.Instance.Researched) {
 				// Researched entries are matched by display name, so any entry whose ID resolves
 				// to this name locks the dialog. That includes bought and in-progress entries.
-				if(sFeature == m_kGameManager.Technology.getTechnologyNameByID(tech.ID)) {
+				if(sTechnology == m_kGameManager.Technology.getTechnologyNameByID(tech.ID)) {
 					// An entry counts as in progress until its start date plus ProductionDays.
 					// After that it shows as finished.
 					DateTime kDateFinished = tech.ResearchStartDate.AddDays(tech.ProductionDays);
@@ -137,7 +137,7 @@ public partial class OfficeGUIHelper : MonoBehaviour
 		}
 	}
 
-	public void createTechFeatureList(string sFeature, Action<string> kLambdaFunction) 
+	public void createTechFeatureList(string sTechnology, Action<string> kLambdaFunction) 
 	{
 		// destroy previous features
 		if(m_kResearchFeatures != null) {
@@ -146,7 +146,7 @@ public partial class OfficeGUIHelper : MonoBehaviour
 			m_kResearchFeatures.clear();
 		}
 
-		m_kResearchFeatures = new TechScrollList(m_kGameManager.Technology.getAllAvailableFeatureNames(m_kGameManager.Technology.getTechnologyDataByName(sFeature)), m_kResearchFeaturesParent, kLambdaFunction,false, m_sActiveTech);
+		m_kResearchFeatures = new TechScrollList(m_kGameManager.Technology.getAllAvailableFeatureNames(m_kGameManager.Technology.getTechnologyDataByName(sTechnology)), m_kResearchFeaturesParent, kLambdaFunction,false, m_sActiveTech);
 		// Scrolls the new list back to the top. 1 is the top for a vertical ScrollRect.
 		m_kResearchFeaturesParent.GetComponentInParent<ScrollRect>().verticalNormalizedPosition = 1f ;
 	}
